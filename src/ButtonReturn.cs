@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ButtonReturn : MonoBehaviour {
+	
+	
+	
+	/// <summary>
+	/// Only acts while MainUI allows a return; the current panel need not handle ReturnBack.
+	/// </summary>
+	void ReturnBack(){
+		if(MainUI.mainUI.isReturnable){
+			MainUI.mainUI.curPanel.SendMessage("ReturnBack",SendMessageOptions.DontRequireReceiver);
+		}
+		
+	}
+}

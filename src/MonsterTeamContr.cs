@@ -1,0 +1,502 @@
+using UnityEngine;
+using System.Collections;
+
+public class MonsterTeamContr : MonoBehaviour 
+{
+	public int i = 0;
+    public MonsterTeam monsterTeam;
+
+    public bool ishaveboss;
+
+	public void Moving()
+	{
+		// Started by name so that StopCoroutine("MovePath") can stop it.
+		StartCoroutine("MovePath");
+	}
+	
+	public void StopMove()
+	{
+		// Stops only the pending step. A tween already running keeps moving the object.
+		StopCoroutine("MovePath");
+	}
+	
+	/// <summary>
+	/// Runs only one path step per call, then increments i. The next step starts only when that
+	/// tween's oncomplete callback names a method here that restarts MovePath. A step with no
+	/// "oncomplete" in its data ends the chain. Once i reaches the path count, a call does nothing.
+	/// </summary>
+	IEnumerator MovePath()
+	{
+		
+		// Waits one frame, so a step started from inside a tween callback begins on the next
+		// frame.
+		yield return 0;
+		if(i < monsterTeam.teamMovePath.Count)
+		{
+			Hashtable ht = new Hashtable();
+			switch(monsterTeam.type)
+			{
+				case ITweenType.Move:
+					Vector3[] paths = monsterTeam.teamMovePath[i].playerPos;
+					ht.Add("path",paths);
+					ht.Add("easeType",iTween.EaseType.linear);		
+					ht.Add("speed",monsterTeam.teamMovePath[i].speed);
+					ht.Add("delay",monsterTeam.teamMovePath[i].wait);
+					ht.Add("loopType", monsterTeam.teamMovePath[i].loopType);
+					if(monsterTeam.teamMovePath[i].data.Count > 0 && monsterTeam.teamMovePath[i].data.ContainsKey("oncomplete"))
+					{
+						ht.Add("oncomplete",monsterTeam.teamMovePath[i].data["oncomplete"]);
+						if(monsterTeam.teamMovePath[i].data.ContainsKey("oncompleteparams"))
+						{
+							ht.Add("oncompleteparams",monsterTeam.teamMovePath[i].data["oncompleteparams"]);
+						}					
+					}
+				
+					iTween.MoveTo(this.gameObject,ht);
+					break;
+				case ITweenType.Rotate:
+					// A rotate step uses only the first entry of playerPos as the target rotation.
+					Vector3[] rotations = monsterTeam.teamMovePath[i].playerPos;
+					ht.Add("rotation",rotations[0]);
+					ht.Add("easeType",iTween.EaseType.linear);		
+					ht.Add("speed",monsterTeam.teamMovePath[i].speed);
+					ht.Add("delay",monsterTeam.teamMovePath[i].wait);
+					ht.Add("loopType", monsterTeam.teamMovePath[i].loopType);
+					if(monsterTeam.teamMovePath[i].data.Count > 0 && monsterTeam.teamMovePath[i].data.ContainsKey("oncomplete"))
+					{
+						ht.Add("oncomplete",monsterTeam.teamMovePath[i].data["oncomplete"]);
+						if(monsterTeam.teamMovePath[i].data.ContainsKey("oncompleteparams"))
+						{
+							ht.Add("oncompleteparams",monsterTeam.teamMovePath[i].data["oncompleteparams"]);
+						}					
+					}
+				
+					iTween.RotateTo(this.gameObject,ht);
+					break;
+			}
+			
+			i++;
+		}
+		
+	}
+	
+	//调用子级所有怪物释放炸弹
+	void EmitCartAll()
+	{
+		foreach(MonsterController monsterScript in this.transform.GetComponentsInChildren(typeof(MonsterController)))
+		{
+			monsterScript.EmitCart();
+		}
+		
+		StartCoroutine("MovePath");
+	}
+	
+	void MoveNext()
+	{
+		StartCoroutine("MovePath");
+	}
+	
+	//销毁整组怪
+	void DestroyGroup()
+	{
+		StartCoroutine("DestroyTheGroup");
+	}
+	
+	IEnumerator DestroyTheGroup()
+	{
+		// Destroy takes effect at the end of the frame, so childCount does not drop until then.
+		// The yield below lets each pass reach a new first child. Without it the loop would never
+		// end. Each destroyed child adds one to deadMonsterNum.
+		while(this.transform.childCount > 0)
+		{
+			Destroy(this.transform.GetChild(0).gameObject);
+			
+			if(SceneManager.instance.isHitBoss)
+			{
+				SceneManager.instance.isHitBoss = false;
+			}
+			if(SceneManager.instance.bossFoul)
+			{
+				SceneManager.instance.bossFoul = false;
+			}
+			SceneManager.instance.deadMonsterNum ++;
+			yield return 0;
+			
+		}
+	}
+	
+	
+	void NextGroup()
+	{
+		MonsterManager.instance.canMove = true;
+	
+		StartCoroutine("MovePath");
+	}
+	
+	/// <summary>
+	/// Expects "radius,angle", for example "3.5,90". Fewer than two parts throws
+	/// IndexOutOfRangeException, and non-numbers throw FormatException. float.Parse follows the
+	/// current culture's decimal separator.
+	/// </summary>
+	void HammerAttack(string arguments)
+	{
+		float angle , radius;
+		char[] b = {','};
+		string[] ay = arguments.Split(b);
+		radius = float.Parse(ay[0]);
+		angle = float.Parse(ay[1]);
+		
+		// Only the first MonsterController found among the children attacks. The path continues
+		// even if the group is empty.
+		if(this.transform.childCount > 0)
+		{
+			this.transform.GetComponentInChildren<MonsterController>().HammerAttack(angle);
+		}
+		
+		StartCoroutine("MovePath");
+	}
+	
+	void ZuanAttack(string s)
+	{
+		float angle , radius;
+		char[] b = {','};
+		string[] ay = s.Split(b);
+		radius = float.Parse(ay[0]);
+		angle = float.Parse(ay[1]);
+		
+		if(transform.childCount>0)
+		{
+			transform.GetComponentInChildren<MonsterController>().ZuanAttack(radius,angle);
+
+		}
+		StartCoroutine("MovePath");
+
+	}
+	
+	void MoonAttack(string s)
+	{
+		float angle , radius;
+		char[] b = {','};
+		string[] ay = s.Split(b);
+		radius = float.Parse(ay[0]);
+		angle = float.Parse(ay[1]);
+		
+		if(this.transform.childCount > 0)
+		{
+			this.transform.GetComponentInChildren<MonsterController>().MoonAttack(radius,angle);
+		}
+	
+		StartCoroutine("MovePath");
+	}
+
+	
+	//箭雨
+	void ArrowAttack(string str)
+	{
+		float radius,angle;
+		char[] a = {','};
+		string[] arrs = str.Split(a);
+		radius = float.Parse(arrs[0]);
+		angle = float.Parse(arrs[1]);
+		if(transform.childCount>0)
+		{
+			transform.GetComponentInChildren<MonsterController>().ArrowAttack(radius,angle);
+		}
+		StartCoroutine("MovePath");
+
+	}
+	
+	
+	//炮弹s
+	void StoneAttack(string str)
+	{
+		float radius,angle;
+		char[] a = {','};
+		string[] arrs = str.Split(a);
+		radius = float.Parse(arrs[0]);
+		angle = float.Parse(arrs[1]);
+		if(transform.childCount>0)
+		{
+			transform.GetComponentInChildren<MonsterController>().StoneAttack(radius,angle);
+		}
+		StartCoroutine("MovePath");
+	}
+	
+	void PoisonAttack(string str)
+	{
+		float radius,angle;
+		
+		char[] a = {','};
+		string[] arrs = str.Split(a);
+		radius = float.Parse(arrs[0]);
+		angle = float.Parse(arrs[1]);
+		
+		
+		if(this.transform.childCount > 0)
+		{
+			this.transform.GetComponentInChildren<MonsterController>().PoisonAttack(radius,angle);
+		}
+	
+		StartCoroutine("MovePath");
+	}
+	
+	IEnumerator BossWarning()
+	{
+		GameObject jingGao = Instantiate(Resources.Load("Boss/jinggao", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		jingGao.transform.parent = SceneManager.instance.transform;
+		jingGao.transform.localScale = Vector3.one;
+		jingGao .transform.position = new Vector3 (0, 0, -4.4f);
+		
+		SoundManager.instance.PlaySound(SoundType.BossWarning,1f);
+		if(SceneManager.instance.ishaveboss)
+		{
+			// Waits for the warning object to be destroyed before pausing the game for the boss
+			// dialogue.
+			while(jingGao != null)
+			{
+				yield return 0;
+			}
+			// Frame-based yields keep running while timeScale is 0. This is why the waits in this
+			// class still resume during a pause.
+			Time.timeScale = 0;
+			
+			SceneManager.instance.plot.gameObject.SetActive(true);
+			SceneManager.instance.plot.DisplayDialogues(SceneManager.instance.m_dialogues);
+		}
+		
+		StartCoroutine("MovePath");
+	}
+	
+	void ZJ_AttacksOne()
+	{
+		// GetChild(0) throws when the group has no children, unlike the attack methods that check
+		// childCount first.
+		transform.GetChild(0).SendMessage("ZJ_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		StartCoroutine("CheckBoss");
+	}
+	
+	void ZJ_AttacksTwo()
+	{
+		transform.GetChild(0).SendMessage("ZJ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+	}
+	
+	void DZ_AttacksOne()
+	{
+		transform.GetChild(0).SendMessage("DZ_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		
+		StartCoroutine("CheckBoss");
+	}
+	
+	void DZ_AttacksTwo()
+	{
+		transform.GetChild(0).SendMessage("DZ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+	}
+	
+	void DC_AttacksOne()
+	{
+		transform.GetChild(0).SendMessage("DC_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		StartCoroutine("CheckBoss");
+	}
+	
+	void DC_AttacksTwo()
+	{
+		transform.GetChild(0).SendMessage("DC_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		
+	}
+
+	void SSX_AttacksOne()
+	{
+		transform.GetChild(0).SendMessage("SSX_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		StartCoroutine("CheckBoss");
+	}
+	
+	void SSX_AttacksTwo()
+	{
+		transform.GetChild(0).SendMessage("SSX_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		
+	}
+
+	void YS_AttacksOne()
+	{
+		transform.GetChild(0).SendMessage("YS_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		StartCoroutine("CheckBoss");
+	}
+	
+	void YS_AttacksTwo()
+	{
+		transform.GetChild(0).SendMessage("YS_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		
+	}
+
+	void CWJ_AttacksOne()
+	{
+		transform.GetChild(0).SendMessage("CWJ_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		StartCoroutine("CheckBoss");
+	}
+	
+	void CWJ_AttacksTwo()
+	{
+		transform.GetChild(0).SendMessage("CWJ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		StartCoroutine("MovePath");
+		
+	}
+	
+	void BossBehaviour()
+	{
+		transform.GetChild(0).GetComponent<MonsterController>().EmitCart();
+		StartCoroutine("MovePath");
+		
+		StartCoroutine("CheckBoss");
+	}
+	
+	IEnumerator CheckBoss()
+	{
+		// Polls every frame until ishaveboss is set. It then drops the current tween and starts
+		// another step at once. Its caller has already started one step itself.
+		while(!ishaveboss)
+		{
+			yield return 0;
+		}
+		Destroy(GetComponent<iTween>());
+		StartCoroutine("MovePath");
+	}
+	
+	public GameObject targetGo;
+	void BombWarn(string arguments)
+	{
+		Vector3 warnPos;
+		char[] arg = {','};
+		string[] args = arguments.Split(arg);
+		// Expects "x,y,z", for example "1,0,-2". This is the world position of the bomb target.
+		warnPos = new Vector3(float.Parse(args[0]),float.Parse(args[1]),float.Parse(args[2]));
+		targetGo = PropManager.instance.GetPorp(PropType.bombTarget);
+		targetGo.transform.position = warnPos;
+		targetGo.SetActive(true);
+		targetGo.GetComponent<Prop>().InitPorp(0.0f);
+
+		if(MainUI.instance.isBombGuide)
+		{
+			// The guide pauses the game, but MovePath is still started below. The next step waits
+			// in its one-frame yield and begins once the pause is set.
+			StartCoroutine("GuideBomb");
+		}
+		
+		StartCoroutine("MovePath");
+	}
+	
+	IEnumerator GuideBomb()
+	{
+		// Stays paused until the dialogue's next button is clicked. Resuming time is left to
+		// FinishBombGuide.
+		Time.timeScale = 0.0f;
+		
+		RoleDialogue[] rds = new RoleDialogue[1];
+		RoleDialogue rd = new RoleDialogue();
+		rd.role = Role.YuRou;
+		rd.name = "雨柔";
+		rd.text = "黄巾死士将会降临，在该区域内造成极大伤害";
+		rds[0] = rd;
+		
+		SceneManager.instance.plot.gameObject.SetActive(true);
+		SceneManager.instance.plot.GuideBomb(rds);
+		
+		while(!SceneManager.instance.plot.isClickNext){
+			yield return 0;
+		}
+		
+		MainUI.instance.FinishBombGuide();
+	}
+	
+	public void StopMovePath()
+	{
+		StopCoroutine("MovePath");
+		// Removing the iTween component halts the motion already in progress, which StopMove does
+		// not do.
+		Destroy(GetComponent<iTween>());
+	}
+	
+	/// <summary>
+	/// Does not restart MovePath, so a path step ending here stops the group.
+	/// </summary>
+	void BeBomb()
+	{
+		transform.GetComponentInChildren<MonsterController>().InitBomb();
+	}
+	
+	void GuideMonsterOne()
+	{
+		if(MainUI.instance.isMonsterOneGuide)
+		{
+			StartCoroutine("MonsterOneShow");
+		}
+		
+		StartCoroutine("MovePath");
+	}
+	
+	IEnumerator MonsterOneShow()
+	{
+		Time.timeScale = 0.0f;
+		
+		RoleDialogue[] rds = new RoleDialogue[1];
+		RoleDialogue rd = new RoleDialogue();
+		rd.role = Role.YuRou;
+		rd.name = "雨柔";
+		rd.text = "黄巾行者：无攻击能力，但是被撞上会造成大量伤害";
+		rds[0] = rd;
+		
+		SceneManager.instance.plot.gameObject.SetActive(true);
+		SceneManager.instance.plot.GuideMonsterOne(rds);
+		
+		while(!SceneManager.instance.plot.isClickNext)
+		{
+			yield return 0;
+		}
+		
+		MainUI.instance.FinishMonsterOneGuide();
+	}
+	
+	void GuideSpeAttack()
+	{
+		if(MainUI.instance.isSpeAttackGuide)
+		{
+			StartCoroutine("SpeAttackShow");
+		}
+		
+		StartCoroutine("MovePath");
+	}
+	
+	IEnumerator SpeAttackShow()
+	{
+		Time.timeScale = 0.0f;
+		
+		RoleDialogue[] rds = new RoleDialogue[1];
+		RoleDialogue rd = new RoleDialogue();
+		rd.role = Role.YuRou;
+		rd.name = "雨柔";
+		rd.text = "将军！敌人好强大哦，我们使用致命电幕消灭他们吧！";
+		rds[0] = rd;
+		
+		SceneManager.instance.plot.gameObject.SetActive(true);
+		SceneManager.instance.plot.GuideSpeAttack(rds);
+		
+		while(!SceneManager.instance.plot.isClickNext)
+		{
+			yield return 0;
+		}
+		
+		// The special attack fires only after the player dismisses the guide dialogue.
+		Controller.instance.UseSpeAttack();
+		MainUI.instance.FinishSpeAttackGuide();
+	}
+}

@@ -1,0 +1,656 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class UIPanelPartner : MonoBehaviour {
+	public static UIPanelPartner ins;
+
+	public UIUpper uiUpper;
+
+	public GameObject ui_PlayerSelect;
+
+	public GameObject buttonFormation;
+	public GameObject buttonPartner;
+
+	public GameObject buttonChange;
+	public GameObject buttonUnlock;
+	public GameObject buttonActive;
+	public GameObject buttonIsActived;
+
+	public GameObject selectPartner;
+	public GameObject selectFormation;
+
+	private PartnerPanelType showType = PartnerPanelType.Partner;
+
+	public GameObject[] partners;
+
+	public Transform partnersTran;
+
+	public GameObject[] formations;
+	public tk2dTextMesh[] formationDescs;
+	public int curFormat = 0;
+
+	public Transform formatContas;
+
+	public tk2dSprite fMoneyType;
+	public tk2dTextMesh goldFormat;
+
+	public tk2dTextMesh partnerName;
+
+	public tk2dTextMesh partnerDesc1;
+	public tk2dTextMesh partnerDesc2;
+	public tk2dTextMesh partnerDesc3;
+
+	public tk2dSprite pMoneyType;
+	public tk2dTextMesh goldCount;
+
+	public tk2dTextMesh t_Hp;
+	public tk2dTextMesh t_Attack;
+	public tk2dTextMesh t_Speed;
+
+	public GameObject infoFrame;
+
+	public int curPartner = 1;
+
+	public Vector3 pOriPos;
+	public Vector3 pFinPos;
+
+	public Vector3 fOriPos;
+	public Vector3 fFinPos;
+
+	public Transform[] formatsTran;
+	private Transform[] ts;
+
+	private Vector3 beginPos = new Vector3(-9f, 0f, 0f);
+	private Vector3 middlePos = new Vector3(0f, 0f, 0f);
+	private Vector3 endPos = new Vector3(9f, 0f, 0f);
+	private Vector3 zeroPos = new Vector3(-30f, 0f, 0f);
+
+	public GameObject formatDescs;
+
+	public GameObject l_Frame;
+	public GameObject r_Frame;
+
+	public GameObject guideFrame;
+	public GameObject b_Guide;
+	public GuideHand guideHand;
+	public Transform b_Change;
+	public Transform partnerOne;
+	public Transform partnerTwo;
+	private string guideStr;
+
+	void Awake(){
+		ins = this;
+	}
+
+	/// <summary>
+	/// Started by name so it can run from a button message; the short wait lets the click sound
+	/// play before the panel switches.
+	/// </summary>
+	IEnumerator ReturnBack(){
+		// canClick is a shared lock: while false, other clicks on this panel are ignored.
+		if(MainUI.ins.canClick){
+			SoundManager.ins.PlaySound(SoundType.ButtonNormal, 1f);
+			MainUI.ins.canClick = false;
+			yield return new WaitForSeconds(0.1f);
+			SoundManager.ins.PlaySound(SoundType.UIChange, 1f);
+			ui_PlayerSelect.SetActive(true);
+			MainUI.ins.curPanel = ui_PlayerSelect;
+			MainUI.ins.prePanel = ui_PlayerSelect;
+			MainUI.ins.canClick = true;
+			gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Always opens on the partner tab, then resumes whichever tutorial step MainUI.ins.curState
+	/// records.
+	/// </summary>
+	void OnEnable(){
+		UIMainManager.ins.showType = ShowType.Partner;
+		SelectPartner();
+		switch(MainUI.ins.curState){
+			case FuncState.GuideTap:
+				StartCoroutine("GuidePartnerActive");
+				break;
+			case FuncState.GuideSex:
+				StartCoroutine("GuideFormatActive");
+				break;
+			default:
+				break;
+		}
+	}
+
+	private void InitPanel(){
+		if(showType == PartnerPanelType.Partner){
+			((tk2dButton)buttonPartner.GetComponent<tk2dButton>()).enabled = false;
+			buttonPartner.GetComponent<tk2dSprite>().SetSprite("B_Partner_2");
+			buttonPartner.transform.localPosition = pOriPos;
+			buttonFormation.transform.localPosition = fFinPos;
+			((tk2dButton)buttonFormation.GetComponent<tk2dButton>()).enabled = true;
+			buttonFormation.GetComponent<tk2dSprite>().SetSprite("B_Format_1");
+			selectPartner.SetActive(true);
+			selectFormation.SetActive(false);
+			UpdatePartnerInfo();
+		}else{
+			// Reset here, but InitFormat then replaces it with the formation saved in MainUI.
+			curFormat = 0;
+			((tk2dButton)buttonPartner.GetComponent<tk2dButton>()).enabled = true;
+			buttonPartner.GetComponent<tk2dSprite>().SetSprite("B_Partner_1");
+			buttonPartner.transform.localPosition = pFinPos;
+			buttonFormation.transform.localPosition = fOriPos;
+			((tk2dButton)buttonFormation.GetComponent<tk2dButton>()).enabled = false;
+			buttonFormation.GetComponent<tk2dSprite>().SetSprite("B_Format_2");
+			selectFormation.SetActive(true);
+			selectPartner.SetActive(false);
+			InitFormat();
+			UpdateFormatDesc();
+		}
+	}
+
+	public void UpdateFormatDesc(){
+		// 更新五个阵型的描述
+		l_Frame.SetActive(true);
+		r_Frame.SetActive(true);
+		FormationDesc[] fds = MainUI.ins.GetFormationDescs();
+		bool[] states = MainUI.ins.GetAllPartnerStatus();
+		Formation formation;
+		// Assumes exactly five formations, with formations and fds holding at least five entries.
+		for(int i = 0; i < 5; ++i){
+			formation = formations[i].GetComponent<Formation>();
+			formation.tFormation = fds[i].tFormat;
+			formation.tStatuses = states;
+			formation.isActive = !fds[i].isLock;
+			formation.InitFormation();
+		}
+		// 更新当前阵型描述
+		formation = formations[curFormat].GetComponent<Formation>();
+		formationDescs[0].text = fds[curFormat].nameFormat;
+		formationDescs[1].text = fds[curFormat].toughness;
+		if(fds[curFormat].isLock){
+			formationDescs[1].color = Color.gray;
+		}else{
+			formationDescs[1].color = new Color(0.576f, 1f, 0.976f);
+		}
+		formationDescs[2].text = fds[curFormat].attack;
+		// Each bonus line is lit only when the formation is unlocked and the seat's DragPartner is
+		// activated; seats 0..3 map to formationDescs 2..5.
+		if(!fds[curFormat].isLock && formation.seats[0].GetComponentInChildren<DragPartner>().isActived){
+			formationDescs[2].color = new Color(0.576f, 1f, 0.976f);
+		}else{
+			formationDescs[2].color = Color.gray;
+		}
+		formationDescs[3].text = fds[curFormat].damage;
+		if(!fds[curFormat].isLock && formation.seats[1].GetComponentInChildren<DragPartner>().isActived){
+			formationDescs[3].color = new Color(0.576f, 1f, 0.976f);
+		}else{
+			formationDescs[3].color = Color.gray;
+		}
+		formationDescs[4].text = fds[curFormat].hp;
+		if(!fds[curFormat].isLock && formation.seats[2].GetComponentInChildren<DragPartner>().isActived){
+			formationDescs[4].color = new Color(0.576f, 1f, 0.976f);
+		}else{
+			formationDescs[4].color = Color.gray;
+		}
+		formationDescs[5].text = fds[curFormat].speed;
+		if(!fds[curFormat].isLock && formation.seats[3].GetComponentInChildren<DragPartner>().isActived){
+			formationDescs[5].color = new Color(0.576f, 1f, 0.976f);
+		}else{
+			formationDescs[5].color = Color.gray;
+		}
+		formatDescs.SetActive(true);
+
+		// A locked formation shows only the unlock button with its price; an unlocked one shows
+		// either the activate button or the already-active marker.
+		if(fds[curFormat].isLock){
+			buttonUnlock.SetActive(true);
+			buttonActive.SetActive(false);
+			buttonIsActived.SetActive(false);
+			if(fds[curFormat].moneyType == 0){
+				fMoneyType.SetSprite("Gold");
+			}else{
+				fMoneyType.SetSprite("Rmb");
+			}
+			goldFormat.text = fds[curFormat].cost;
+		}else{
+			buttonUnlock.SetActive(false);
+			if(!fds[curFormat].isActived){
+				buttonActive.SetActive(true);
+				buttonIsActived.SetActive(false);
+			}else{
+				buttonActive.SetActive(false);
+				buttonIsActived.SetActive(true);
+			}
+		}
+	}
+
+	public void DisableActivate(){
+		if(buttonChange.activeSelf){
+			buttonChange.SetActive(false);
+		}
+		infoFrame.SetActive(false);
+		partners[curPartner].SendMessage("StopAttack", SendMessageOptions.DontRequireReceiver);
+	}
+
+	private void SelectPartner(){
+		showType = PartnerPanelType.Partner;
+		InitPanel();
+	}
+
+	private void SelectFormation(){
+		showType = PartnerPanelType.Formation;
+		InitPanel();
+	}
+
+	private void UpdatePartnerDesc(){
+		string[] strs;
+	}
+
+	private void UpdatePartnerInfo () {
+		PartnerInfor partnerInfo = MainUI.ins.GetPartnerStatus(curPartner);
+		if(partnerInfo.isActived){
+			buttonChange.SetActive(false);
+		}else{
+			buttonChange.SetActive(true);
+		}
+		partnerName.text = partnerInfo.namePartner;
+		partnerDesc1.text = partnerInfo.descs[0];
+		partnerDesc2.text = partnerInfo.descs[1];
+		partnerDesc3.text = partnerInfo.descs[2];
+		if(partnerInfo.moneyType == 0){
+			pMoneyType.SetSprite("Gold");
+		}else{
+			pMoneyType.SetSprite("Rmb");
+		}
+		goldCount.text = partnerInfo.price.ToString();
+		t_Hp.text = partnerInfo.hp;
+		t_Attack.text = partnerInfo.attack;
+		t_Speed.text = partnerInfo.speed;
+		infoFrame.SetActive(true);
+		bool[] actives = MainUI.ins.GetAllPartnerActive();
+		// Assumes four partners; partners and the array from GetAllPartnerActive must both hold at
+		// least four entries.
+		for(int i = 0; i < 4; i++){
+			partners[i].GetComponent<PartnerSprite>().s_Lock.SetActive(actives[i]);
+		}
+		// Paired with StopAttack in DisableActivate, which targets the same curPartner, so
+		// curPartner must not change between the two.
+		partners[curPartner].SendMessage("StartAttack", SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// canClick is restored only in ActivatePartnerFinish or ActivateFormationFinish, so the
+	/// MainUI.ins.Activate* calls are expected to send back their finish message.
+	/// </summary>
+	IEnumerator BeActivate(){
+		if(MainUI.ins.canClick){
+			SoundManager.ins.PlaySound(SoundType.ButtonBuy, 1f);
+			MainUI.ins.canClick = false;
+			yield return new WaitForSeconds(0.1f);
+			Activating();
+		}
+	}
+
+	private void Activating(){
+		switch(showType){
+			case PartnerPanelType.Partner:
+				MainUI.ins.ActivatePartner(curPartner, gameObject, "ActivatePartnerFinish");
+				break;
+			case PartnerPanelType.Formation:
+				MainUI.ins.ActivateFormation(curFormat, gameObject, "ActivateFormationFinish");
+				break;
+			default:
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Reached by name through the message string passed in Activating, so renaming breaks the
+	/// callback.
+	/// </summary>
+	private void ActivatePartnerFinish(bool b){
+		MainUI.ins.canClick = true;
+		if(b){
+			MainUI.ins.ActivatePartnerChange(curPartner);
+			UpdatePartnerInfo();
+		}
+	}
+
+	private void ActivateFormationFinish(bool b){
+		MainUI.ins.canClick = true;
+		if(b){
+			MainUI.ins.ActivateFormationChange(curFormat);
+			UpdateFormatDesc();
+		}
+	}
+
+	IEnumerator ChooseFormation(){
+		if(MainUI.ins.canClick){
+			MainUI.ins.canClick = false;
+			SoundManager.ins.PlaySound(SoundType.ButtonNormal, 1f);
+			yield return new WaitForSeconds(0.1f);
+			MainUI.ins.SelectFormation(curFormat);
+			buttonActive.SetActive(false);
+			buttonIsActived.SetActive(true);
+			MainUI.ins.canClick = true;
+		}
+	}
+
+	/// <summary>
+	/// The carousel item with the largest x scale is taken as the centred one; on a tie the lower
+	/// index wins because the comparison is strict.
+	/// </summary>
+	public void GetCurPartner(){
+		// 滚动结束后得到中间位置
+		// 此接口是选择某位偏将后调用
+		float tfloat = 0f;
+		for(int i = 0; i < 4; i++){
+			if(tfloat < partners[i].transform.localScale.x){
+				tfloat = partners[i].transform.localScale.x;
+				curPartner = i;
+			}
+		}
+		UpdatePartnerInfo();
+	}
+
+	public void ButtonLeft(){
+		// 点击左侧滑块回调滚动列表
+		if(MainUI.ins.canClick){
+			MainUI.ins.canClick = false;
+			if(showType == PartnerPanelType.Partner){
+				selectPartner.GetComponent<UISelectPartner>().RotateNext(1);
+			}else{
+				StartCoroutine("GetLeftFormat");
+			}
+		}
+	}
+	
+	public void ButtonRight(){
+		// 点击右侧滑块回调滚动列表
+		if(MainUI.ins.canClick){
+			MainUI.ins.canClick = false;
+			if(showType == PartnerPanelType.Partner){
+				selectPartner.GetComponent<UISelectPartner>().RotateNext(-1);
+			}else{
+				StartCoroutine("GetRightFormat");
+			}
+		}
+	}
+
+	public bool isRotating = false;
+
+	/// <summary>
+	/// Guarded by MainUI.ins.canClick, which ButtonLeft clears before starting this; canClick is
+	/// restored at the end whether or not the rotation ran.
+	/// </summary>
+	private IEnumerator GetLeftFormat(){
+		if(isRotating){
+		}else{
+			isRotating = true;
+			// Ten frames: i/10 runs 0.1..1.0, so the left neighbour (ts[0]) ends exactly at
+			// middlePos and the centre (ts[1]) exactly at endPos.
+			for(int i = 1; i < 11; i++){
+				ts[0].localPosition = Vector3.Lerp(beginPos, middlePos, i/10.0f);
+				ts[1].localPosition = Vector3.Lerp(middlePos, endPos, i/10.0f);
+				yield return 0;
+			}
+			// Index wraps over the five formations: 0 steps back to 4, otherwise it decrements.
+			if(curFormat != 0){
+				curFormat--;
+			}else{
+				curFormat = curFormat + 4;
+			}
+			// The old right slot leaves the ring and is parked off-screen; ts stays ordered [left,
+			// centre, right] after the shift.
+			ts[2].localPosition = zeroPos;
+			ts[2].gameObject.SetActive(false);
+			ts[2] = ts[1];
+			ts[1] = ts[0];
+			int i2;
+			// New left neighbour is curFormat - 1, wrapping 0 to 4; e.g. curFormat 0 brings
+			// formatsTran[4] in at beginPos.
+			if(curFormat != 0){
+				i2 = curFormat - 1;
+			}else{
+				i2 = 4;
+			}
+			ts[0] = formatsTran[i2];
+			ts[0].localPosition = beginPos;
+			ts[0].gameObject.SetActive(true);
+			// Runs after curFormat has changed, so the description shows the formation now in the
+			// centre.
+			UpdateFormatDesc();
+			isRotating = false;
+		}
+		MainUI.ins.canClick = true;
+		yield break;
+	}
+	
+	private IEnumerator GetRightFormat(){
+		if(isRotating){
+		}else{
+			isRotating = true;
+			// Mirror of GetLeftFormat: the centre slides to beginPos and the right neighbour to
+			// middlePos over ten frames.
+			for(int i = 1; i < 11; i++){
+				ts[1].localPosition = Vector3.Lerp(middlePos, beginPos, i/10.0f);
+				ts[2].localPosition = Vector3.Lerp(endPos, middlePos, i/10.0f);
+				yield return 0;
+			}
+			// Wraps 4 back to 0, otherwise increments.
+			if(curFormat != 4){
+				curFormat++;
+			}else{
+				curFormat = curFormat - 4;
+			}
+			ts[0].localPosition = zeroPos;
+			ts[0].gameObject.SetActive(false);
+			ts[0] = ts[1];
+			ts[1] = ts[2];
+			int j;
+			// New right neighbour is curFormat + 1, wrapping 4 to 0; e.g. curFormat 4 brings
+			// formatsTran[0] in at endPos.
+			if(curFormat != 4){
+				j = curFormat + 1;
+			}else{
+				j = 0;
+			}
+			ts[2] = formatsTran[j];
+			ts[2].localPosition = endPos;
+			ts[2].gameObject.SetActive(true);
+			UpdateFormatDesc();
+			isRotating = false;
+		}
+		MainUI.ins.canClick = true;
+		yield break;
+	}
+
+	/// <summary>
+	/// Builds the three-slot ring around the saved formation, ts = [left, centre, right]; the
+	/// rotation coroutines rely on ts being filled here.
+	/// </summary>
+	private void InitFormat(){
+		// 阵型界面开始时调用
+		curFormat = MainUI.ins.GetCurFormat();
+		ts = new Transform[3];
+		// 重置数组
+		formatsTran[curFormat].localPosition = middlePos;
+		formatsTran[curFormat].gameObject.SetActive(true);
+		ts[1] = formatsTran[curFormat];
+
+		// (curFormat + 1) % 5 is the right neighbour; e.g. curFormat 4 gives 0.
+		formatsTran[(curFormat + 1) % 5].localPosition = endPos;
+		formatsTran[(curFormat + 1) % 5].gameObject.SetActive(true);
+		ts[2] = formatsTran[(curFormat + 1) % 5];
+
+		// (curFormat + 4) % 5 is the left neighbour without going negative; e.g. curFormat 0 gives
+		// 4.
+		formatsTran[(curFormat + 4) % 5].localPosition = beginPos;
+		formatsTran[(curFormat + 4) % 5].gameObject.SetActive(true);
+		ts[0] = formatsTran[(curFormat + 4) % 5];
+
+		// The two formations not beside the centre are hidden at zeroPos so only three show.
+		formatsTran[(curFormat + 2) % 5].localPosition = zeroPos;
+		formatsTran[(curFormat + 2) % 5].gameObject.SetActive(false);
+
+		formatsTran[(curFormat + 3) % 5].localPosition = zeroPos;
+		formatsTran[(curFormat + 3) % 5].gameObject.SetActive(false);
+	}
+
+	IEnumerator GuidePartnerActive(){
+		// 偏将系指引激活
+		guideFrame.SetActive(true);
+
+		b_Guide.SetActive(true);
+		b_Guide.transform.localPosition = new Vector3(b_Change.position.x - 20f, b_Change.position.y, 0f);
+		b_Guide.transform.localScale = new Vector3(3.5f, 1.5f, 1f);
+		b_Guide.GetComponent<tk2dButton>().enabled = false;
+		guideHand.gameObject.SetActive(true);
+		guideHand.transform.localRotation = Quaternion.identity;
+		Vector3 tPos = new Vector3(b_Change.position.x - 20f, b_Change.position.y, guideHand.transform.localPosition.z);
+		guideHand.transform.localPosition = tPos;
+		guideHand.Guide();
+		yield return 0;
+		// The guide button is re-enabled one frame later, likely so the tap that opened this step
+		// is not taken as a tap on it.
+		b_Guide.GetComponent<tk2dButton>().targetObject = gameObject;
+		b_Guide.GetComponent<tk2dButton>().messageName = "PartnerActive";
+		b_Guide.GetComponent<tk2dButton>().enabled = true;
+	}
+
+	private void PartnerActive(){
+		guideHand.StopGuide();
+		guideHand.gameObject.SetActive(false);
+		guideFrame.SetActive(false);
+		SoundManager.ins.PlaySound(SoundType.UpgradeSuccess, 1f);
+		// Activating runs with the partner tab showing, so it activates curPartner.
+		Activating();
+		MainUI.ins.FinishUIGuideStep();
+
+		// The partner step chains straight into the formation step without going back through
+		// OnEnable.
+		StartCoroutine("GuideFormatActive");
+	}
+
+	IEnumerator GuideFormatActive(){
+		// 阵型系指引激活
+		guideFrame.SetActive(true);
+		
+		b_Guide.SetActive(true);
+		b_Guide.transform.localPosition = new Vector3(buttonFormation.transform.position.x - 20f, buttonFormation.transform.position.y, 0f);
+		b_Guide.transform.localScale = new Vector3(3.5f, 1.5f, 1f);
+		b_Guide.GetComponent<tk2dButton>().enabled = false;
+		guideHand.gameObject.SetActive(true);
+		guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 180));
+		Vector3 tPos = new Vector3(buttonFormation.transform.position.x - 20f, buttonFormation.transform.position.y, guideHand.transform.localPosition.z);
+		guideHand.transform.localPosition = tPos;
+		guideHand.Guide();
+		yield return 0;
+		b_Guide.GetComponent<tk2dButton>().targetObject = gameObject;
+		b_Guide.GetComponent<tk2dButton>().messageName = "ChooseFormat";
+		b_Guide.GetComponent<tk2dButton>().enabled = true;
+	}
+	
+	private void ChooseFormat(){
+		guideHand.StopGuide();
+		guideHand.gameObject.SetActive(false);
+		guideFrame.SetActive(false);
+		SoundManager.ins.PlaySound(SoundType.ButtonNormal, 1f);
+		SelectFormation();
+	
+		StartCoroutine("GuideFormatProperty");
+	}
+	
+	IEnumerator GuideFormatProperty(){
+		// 阵型系指引设置属性
+		guideFrame.SetActive(true);
+		
+		b_Guide.SetActive(false);
+		UIMainManager.ins.guideLili.gameObject.SetActive(true);
+		guideStr = "将军，阵型全系训练场已向您开放。柔柔好想看将军您练兵呢~~好威武~~";
+		UIMainManager.ins.guideLili.BeginGuide(guideStr);
+
+		while(!UIMainManager.ins.guideLili.isFinish)yield return 0;
+
+		b_Guide.SetActive(true);
+
+		Vector3 curPos = new Vector3(0f, -4.2f, 0f);
+		// Layout tuned for a 1.78 height/width ratio; otherwise the offset is scaled by the ratio,
+		// e.g. 2.0/1.78 gives a y of about -4.72 instead of -4.2.
+		if(Mathf.Abs((float)Screen.height/(float)Screen.width - 1.78f) > 0.05f){
+			curPos = curPos * ((float)Screen.height/(float)Screen.width / 1.78f);
+		}
+		b_Guide.transform.localPosition = new Vector3(curPos.x, curPos.y, 0f);
+		b_Guide.transform.localScale = new Vector3(7.5f, 4f, 1f);
+		b_Guide.GetComponent<tk2dButton>().enabled = false;
+
+		yield return new WaitForSeconds(3f);
+
+		b_Guide.SetActive(false);
+		UIMainManager.ins.guideLili.gameObject.SetActive(true);
+		guideStr = "偏将放在不同的位置，会有不同的属性加成。不过柔柔在将军身边的位置，可不能让他们占了哦~~";
+		UIMainManager.ins.guideLili.BeginGuide(guideStr);
+
+		while(!UIMainManager.ins.guideLili.isFinish)yield return 0;
+
+		b_Guide.SetActive(true);
+		curPos = new Vector3(0f, 1.6f, 0f);
+		if(Mathf.Abs((float)Screen.height/(float)Screen.width - 1.78f) > 0.05f){
+			curPos = curPos * ((float)Screen.height/(float)Screen.width / 1.78f);
+		}
+		b_Guide.transform.localPosition = new Vector3(curPos.x, curPos.y, 0f);
+		b_Guide.transform.localScale = new Vector3(7.5f, 6f, 1f);
+
+		guideHand.gameObject.SetActive(true);
+		guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 180));
+		Vector3 tPos = new Vector3(partnerTwo.position.x - 20f, partnerTwo.position.y, guideHand.transform.localPosition.z);
+		guideHand.transform.localPosition = tPos;
+		Vector3 handFrom = tPos;
+		tPos = new Vector3(partnerOne.position.x - 20f, partnerOne.position.y, guideHand.transform.localPosition.z);
+		Vector3 posOne = partnerOne.position;
+		Vector3 posTwo = partnerTwo.position;
+		// 51 frames with t = k * 0.02 reaches exactly 1.0, so partnerTwo ends on partnerOne's old
+		// position as the hand moves.
+		for(int k = 0; k < 51; k++){
+			guideHand.transform.localPosition = Vector3.Lerp(handFrom, tPos, k * 0.02f);
+			partnerTwo.position = Vector3.Lerp(posTwo, posOne, k * 0.02f);
+			yield return 0;
+		}
+		// Once the demonstration drag ends, partnerOne is asked to recheck its seat.
+		partnerOne.GetComponent<DragPartner>().CheckSeat();
+		yield return new WaitForSeconds(2f);
+
+		curPos = new Vector3(0f, -4.2f, 0f);
+		if(Mathf.Abs((float)Screen.height/(float)Screen.width - 1.78f) > 0.05f){
+			curPos = curPos * ((float)Screen.height/(float)Screen.width / 1.78f);
+		}
+		b_Guide.transform.localPosition = new Vector3(curPos.x, curPos.y, 0f);
+		b_Guide.transform.localScale = new Vector3(7.5f, 4f, 1f);
+		b_Guide.GetComponent<tk2dButton>().enabled = false;
+		guideHand.gameObject.SetActive(false);
+
+		yield return new WaitForSeconds(3f);
+
+		b_Guide.transform.localPosition = new Vector3(UIMainManager.ins.b_Return.position.x - 20f, UIMainManager.ins.b_Return.position.y, 0f);
+		b_Guide.transform.localScale = new Vector3(2.5f, 1f, 1f);
+		guideHand.gameObject.SetActive(true);
+		guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 180));
+		tPos = new Vector3(UIMainManager.ins.b_Return.position.x - 20f, UIMainManager.ins.b_Return.position.y, guideHand.transform.localPosition.z);
+		guideHand.transform.localPosition = tPos;
+		guideHand.Guide();
+		b_Guide.GetComponent<tk2dButton>().targetObject = gameObject;
+		b_Guide.GetComponent<tk2dButton>().messageName = "GuideReturn";
+		b_Guide.GetComponent<tk2dButton>().enabled = true;
+	}
+
+	/// <summary>
+	/// Ends the guide and marks this step finished before returning to player select.
+	/// </summary>
+	private void GuideReturn(){
+		guideHand.StopGuide();
+		guideHand.gameObject.SetActive(false);
+		guideFrame.SetActive(false);
+		MainUI.ins.FinishUIGuideStep();
+		StartCoroutine("ReturnBack");
+	}
+}

@@ -1,0 +1,225 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+public class Victory : MonoBehaviour
+{
+    public tk2dTextMesh textGold;
+    public GameObject bottomVictory1;
+    public GameObject textResult;
+    public GameObject s_Light;
+    public GameObject fire_Effect;
+    public GameObject buttonNext;
+    public GameObject buttonReturn;
+    public GameObject achieveBottom;
+    public GameObject achieve;
+    public tk2dTextMesh t_Achieve;
+    public tk2dTextMesh t_Level;
+    public GameObject beginEffect;
+    public GameObject endEffect;
+    public Transform[] s_Levels;
+    private Vector3[] m_OriginalPos;
+    private Vector3 m_OriginalEulerAngles;
+    private Vector3[] m_ToValues;
+
+    public VictoryText[] victoryTexts;
+
+    public GameObject frame;
+    public Transform frame_Main;
+    public Transform frame_Bottom;
+    public Transform frame_Bar;
+
+    public GameObject t_Gold;
+    public tk2dSprite[] t_GoldCount;
+
+    public GameObject buyProp;
+
+    public Animator aniVictory;
+
+
+    private IEnumerator FirstWin()
+    {
+        // Time.timeScale 0 pauses the battle, but this coroutine polls with "yield return 0",
+        // which is per-frame, so it keeps running. WaitForSeconds would stall while paused.
+        Time.timeScale = 0f;
+        RoleDialogue[] roleDialogues = new RoleDialogue[1];
+        RoleDialogue roleDialogue = new RoleDialogue();
+        roleDialogue.m_Role = Role.YuRou;
+        roleDialogue.Name = "雨柔";
+        roleDialogue.m_Dialogue = "将军,成功清理吕布爪牙。据说技能商店开放了，我们快去看看吧！";
+        roleDialogues[0] = roleDialogue;
+        SceneManager.Instance.plot.gameObject.SetActive(true);
+        SceneManager.Instance.plot.GuideWin(roleDialogues);
+        while (true)
+        {
+            if (SceneManager.Instance.plot.IsDialogueOver)
+            {
+                MainUI.Instance.FinishWinGuide();
+                // BattleReturn is started by name, so it can be stopped by name, and the name must
+                // match the method exactly.
+                StartCoroutine("BattleReturn");
+                break;
+            }
+            yield return 0;
+        }
+    }
+    private IEnumerator SecondWin()
+    {
+        Time.timeScale = 0f;
+        RoleDialogue[] roleDialogues = new RoleDialogue[1];
+        RoleDialogue roleDialogue = new RoleDialogue();
+        roleDialogue.m_Role = Role.YuRou;
+        roleDialogue.Name = "雨柔";
+        roleDialogue.m_Dialogue = "将军将军！子龙将军前来助阵了，咱们快去迎接他吧！";
+        roleDialogues[0] = roleDialogue;
+        SceneManager.Instance.plot.gameObject.SetActive(true);
+        SceneManager.Instance.plot.GuideSecondWin(roleDialogues);
+        while (true)
+        {
+            if (SceneManager.Instance.plot.IsDialogueOver)
+            {
+                MainUI.Instance.FinishSecondWinGuide();
+                MainUI.Instance.FinishUIGuideStep();
+                StartCoroutine("BattleReturn");
+                break;
+            }
+            yield return 0;
+        }
+    }
+    private IEnumerator GuideChaTwo()
+    {
+        Time.timeScale = 0f;
+        MainUI.Instance.ActiveChaTwo();
+        SceneManager.Instance.plot.gameObject.SetActive(true);
+        SceneManager.Instance.plot.GuideChaTwo();
+        while (true)
+        {
+            if (SceneManager.Instance.plot.IsDialogueOver)
+            {
+                StartCoroutine("BattleReturn");
+                break;
+            }
+            yield return 0;
+        }
+    }
+    private IEnumerator GuideDegreeNormal()
+    {
+        Time.timeScale = 0f;
+        RoleDialogue[] roleDialogues = new RoleDialogue[1];
+        RoleDialogue roleDialogue = new RoleDialogue();
+        roleDialogue.m_Role = Role.YuRou;
+        roleDialogue.Name = "雨柔";
+        roleDialogue.m_Dialogue = "将军，普通模式开启啦，让我们迎接更加疯狂的挑战吧！";
+        roleDialogues[0] = roleDialogue;
+        SceneManager.Instance.plot.gameObject.SetActive(true);
+        // This reuses the second-win dialogue routine. Only the dialogue text differs from
+        // SecondWin.
+        SceneManager.Instance.plot.GuideSecondWin(roleDialogues);
+        MainUI.Instance.ActiveDegreeNormal();
+        while (true)
+        {
+            if (SceneManager.Instance.plot.IsDialogueOver)
+            {
+                StartCoroutine("BattleReturn");
+                break;
+            }
+            yield return 0;
+        }
+    }
+    public void ChangeButton()
+    {
+        buttonNext.SetActive(true);
+        buttonReturn.SetActive(true);
+    }
+    /// <summary>
+    /// CanPlay acts as an input lock so that a second press within the 0.1 s click-sound delay is
+    /// ignored. It is only restored if the coroutine reaches its end.
+    /// </summary>
+    private IEnumerator BattleReturn()
+    {
+        if (MainUI.Instance.CanPlay)
+        {
+            MainUI.Instance.CanPlay = false;
+            SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
+
+            // WaitForSeconds uses scaled time. When called from the guide coroutines, timeScale is
+            // still 0, so this wait does not end until timeScale is raised again.
+            yield return new WaitForSeconds(0.1f);
+
+            MainUI.Instance.CanPlay = true;
+            SceneManager.Instance.ExitBattle();
+        }
+    }
+    public void BattleNext()
+    {
+        Time.timeScale = 1f;
+        // The stage id is held in the range 0..6. After stage 6, "next" reloads stage 6.
+        MainUI.Instance.StageId=Mathf.Clamp(MainUI.Instance.StageId+1, 0, 6);
+        MainUI.Instance.LoadBattle();
+    }
+    private IEnumerator GoToSkill()
+    {
+        if (MainUI.Instance.CanPlay)
+        {
+            MainUI.Instance.CanPlay = false;
+            // timeScale is restored before the wait, so the 0.1 s delay can elapse even if a guide
+            // paused the game.
+            Time.timeScale = 1f;
+            SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
+            yield return new WaitForSeconds(0.1f);
+            MainUI.Instance.CanPlay = true;
+            MainUI.Instance.SendMessage("BattleToSkill", SendMessageOptions.DontRequireReceiver);
+        }
+    }
+    private void OnEnable()
+    {
+        textResult.SetActive(false);
+        achieveBottom.SetActive(false);
+        beginEffect.SetActive(false);
+        if (SceneManager.Instance.audio.isPlaying)
+        {
+            SceneManager.Instance.audio.Stop();
+        }
+        SoundManager.Instance.PlaySound(SoundType.BattleVictory, 1f);
+        s_Light.SetActive(false);
+        // Started by name so that disabling the object stops it, and the next OnEnable restarts it
+        // from the beginning.
+        StartCoroutine("Lighting");
+        // The victory animation plays at double speed.
+        aniVictory.speed = 2f;
+        MainUI.Instance.FinishLevelDialogue(MainUI.Instance.StageId);
+       
+        Umeng.GA.FinishLevel(SceneManager.Instance.CurLevelID.ToString());
+    }
+    private IEnumerator Lighting()
+    {
+        yield return new WaitForSeconds(0.8f);
+        fire_Effect.SetActive(true);
+        yield return new WaitForSeconds(0.3f);
+        s_Light.SetActive(true);
+        Color firc = new Color(1f,1f,1f,1f);
+        Color firc1 = new Color(1f,1f,1f,0f);
+        for (int i = 0; i < 21; i++)
+        {
+            // i runs from 0 to 20, so the blend goes 0, 0.05 … 1.0. The light fades in over 21
+            // frames and ends fully opaque.
+            s_Light.GetComponent<tk2dSprite>().color = Color.Lerp(firc1, firc, i * 0.05f);
+            yield return 0;
+        }
+
+        // The first-win guide step is completed only once the light has fully faded in.
+        if (MainUI.Instance.FristWinGuide)
+        {
+            MainUI.Instance.FinishUIGuideStep();
+            MainUI.Instance.FinishFristWinGuide();
+        }
+
+        StartCoroutine("BeVictoryDisplay");
+        // The light spins by -0.5° each frame until the object is disabled. The speed depends on
+        // frame rate, for example 30°/s at 60 fps.
+        while (true)
+        {
+            s_Light.transform.Rotate(0, 0, -0.5f);
+            yield return 0;
+        }
+    }
+}
