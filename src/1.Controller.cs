@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 public class Controller : MonoBehaviour {
 	public float ratio = 1f;
+	public float moveSpeed = 1f;
 	public static Controller Instance;
 	public PlayerProperty playerProperty;
 	public int playerIndex;
@@ -71,31 +72,31 @@ public class Controller : MonoBehaviour {
 	}
 	private void InitMoidel()
 	{
-		playerModels[(int)playerProperty.aqw].SetActive(true);
-		weaponAni = playerWeapons[(int)playerProperty.aqw];
+		playerModels[(int)playerProperty.tPlayerType].SetActive(true);
+		weaponAni = playerWeapons[(int)playerProperty.tPlayerType];
 	}
 	//初始化玩家属性
 	public void InitPlayer(){
 		playerProperty = new PlayerProperty();
-		playerProperty.aqw = SceneManager.atr.tPlayerInfo.ࠕ;
+		playerProperty.tPlayerType = SceneManager.instance.tPlayerInfo.player;
         partnerActive = new bool[4];
         for (int i = 0; i < 4; i++)
         {
-            partnerActive[i] = SceneManager.atr.activePartners[i];
+            partnerActive[i] = SceneManager.instance.activePartners[i];
         }
         isActive = true;
 		isAlive = true;
 		// Max hp, collide damage and attack are rounded to integers from products of base values,
 		// multipliers and formation effects.
-		playerProperty.ࣀ = Mathf.RoundToInt (SceneManager.atr.tPlayerInfo.azz*SceneManager.atr.tPlayerInfo.ࡌ*SceneManager.atr.tFormatEffect.ࢰ.ࡶ);
-		currentHp = playerProperty.ࣀ;
-		playerProperty.aqy = Mathf.RoundToInt (SceneManager.atr.tPlayerInfo.ࡆ);
-		playerProperty.aqx = Mathf.RoundToInt (SceneManager.atr.tPlayerInfo.azy*SceneManager.atr.tPlayerInfo.baa*SceneManager.atr.tFormatEffect.ࢰ.arf);
-		tDamage = playerProperty.aqx;
-		magnet.radius = SceneManager.atr.tPlayerInfo.bab*SceneManager.atr.tPlayerInfo.bac;
-		playerProperty.arc = ConstManager.ala*SceneManager.atr.tPlayerInfo.ࡤ;
+		playerProperty.tMaxLife = Mathf.RoundToInt (SceneManager.instance.tPlayerInfo.Life*SceneManager.instance.tPlayerInfo.LifeRate*SceneManager.instance.tFormatEffect.XiaoXiao.ratioLife);
+		currentHp = playerProperty.tMaxLife;
+		playerProperty.tInitForceNum = Mathf.RoundToInt (SceneManager.instance.tPlayerInfo.iColAttack);
+		playerProperty.tInitDamageNum = Mathf.RoundToInt (SceneManager.instance.tPlayerInfo.Attack*SceneManager.instance.tPlayerInfo.AttackRate*SceneManager.instance.tFormatEffect.XiaoXiao.ratioForce);
+		tDamage = playerProperty.tInitDamageNum;
+		magnet.radius = SceneManager.instance.tPlayerInfo.GoldRate*SceneManager.instance.tPlayerInfo.fMoment;
+		playerProperty.arc = ConstManager.countA*SceneManager.instance.tPlayerInfo.AttackTime;
 		for(int i=0;i<4;i++){
-			playerProperty.aqz[i] = SceneManager.atr.tPlayerInfo.ࠈ[i]*SceneManager.atr.tPlayerInfo.ࡥ*SceneManager.atr.tFormatEffect.ࢰ.ࢮ;
+			playerProperty.tDamages[i] = SceneManager.instance.tPlayerInfo.AttackSpeed[i]*SceneManager.instance.tPlayerInfo.fSpeAttack*SceneManager.instance.tFormatEffect.XiaoXiao.ratioStrong;
 		}
 		weaponLevel = -1;
 		fireSpeedRatio = 1f;
@@ -110,8 +111,8 @@ public class Controller : MonoBehaviour {
 		}
 		
 	
-		if (effectCrazys[(int)playerProperty.aqw]!=null) {
-			effectCrazys [(int)playerProperty.aqw].SetActive (false);
+		if (effectCrazys[(int)playerProperty.tPlayerType]!=null) {
+			effectCrazys [(int)playerProperty.tPlayerType].SetActive (false);
 		}
 		for (int i = 0; i < partners.Length; i++) {
 			partners [i].SetActive (false);
@@ -119,9 +120,9 @@ public class Controller : MonoBehaviour {
 
 		
 		isMaxLevel = false;
-		if (weaponCrazy[(int)playerProperty.aqw]) {
-			weaponCrazy [(int)playerProperty.aqw].SetActive (false);
-			weaponNormal [(int)playerProperty.aqw].SetActive (true);
+		if (weaponCrazy[(int)playerProperty.tPlayerType]) {
+			weaponCrazy [(int)playerProperty.tPlayerType].SetActive (false);
+			weaponNormal [(int)playerProperty.tPlayerType].SetActive (true);
 		}
 		// The entry animation starts movement control and the first weapon level only after it
 		// arrives, so no input or firing happens during the slide-in.
@@ -144,23 +145,23 @@ public class Controller : MonoBehaviour {
 		}
 		// The game is paused with timeScale 0 during the guide. The wait loop uses frame yields
 		// rather than WaitForSeconds, which would never finish while time is stopped.
-		if (MainUI.ࠌ.axv)
+		if (MainUI.Instance.isColliderGuide)
 		{
 			Time.timeScale = 0f;
 			dialogues = new RoleDialogue[1];
 			RoleDialogue task = new RoleDialogue ();
-			task.ࢢ = Role.YuRou;
-			task.avi = "雨柔";
-			task.ࠚ = "尽量避免敌方子弹击中武将，如果被击中的话，武将将会受到伤害。";
+			task.role = Role.YuRou;
+			task.speaker = "雨柔";
+			task.content = "尽量避免敌方子弹击中武将，如果被击中的话，武将将会受到伤害。";
 			dialogues [0] = task;
-			SceneManager.atr.plot.gameObject.SetActive (true);
-			SceneManager.atr.plot.GuideCollider (dialogues);
-			while (!SceneManager.atr.plot.bcs) {
+			SceneManager.instance.plot.gameObject.SetActive (true);
+			SceneManager.instance.plot.GuideCollider (dialogues);
+			while (!SceneManager.instance.plot.isEnd) {
 				yield return 0;
 
 			}
 		
-			MainUI.ࠌ.FinishColliderGuide ();
+			MainUI.Instance.FinishColliderGuide ();
 
 		}
 		StartCoroutine ("MoveControl");
@@ -170,11 +171,11 @@ public class Controller : MonoBehaviour {
 		effectFight.SetActive (true);
 	}
 	IEnumerator EndShow(){
-		if (SceneManager.atr.ࠇ)
+		if (SceneManager.instance.b_ePlot)
 		{
 			Time.timeScale = 0f;
-			SceneManager.atr.plot.gameObject.SetActive (true);
-			SceneManager.atr.plot.DisplayDialogues (SceneManager.atr.e_dialogues);
+			SceneManager.instance.plot.gameObject.SetActive (true);
+			SceneManager.instance.plot.DisplayDialogues (SceneManager.instance.e_dialogues);
 			yield return new WaitForSeconds (0.2f);
 		}
 		Vector3 target = new Vector3 (transform.position.x, 1.7f,transform.position.z);
@@ -187,28 +188,28 @@ public class Controller : MonoBehaviour {
 				moving=false;
 			}
 		}
-		UIBattleManager.ࢴ.BattleVictory ();
+		UIBattleManager.instance.BattleVictory ();
 	}
 	//运行控制
 	IEnumerator MoveControl(){
-		if (MainUI.ࠌ.ࡼ) {
+		if (MainUI.Instance.isMoveGuide) {
 			Time.timeScale = 0f;
 			dialogues = new RoleDialogue[1];
 			RoleDialogue task = new RoleDialogue ();
-			task.ࢢ = Role.YuRou;
-			task.avi = "雨柔";
-			task.ࠚ = "手指轻轻滑动即可控制角色移动";
+			task.role = Role.YuRou;
+			task.speaker = "雨柔";
+			task.content = "手指轻轻滑动即可控制角色移动";
 			dialogues [0] = task;
-			SceneManager.atr.plot.gameObject.SetActive (true);
-			SceneManager.atr.plot.GuideMove (dialogues);
-			while (!SceneManager.atr.plot.bcs) {
+			SceneManager.instance.plot.gameObject.SetActive (true);
+			SceneManager.instance.plot.GuideMove (dialogues);
+			while (!SceneManager.instance.plot.isEnd) {
 				yield return 0;
 			}
-			MainUI.ࠌ.FinishMoveGuide ();
+			MainUI.Instance.FinishMoveGuide ();
 		}
-		if (MainUI.ࠌ.axw) {
-			SceneManager.atr.plot.gameObject.SetActive (true);
-			SceneManager.atr.plot.GuideProp ();
+		if (MainUI.Instance.isPropGuide) {
+			SceneManager.instance.plot.gameObject.SetActive (true);
+			SceneManager.instance.plot.GuideProp ();
 		}
 		int stepCounter = 0;
 		while (true) {
@@ -217,7 +218,7 @@ public class Controller : MonoBehaviour {
 			if (stepCounter >= 28)
 			{
 				stepCounter = 0;
-				SoundManager.ࡅ.PlaySound (SoundType.PlayerWalk, 1f);
+				SoundManager._SoundManager.PlaySound (SoundType.PlayerWalk, 1f);
 			}
 			
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -238,8 +239,8 @@ public class Controller : MonoBehaviour {
 						// Movement is scaled by screen width on both axes so that a swipe covers
 						// the same world distance on any resolution. The result is clamped to the
 						// play area bounds.
-						float x = Mathf.Clamp(transform.position.x + moveDelta.x * 1.12f / Screen.width, ConstManager.ࡢ, ConstManager.akf);
-						float y = Mathf.Clamp(transform.position.y + moveDelta.y * 1.13f / Screen.width, ConstManager.ࠎ, ConstManager.akg);
+						float x = Mathf.Clamp(transform.position.x + moveDelta.x * 1.12f / Screen.width, ConstManager.minX, ConstManager.maxX);
+						float y = Mathf.Clamp(transform.position.y + moveDelta.y * 1.13f / Screen.width, ConstManager.minY, ConstManager.maxY);
 						transform.position = new Vector3(x,y,transform.position.z);
 						
 					}
@@ -272,8 +273,8 @@ public class Controller : MonoBehaviour {
 					Vector3 currentPos = Input.mousePosition;
 					moveDelta= currentPos- lastTouchPosition;
 					lastTouchPosition = currentPos;
-					float x = Mathf.Clamp(transform.position.x + moveDelta.x * 1.12f / Screen.width, ConstManager.ࡢ, ConstManager.akf);
-					float y = Mathf.Clamp(transform.position.y + moveDelta.y * 1.13f / Screen.width, ConstManager.ࠎ, ConstManager.akg);
+					float x = Mathf.Clamp(transform.position.x + moveDelta.x * 1.12f / Screen.width, ConstManager.minX, ConstManager.maxX);
+					float y = Mathf.Clamp(transform.position.y + moveDelta.y * 1.13f / Screen.width, ConstManager.minY, ConstManager.maxY);
 					transform.position = new Vector3(x,y,transform.position.z);
 				}
 				else
@@ -296,7 +297,7 @@ public class Controller : MonoBehaviour {
 			}
 			if (Input.GetKeyDown(KeyCode.K))
 			{
-				SceneManager.atr.ShakingCamera (0.5f);
+				SceneManager.instance.ShakingCamera (0.5f);
 			}
 			yield return 0;
 		}
@@ -327,14 +328,14 @@ public class Controller : MonoBehaviour {
 		if (cartEmitter != null) {
 			Destroy (cartEmitter);
 		}
-		cartEmitter = Instantiate (Resources.Load (playerResources.asa [(int)playerProperty.aqw].ࡑ [(int)playerProperty.ࡅ].arz [level], typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		cartEmitter = Instantiate (Resources.Load (playerResources.allPlayerPre [(int)playerProperty.tPlayerType].weapons [(int)playerProperty.tGameDegree].weaponPrefab [level], typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
 		cartEmitter.transform.parent = transform;
 		cartEmitter.transform.localPosition = Vector3.zero;
 		cartEmitter.transform.localScale = Vector3.one;
 		// Indexing aqz by weaponLevel needs weaponLevel already set to 0..2. ChangeCartEmitter
 		// assigns it before calling this method, and BeMaxLevel calls it with 2 only after level 2
 		// is reached.
-		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.aqz[weaponLevel]*fireSpeedRatio);
+		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.tDamages[weaponLevel]*fireSpeedRatio);
 	}
 	//改变武器火力子弹的间隔
 	public void ChangeSpeed(){
@@ -345,7 +346,7 @@ public class Controller : MonoBehaviour {
 		// weaponLevel is -1 until BeginShow picks the first emitter, and no cartEmitter exists
 		// yet, so the speed can only be stored for later.
 		if (fireSpeedRatio!=previous&&weaponLevel>=0) {
-			cartEmitter.GetComponent<CartEmitterManager> ().ChangeLevel (playerProperty.aqz[weaponLevel]*fireSpeedRatio);
+			cartEmitter.GetComponent<CartEmitterManager> ().ChangeLevel (playerProperty.tDamages[weaponLevel]*fireSpeedRatio);
 		}
 		if (touchPropOther.activeSelf)
 		{
@@ -353,7 +354,7 @@ public class Controller : MonoBehaviour {
 		}
 		touchPropOther.SetActive (true);
 
-		GameObject effect = EffectsManager.ࡃ.GetEffect (EffectType.UpperSpeed);
+		GameObject effect = EffectsManager.tThis.GetEffect (EffectType.UpperSpeed);
 		effect.transform.position = new Vector3(transform.position.x, transform.position.y, -5);
 		effect.SetActive (true);
 	}
@@ -380,7 +381,7 @@ public class Controller : MonoBehaviour {
 				if (weaponLevel != 0) {
 					StartCoroutine ("BeTheLevel");
 				} else {
-					UIBattleManager.ࢴ.UpdateWeaponBar (0f);
+					UIBattleManager.instance.UpdateWeaponBar (0f);
 				}
 				SelectCartEmitter (weaponLevel);
 			}
@@ -390,7 +391,7 @@ public class Controller : MonoBehaviour {
 		// BeMaxLevel and StopMaxLevel. BeMaxLevel then returns at once because isMaxLevel is still
 		// true.
 		if (weaponLevel == 2) {
-			SoundManager.ࡅ.PlaySound (SoundType.WeaponCraze, 1f);
+			SoundManager._SoundManager.PlaySound (SoundType.WeaponCraze, 1f);
 			StartCoroutine ("BeMaxLevel");
 			StartCoroutine ("StopMaxLevel");
 
@@ -408,7 +409,7 @@ public class Controller : MonoBehaviour {
 			yield return new WaitForSeconds (0.2f);
 			levelTimeLeft -= 0.2f;
 			levelBarRatio = levelTimeLeft/playerProperty.arc;
-			UIBattleManager.ࢴ.UpdateWeaponBar (levelBarRatio);
+			UIBattleManager.instance.UpdateWeaponBar (levelBarRatio);
 		}
 		LowerLevel ();
 	}
@@ -421,11 +422,11 @@ public class Controller : MonoBehaviour {
 			touchPropOther.SetActive (false);
 		}
 		touchPropOther.SetActive (true);
-		GameObject effect = EffectsManager.ࡃ.GetEffect (EffectType.UpperLevel);
+		GameObject effect = EffectsManager.tThis.GetEffect (EffectType.UpperLevel);
 		effect.transform.position = new Vector3(transform.position.x, transform.position.y, -5);
 		effect.SetActive (true);
 
-		if (MainUI.ࠌ.ࡇ)
+		if (MainUI.Instance.isWeaponLevelGuide)
 		{
 			StartCoroutine ("WeaponLevelBar");
 
@@ -436,16 +437,16 @@ public class Controller : MonoBehaviour {
 		Time.timeScale = 0f;
 		dialogues = new RoleDialogue[1];
 		RoleDialogue task = new RoleDialogue ();
-		task.ࢢ = Role.YuRou;
-		task.avi = "雨柔";
-		task.ࠚ = "每吸收一个能量锤，武器的火力等级+1，持续15S。";
+		task.role = Role.YuRou;
+		task.speaker = "雨柔";
+		task.content = "每吸收一个能量锤，武器的火力等级+1，持续15S。";
 		dialogues [0] = task;
-		SceneManager.atr.plot.gameObject.SetActive (true);
-		SceneManager.atr.plot.GuideWeaponLevel (dialogues);
-		while (!SceneManager.atr.plot.bcs) {
+		SceneManager.instance.plot.gameObject.SetActive (true);
+		SceneManager.instance.plot.GuideWeaponLevel (dialogues);
+		while (!SceneManager.instance.plot.isEnd) {
 			yield return 0;
 		}
-		MainUI.ࠌ.FinishWeaponLevelGuide ();
+		MainUI.Instance.FinishWeaponLevelGuide ();
 	}
 	public void LowerLevel()
 	{
@@ -460,21 +461,21 @@ public class Controller : MonoBehaviour {
 		if (!isMaxLevel) {
 			isMaxLevel = true;
 			StopCoroutine ("TransBack");
-			if (weaponCrazy [(int)playerProperty.aqw]) {
-				weaponCrazy [(int)playerProperty.aqw].SetActive (false);
-				weaponNormal[(int)playerProperty.aqw].SetActive(true);
+			if (weaponCrazy [(int)playerProperty.tPlayerType]) {
+				weaponCrazy [(int)playerProperty.tPlayerType].SetActive (false);
+				weaponNormal[(int)playerProperty.tPlayerType].SetActive(true);
 				yield return new WaitForSeconds (0.1f);
-				weaponCrazy [(int)playerProperty.aqw].SetActive (true);
-				weaponNormal[(int)playerProperty.aqw].SetActive(false);
+				weaponCrazy [(int)playerProperty.tPlayerType].SetActive (true);
+				weaponNormal[(int)playerProperty.tPlayerType].SetActive(false);
 			}
 			if (weaponAni != null) {
 				weaponAni.SetBool ("Crazy", true);
 			}
 
-			if (effectCrazys [(int)playerProperty.aqw] != null) {
-				effectCrazys [(int)playerProperty.aqw].SetActive (true);
-				if (crazyAnis [(int)playerProperty.aqw] != null) {
-					crazyAnis [(int)playerProperty.aqw].SetBool ("CrazyOff", false);
+			if (effectCrazys [(int)playerProperty.tPlayerType] != null) {
+				effectCrazys [(int)playerProperty.tPlayerType].SetActive (true);
+				if (crazyAnis [(int)playerProperty.tPlayerType] != null) {
+					crazyAnis [(int)playerProperty.tPlayerType].SetBool ("CrazyOff", false);
 				}
 			}
 			crazyEffect.SetActive (true);
@@ -491,7 +492,7 @@ public class Controller : MonoBehaviour {
 			yield return new WaitForSeconds (0.2f);
 			levelTimeLeft -= 0.2f;
 			levelBarRatio = levelTimeLeft/playerProperty.arc;
-			UIBattleManager.ࢴ.UpdateWeaponBar (levelBarRatio);
+			UIBattleManager.instance.UpdateWeaponBar (levelBarRatio);
 		}
 		// LowerLevel runs before isMaxLevel is cleared, so ChangeCartEmitter still sees max mode
 		// and stops this coroutine's name, then drops to level 1 and starts BeTheLevel.
@@ -504,16 +505,16 @@ public class Controller : MonoBehaviour {
 		if (weaponAni != null) {
 			weaponAni.SetBool ("Crazy", false);
 		}
-		if (crazyAnis [(int)playerProperty.aqw] != null) {
-			crazyAnis [(int)playerProperty.aqw].SetBool ("CrazyOff", true);
+		if (crazyAnis [(int)playerProperty.tPlayerType] != null) {
+			crazyAnis [(int)playerProperty.tPlayerType].SetBool ("CrazyOff", true);
 		}
 		yield return new WaitForSeconds (0.5f);
-		if (effectCrazys [(int)playerProperty.aqw] != null) {
-			effectCrazys [(int)playerProperty.aqw].SetActive (false);
+		if (effectCrazys [(int)playerProperty.tPlayerType] != null) {
+			effectCrazys [(int)playerProperty.tPlayerType].SetActive (false);
 		}
-		if (weaponCrazy [(int)playerProperty.aqw]) {
-			weaponCrazy [(int)playerProperty.aqw].SetActive (false);
-			weaponNormal[(int)playerProperty.aqw].SetActive(true);
+		if (weaponCrazy [(int)playerProperty.tPlayerType]) {
+			weaponCrazy [(int)playerProperty.tPlayerType].SetActive (false);
+			weaponNormal[(int)playerProperty.tPlayerType].SetActive(true);
 		}
 	}
 	void SetBackCrazyBegin()
@@ -534,9 +535,9 @@ public class Controller : MonoBehaviour {
 		// Mathf.Clamp takes (value, min, max), so this call clamps 0 between currentHp-damage and
 		// the max hp. It does not bound currentHp-damage the way the float overload below does, so
 		// the result follows the argument order exactly as written.
-		currentHp = Mathf.Clamp(0,currentHp-damage,playerProperty.ࣀ);
-		UIBattleManager.ࢴ.UpdateHpDisplay (currentHp,playerProperty.ࣀ);
-		if (MainUI.ࠌ.axy)
+		currentHp = Mathf.Clamp(0,currentHp-damage,playerProperty.tMaxLife);
+		UIBattleManager.instance.UpdateHpDisplay (currentHp,playerProperty.tMaxLife);
+		if (MainUI.Instance.isHealGuide)
 		{
 			StartCoroutine ("FirstBeAttack");
 			
@@ -550,7 +551,7 @@ public class Controller : MonoBehaviour {
 		else
 		{
 			Handheld.Vibrate();
-			SoundManager.ࡅ.PlaySound (SoundType.PlayerBeAttack, 1f);
+			SoundManager._SoundManager.PlaySound (SoundType.PlayerBeAttack, 1f);
 		}
 		
 	}
@@ -558,9 +559,9 @@ public class Controller : MonoBehaviour {
 	{
 		// The damage here is a fraction of max hp, truncated to int. For example, percent 0.25
 		// with max hp 403 removes 100, and the result is clamped to the range 0..max.
-		currentHp = Mathf.Clamp(currentHp - (int)(percent * playerProperty.ࣀ), 0, playerProperty.ࣀ);
-		UIBattleManager.ࢴ.UpdateHpDisplay(currentHp, playerProperty.ࣀ);
-		if (MainUI.ࠌ.axy)
+		currentHp = Mathf.Clamp(currentHp - (int)(percent * playerProperty.tMaxLife), 0, playerProperty.tMaxLife);
+		UIBattleManager.instance.UpdateHpDisplay(currentHp, playerProperty.tMaxLife);
+		if (MainUI.Instance.isHealGuide)
 		{
 			StartCoroutine ("FirstBeAttack");
 			
@@ -572,7 +573,7 @@ public class Controller : MonoBehaviour {
 		else
 		{
 			Handheld.Vibrate();
-			SoundManager.ࡅ.PlaySound(SoundType.PlayerBeAttack, 1f);
+			SoundManager._SoundManager.PlaySound(SoundType.PlayerBeAttack, 1f);
 		}
 		
 	}
@@ -581,21 +582,21 @@ public class Controller : MonoBehaviour {
 		Time.timeScale = 0f;
 		dialogues = new RoleDialogue[1];
 		RoleDialogue task = new RoleDialogue ();
-		task.ࢢ = Role.YuRou;
-		task.avi = "雨柔";
-		task.ࠚ = "呀！！将军您受伤了，快使用充能池回复血量！";
+		task.role = Role.YuRou;
+		task.speaker = "雨柔";
+		task.content = "呀！！将军您受伤了，快使用充能池回复血量！";
 		dialogues [0] = task;
-		SceneManager.atr.plot.gameObject.SetActive (true);
-		SceneManager.atr.plot.GuideHeal (dialogues);
-		while (!SceneManager.atr.plot.bcs) {
+		SceneManager.instance.plot.gameObject.SetActive (true);
+		SceneManager.instance.plot.GuideHeal (dialogues);
+		while (!SceneManager.instance.plot.isEnd) {
 			yield return 0;
 		}
 		UseDrum ();
-		MainUI.ࠌ.FinishHealGuide ();
+		MainUI.Instance.FinishHealGuide ();
 	}
 	//死亡
 	IEnumerator BeDead(){
-		SoundManager.ࡅ.PlaySound (SoundType.PlayerDead, 1f);
+		SoundManager._SoundManager.PlaySound (SoundType.PlayerDead, 1f);
 		isActive = false;
 		isAlive = false;
 		magnet.enabled = false;
@@ -615,7 +616,7 @@ public class Controller : MonoBehaviour {
 		}
 		
 		yield return new WaitForSeconds (0.3f);
-		UIBattleManager.ࢴ.IsDead ();
+		UIBattleManager.instance.IsDead ();
 		lightDeadEffect.SetActive (false);
 		task.SetActive (false);
 		DropProp ();
@@ -629,29 +630,29 @@ public class Controller : MonoBehaviour {
 	void DropProp(){
 		List<PropProperty> tasks = new List<PropProperty> ();
 		PropProperty task = new PropProperty ();
-		task.ࢄ = PropType.Drumstick;
+		task.propType = PropType.Drumstick;
 		tasks.Add(task);
 		 task = new PropProperty ();
-		task.ࢄ = PropType.Shield;
+		task.propType = PropType.Shield;
 		tasks.Add(task);
 		 task = new PropProperty ();
-		task.ࢄ = PropType.UpperLevel;
+		task.propType = PropType.UpperLevel;
 		tasks.Add(task);
 		 task = new PropProperty ();
-		task.ࢄ = PropType.UpperSpeed;
+		task.propType = PropType.UpperSpeed;
 		tasks.Add(task);
 		 task = new PropProperty ();
-		task.ࢄ = PropType.SpeAttack;
+		task.propType = PropType.SpeAttack;
 		tasks.Add(task);
-		PropManager.ati.DropProp (tasks, transform.position, DropPropType.Player);
+		PropManager.Instance.DropProp (tasks, transform.position, DropPropType.Player);
 	}
 	//角色重生
 	public void ReBorn(){
 		// The shield is granted before InitPlayer runs, because the re-initialisation does not
 		// reset isInvincible or hasShield.
 		BeInvincible ();
-		currentHp = playerProperty.ࣀ;
-		UIBattleManager.ࢴ.UpdateHpDisplay (currentHp,playerProperty.ࣀ);
+		currentHp = playerProperty.tMaxLife;
+		UIBattleManager.instance.UpdateHpDisplay (currentHp,playerProperty.tMaxLife);
 		InitPlayer ();
 	}
 	//碰撞判定并伤害计算
@@ -664,25 +665,25 @@ public class Controller : MonoBehaviour {
 				switch(other.gameObject.tag)
 				{
 					case "MonsterCart":
-						task = other.gameObject.GetComponent<MonsterCartSimple> ().ain;
+						task = other.gameObject.GetComponent<MonsterCartSimple> ().damage;
 						BeAttacked (task);
 						break;
 					case "Monster":
 						if(!isCollideProtected){
 							/////计算被击中所受伤害
-							task = other.gameObject.GetComponent<MonsterController>().attackProperty.ann;
+							task = other.gameObject.GetComponent<MonsterController>().attackProperty.RangeDamage;
 							BeAttacked (task);
 						}
 						break;
 					case "Bomb":
-						task = other.gameObject.GetComponent<MonsterController>().attackProperty.ann;
+						task = other.gameObject.GetComponent<MonsterController>().attackProperty.RangeDamage;
 						BeAttacked (task);
 						break;
 					case "Obstacle":
-						BeAttacked (ConstManager.ࡺ);
+						BeAttacked (ConstManager.rateD);
 						break;
 					case "Hammer":
-						task = other.gameObject.GetComponent<Hammer> ().monsterController.attackProperty.anm;
+						task = other.gameObject.GetComponent<Hammer> ().monsterController.attackProperty.MeleeDamage;
 						BeAttacked (task);
 						// Restarting the stun coroutine makes a new hammer hit extend the 2s stun
 						// rather than let an earlier timer end it early.
@@ -690,7 +691,7 @@ public class Controller : MonoBehaviour {
 						StartCoroutine ("Vertigo");
 						break;
 					case "Cut":
-						task = other.gameObject.GetComponent<CutAttack> ().monsterController.attackProperty.anm;
+						task = other.gameObject.GetComponent<CutAttack> ().monsterController.attackProperty.MeleeDamage;
 						other.gameObject.GetComponent<CutAttack> ().Cut ();
 						BeAttacked (task);
 						effectBlood.SetActive (true);
@@ -701,7 +702,7 @@ public class Controller : MonoBehaviour {
 			// hazards are told they were hit whether or not the player is invincible.
 			if (other.gameObject.tag == "Monster") {
 				if(!isCollideProtected){
-					other.gameObject.GetComponent<MonsterController> ().BeAttacked (playerProperty.aqy);
+					other.gameObject.GetComponent<MonsterController> ().BeAttacked (playerProperty.tInitForceNum);
 					StartCoroutine ("CollideProtect");
 				}
 			} else {
@@ -730,35 +731,35 @@ public class Controller : MonoBehaviour {
 	public void ChangeRatio(float value){
 		// The value parameter is not read. Each call adds the constant step to the damage ratio
 		// cumulatively.
-		ratio += ConstManager.aky;
-		tDamage = Mathf.RoundToInt (playerProperty.aqx*ratio);
+		ratio += ConstManager.PartnerAttackUp;
+		tDamage = Mathf.RoundToInt (playerProperty.tInitDamageNum*ratio);
 	}
 	//碰撞道具回复血量
 	public void BeHeal(float percent){
-		SoundManager.ࡅ.PlaySound (SoundType.Heal, 1f);
+		SoundManager._SoundManager.PlaySound (SoundType.Heal, 1f);
 		if (touchProp.activeSelf)
 		{
 			touchProp.SetActive (false);
 		}
 		touchProp.SetActive (true);
 
-		GameObject effect = EffectsManager.ࡃ.GetEffect (EffectType.Heal);
+		GameObject effect = EffectsManager.tThis.GetEffect (EffectType.Heal);
 		effect.transform.position = new Vector3(transform.position.x, transform.position.y, -5);
 		effect.SetActive (true);
-		currentHp = Mathf.Clamp(currentHp+(int)(playerProperty.ࣀ*percent),0,playerProperty.ࣀ);
-		UIBattleManager.ࢴ.UpdateHpDisplay (currentHp,playerProperty.ࣀ);
+		currentHp = Mathf.Clamp(currentHp+(int)(playerProperty.tMaxLife*percent),0,playerProperty.tMaxLife);
+		UIBattleManager.instance.UpdateHpDisplay (currentHp,playerProperty.tMaxLife);
 	}
 	IEnumerator UpperRatio(){
 		isRatioBoosted = true;
-		boostedDamage = Mathf.RoundToInt (playerProperty.aqx * ConstManager.aky);
+		boostedDamage = Mathf.RoundToInt (playerProperty.tInitDamageNum * ConstManager.PartnerAttackUp);
 		tDamage = boostedDamage;
-		for (int seconds = ConstManager.akz; seconds>0; seconds--){
+		for (int seconds = ConstManager.countB; seconds>0; seconds--){
 			yield return new WaitForSeconds (1f);
 		}
-		tDamage = playerProperty.aqx;
+		tDamage = playerProperty.tInitDamageNum;
 	}	//碰撞道具开启无敌护盾
 	public void BeInvincible(){
-		SoundManager.ࡅ.PlaySound (SoundType.Shield, 1f);
+		SoundManager._SoundManager.PlaySound (SoundType.Shield, 1f);
 			isInvincible = true;
 			hasShield = true;
 		if (shieldEffect.activeSelf)
@@ -767,7 +768,7 @@ public class Controller : MonoBehaviour {
 		}
 		shieldEffect.SetActive (true);
 
-		GameObject effect = EffectsManager.ࡃ.GetEffect (EffectType.Shield);
+		GameObject effect = EffectsManager.tThis.GetEffect (EffectType.Shield);
 		effect.transform.position = new Vector3(transform.position.x, transform.position.y, -5);
 		effect.SetActive (true);
 	}
@@ -775,12 +776,12 @@ public class Controller : MonoBehaviour {
 	//碰撞到金币奖励
 	public void GetGold(int gold){
 		totalGold += gold;
-		UIBattleManager.ࢴ.UpdateGoldCount (totalGold);
+		UIBattleManager.instance.UpdateGoldCount (totalGold);
 	}
 	//碰撞到的分数奖励
 	public void GetScore(int score){
 		totalScore += score;
-		UIBattleManager.ࢴ.UpdateGoldCount (totalScore);
+		UIBattleManager.instance.UpdateGoldCount (totalScore);
 	}
 	//碰撞到伙伴
 	public void GetPartner(){
@@ -792,10 +793,10 @@ public class Controller : MonoBehaviour {
 		for (int i = 0; i < 4; i++) {
 			// Partners are tried in the formation's order, and only the first inactive one is
 			// revived on each pickup.
-			if (!partnerActive [SceneManager.atr.tFormatEffect.are [i]]) {
-				partners [SceneManager.atr.tFormatEffect.are [i]].SetActive (true);
-				partners [SceneManager.atr.tFormatEffect.are [i]].GetComponent<PartnerController> ().InitPartner ();
-				partnerActive [SceneManager.atr.tFormatEffect.are [i]] = true;
+			if (!partnerActive [SceneManager.instance.tFormatEffect.AttackIndex [i]]) {
+				partners [SceneManager.instance.tFormatEffect.AttackIndex [i]].SetActive (true);
+				partners [SceneManager.instance.tFormatEffect.AttackIndex [i]].GetComponent<PartnerController> ().InitPartner ();
+				partnerActive [SceneManager.instance.tFormatEffect.AttackIndex [i]] = true;
 				return;
 			}
 		}
@@ -808,37 +809,37 @@ public class Controller : MonoBehaviour {
 	}
 	//使用保护道具
 	public void UseShield(){
-		if (SceneManager.atr.tPlayerInfo.ࢲ + SceneManager.atr.tPlayerInfo.bag>0) {
+		if (SceneManager.instance.tPlayerInfo.iShieldCount + SceneManager.instance.tPlayerInfo.freeShieldNum>0) {
 			if (!hasShield) {
 				// The non-shop stock is spent first. Only when it is empty does the shop count
 				// drop, and that use is reported to MainUI.
-				if (SceneManager.atr.tPlayerInfo.bag >0) {
-					UIBattleManager.ࢴ.UpdateShieldCount ((--SceneManager.atr.tPlayerInfo.bag) + SceneManager.atr.tPlayerInfo.ࢲ);
+				if (SceneManager.instance.tPlayerInfo.freeShieldNum >0) {
+					UIBattleManager.instance.UpdateShieldCount ((--SceneManager.instance.tPlayerInfo.freeShieldNum) + SceneManager.instance.tPlayerInfo.iShieldCount);
 				} else {
-					UIBattleManager.ࢴ.UpdateShieldCount ((--SceneManager.atr.tPlayerInfo.ࢲ) + SceneManager.atr.tPlayerInfo.bag);
-					MainUI.ࠌ.UseProp (ShopItemType.Shield);
+					UIBattleManager.instance.UpdateShieldCount ((--SceneManager.instance.tPlayerInfo.iShieldCount) + SceneManager.instance.tPlayerInfo.freeShieldNum);
+					MainUI.Instance.UseProp (ShopItemType.Shield);
 				}
 				BeInvincible ();
 			}
 		} else {
-			UIBattleManager.ࢴ.BuyProp(ShopItemType.Shield);
+			UIBattleManager.instance.BuyProp(ShopItemType.Shield);
 		}
 	}
 	//使用回复道具
 	public void UseDrum(){
-		if (SceneManager.atr.tPlayerInfo.baf + SceneManager.atr.tPlayerInfo.ࡑ>0) {
+		if (SceneManager.instance.tPlayerInfo.iDrumCount + SceneManager.instance.tPlayerInfo.freeDrumstickNum>0) {
 			// No healing item is used while hp is already full.
-			if (playerProperty.ࣀ > currentHp) {
-				if (SceneManager.atr.tPlayerInfo.ࡑ >0) {
-					UIBattleManager.ࢴ.UpdateDrumCount ((--SceneManager.atr.tPlayerInfo.ࡑ) + SceneManager.atr.tPlayerInfo.baf);
+			if (playerProperty.tMaxLife > currentHp) {
+				if (SceneManager.instance.tPlayerInfo.freeDrumstickNum >0) {
+					UIBattleManager.instance.UpdateDrumCount ((--SceneManager.instance.tPlayerInfo.freeDrumstickNum) + SceneManager.instance.tPlayerInfo.iDrumCount);
 				} else {
-					UIBattleManager.ࢴ.UpdateDrumCount ((--SceneManager.atr.tPlayerInfo.baf) + SceneManager.atr.tPlayerInfo.ࡑ);
-					MainUI.ࠌ.UseProp (ShopItemType.Drumstick);
+					UIBattleManager.instance.UpdateDrumCount ((--SceneManager.instance.tPlayerInfo.iDrumCount) + SceneManager.instance.tPlayerInfo.freeDrumstickNum);
+					MainUI.Instance.UseProp (ShopItemType.Drumstick);
 				}
-				BeHeal (ConstManager.ࡒ);
+				BeHeal (ConstManager.DrumstickHeal);
 			}
 		} else {
-			UIBattleManager.ࢴ.BuyProp(ShopItemType.Drumstick);
+			UIBattleManager.instance.BuyProp(ShopItemType.Drumstick);
 		}
 	}
 	//使用必杀技道具
@@ -850,7 +851,7 @@ public class Controller : MonoBehaviour {
 			touchPropOther.SetActive (false);
 		}
 		touchPropOther.SetActive (true);
-		GameObject effect = EffectsManager.ࡃ.GetEffect (EffectType.AddSpeAttack);
+		GameObject effect = EffectsManager.tThis.GetEffect (EffectType.AddSpeAttack);
 		effect.transform.position = new Vector3(transform.position.x, transform.position.y, -5);
 		effect.SetActive (true);
 	}
@@ -860,16 +861,16 @@ public class Controller : MonoBehaviour {
 	}
 	//使用技能
 	public void UseSpeAttack(){
-		if (SceneManager.atr.tPlayerInfo.ࡾ + SceneManager.atr.tPlayerInfo.bah>0) {
-			if (SceneManager.atr.tPlayerInfo.bah >0) {
-				UIBattleManager.ࢴ.UpdateSpeAttackCount ((--SceneManager.atr.tPlayerInfo.bah) + SceneManager.atr.tPlayerInfo.ࡾ);
+		if (SceneManager.instance.tPlayerInfo.iSpeAttackCount + SceneManager.instance.tPlayerInfo.freeSpeAttackNum>0) {
+			if (SceneManager.instance.tPlayerInfo.freeSpeAttackNum >0) {
+				UIBattleManager.instance.UpdateSpeAttackCount ((--SceneManager.instance.tPlayerInfo.freeSpeAttackNum) + SceneManager.instance.tPlayerInfo.iSpeAttackCount);
 			} else {
-				UIBattleManager.ࢴ.UpdateSpeAttackCount ((--SceneManager.atr.tPlayerInfo.ࡾ) + SceneManager.atr.tPlayerInfo.bah);
-				MainUI.ࠌ.UseProp (ShopItemType.SpeAttack);
+				UIBattleManager.instance.UpdateSpeAttackCount ((--SceneManager.instance.tPlayerInfo.iSpeAttackCount) + SceneManager.instance.tPlayerInfo.freeSpeAttackNum);
+				MainUI.Instance.UseProp (ShopItemType.SpeAttack);
 			}
 			SpeAttack ();
 		} else {
-			UIBattleManager.ࢴ.BuyProp(ShopItemType.SpeAttack);
+			UIBattleManager.instance.BuyProp(ShopItemType.SpeAttack);
 		}
 
 	}

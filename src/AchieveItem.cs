@@ -30,11 +30,11 @@ public class AchieveItem : MonoBehaviour {
 		
 		// Underway and Ready differ only in whether the receive button shows; Received hides the
 		// reward and the progress count.
-		switch(achievementPro.status){
+		switch(achievementPro.achieveStatus){
 			case AchievementStatus.Underway:
 				b_Receive.SetActive(false);
-				progress.text = "进度 "+achievementPro.curCount+"/"+achievementPro.orderCount;
-				rewardDesc.text = "奖励    x"+achievementPro.rewardCount;
+				progress.text = "进度 "+achievementPro.progress+"/"+achievementPro.goal;
+				rewardDesc.text = "奖励    x"+achievementPro.rewardNum;
 				s_RewardIcon.gameObject.SetActive(true);
 				// Any reward type other than gold, special skill or drumstick shows the shield
 				// icon.
@@ -56,8 +56,8 @@ public class AchieveItem : MonoBehaviour {
 				break;
 			case AchievementStatus.Ready:
 				b_Receive.SetActive(true);
-				progress.text = "进度 "+achievementPro.curCount+"/"+achievementPro.orderCount;
-				rewardDesc.text = "奖励    x"+achievementPro.rewardCount;
+				progress.text = "进度 "+achievementPro.progress+"/"+achievementPro.goal;
+				rewardDesc.text = "奖励    x"+achievementPro.rewardNum;
 				s_RewardIcon.gameObject.SetActive(true);
 				switch(achievementPro.rewardType){
 					case RewardType.Gold:
@@ -92,11 +92,11 @@ public class AchieveItem : MonoBehaviour {
 	/// anywhere is ignored until this one finishes.
 	/// </summary>
 	IEnumerator ReceiveReward(){
-		if(MainUI.mainUI.canReceive){
+		if(MainUI.Instance.canClick){
 			
-			MainUI.mainUI.canReceive = false;
+			MainUI.Instance.canClick = false;
 			
-			SoundManager.instance.PlaySound(SoundType.UpgradeSuccess);
+			SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess);
 			
 			// The button sprite is switched and its collider turned off so it cannot be pressed
 			// again during the short wait.
@@ -109,16 +109,16 @@ public class AchieveItem : MonoBehaviour {
 			// that moment.
 			Reward reward = new Reward();
 			reward.rewardType = achievementPro.rewardType;
-			reward.count = achievementPro.rewardCount;
+			reward.rewardNum = achievementPro.rewardNum;
 			
-			UIPanelAchieve.instance.RewardDisplay(reward);
-			MainUI.mainUI.UpdateGoods(reward);
-			MainUI.mainUI.UpdateAchieve(achievementPro.type);
+			UIPanelAchieve._Instance.RewardDisplay(reward);
+			MainUI.Instance.UpdateGoods(reward);
+			MainUI.Instance.UpdateAchieve(achievementPro.type);
 			b_Receive.GetComponent<tk2dSprite>().SetSprite("B_Receive_1");
 			b_Receive.collider.enabled = true;
 			// Released last, so the next claim waits until goods and achievements have been
 			// updated.
-			MainUI.mainUI.canReceive = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 	

@@ -11,6 +11,8 @@ public class AchievementPro {
     public AchievementStatus achieveStatus;//成就的完成状态 有1 （领取）/进行中0/完成2
     public int progress;//成就的进度，完成就=goal达标
     public int goal;//需要完成几次？达到成就条件
+    public int type;
+    public int level;
 
     public AchievementPro() {
         title = string.Empty;

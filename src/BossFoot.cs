@@ -28,7 +28,7 @@ public class BossFoot : MonoBehaviour
     {
         // The effect is placed at the ground transform's x and y with a fixed z of -4.2, not at
         // the foot itself.
-        tStepEffect = EffectsManager.Instance.GetEffect(EffectType.BossStep);
+        tStepEffect = EffectsManager.tThis.GetEffect(EffectType.BossStep);
         tStepEffect.transform.position = new Vector3(ground.position.x, ground.position.y, -4.2f);
         tStepEffect.SetActive(true);
     }

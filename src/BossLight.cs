@@ -15,7 +15,7 @@ public class BossLight : MonoBehaviour
         characterList = new List<GameObject>();
         // Damage is read once on enable, so attack changes while the beam is active are not picked
         // up.
-        bossAtk = monsterController.attackProperty.damageNum;
+        bossAtk = monsterController.attackProperty.attack;
         StartCoroutine("AttackInRange");
     }
 

@@ -20,7 +20,7 @@ public class BossWarn : MonoBehaviour {
         yield return new WaitForSeconds(3);
         // The boss health bar is shown only after the three-second warning, just before this
         // object is destroyed.
-        UIBattleManager.Instance.bossBloodBar.SetActive(true);
+        UIBattleManager.instance.bossBloodBar.SetActive(true);
         Destroy(gameObject);
     }
 }

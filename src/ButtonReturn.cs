@@ -8,8 +8,8 @@ public class ButtonReturn : MonoBehaviour {
 	/// Only acts while MainUI allows a return; the current panel need not handle ReturnBack.
 	/// </summary>
 	void ReturnBack(){
-		if(MainUI.mainUI.isReturnable){
-			MainUI.mainUI.curPanel.SendMessage("ReturnBack",SendMessageOptions.DontRequireReceiver);
+		if(MainUI.Instance.isReturnable){
+			MainUI.Instance.curPanel.SendMessage("ReturnBack",SendMessageOptions.DontRequireReceiver);
 		}
 		
 	}

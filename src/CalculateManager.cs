@@ -6,6 +6,6 @@ public class CalculateManager
     public static bool IsInScreen(Vector3 position)
     {
         // Bounds are inclusive on both axes, so a point exactly on an edge counts as on screen.
-        return (position.y <= ConstManager.judgeMajorScreenYMax && position.y >= ConstManager.judgeMajorScreenYMin && position.x >= ConstManager.judgeMajorScreenXMin && position.x <= ConstManager.judgeMajorScreenXMax);
+        return (position.y <= ConstManager.maxY && position.y >= ConstManager.minY && position.x >= ConstManager.minX && position.x <= ConstManager.maxX);
     }
 }

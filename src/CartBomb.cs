@@ -87,7 +87,7 @@ public class CartBomb : MonoBehaviour {
 	
 	IEnumerator Moving(){
 		while (true){
-			transform.localPosition += new Vector3(0,ConstManager.cartMoveSpeed*Time.deltaTime,0);
+			transform.localPosition += new Vector3(0,ConstManager.baseOffset*Time.deltaTime,0);
 			yield return 0;
 		}
 	}

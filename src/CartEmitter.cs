@@ -53,7 +53,7 @@ public class CartEmitter : MonoBehaviour {
             timeSpan /= 3f;
 		// The container is looked up on every start, so CartsManager.cm must exist before any
 		// emitter starts.
-		tContainer = CartsManager.cm.transform;
+		tContainer = CartsManager.Instance.transform;
 		count = 0;
 		// Started by string name so that StopEmit can stop it by the same name; calling StartEmit
 		// twice without StopEmit runs two loops at once.
@@ -84,7 +84,7 @@ public class CartEmitter : MonoBehaviour {
         {
             shakeLength = shakeVec.Length;
         }
-        while (Controller.playerC.isActive)
+        while (Controller.Instance.isActive)
         {
             if (isShake) {
                 // The index advances before the first shot, so the first offset used is
@@ -93,7 +93,7 @@ public class CartEmitter : MonoBehaviour {
                 shakeIndex %= shakeLength;
             }
 			k = 0;
-            GameObject go = CartsManager.cm.GetCart(tCartType);
+            GameObject go = CartsManager.Instance.GetCart(tCartType);
             switch (tCartType) {
                 case CartType.PlayerNormal:
                 case CartType.PlayerCrazy:
@@ -127,9 +127,9 @@ public class CartEmitter : MonoBehaviour {
                     }
 				    go.SetActive(true);
 				    CartNormal cartNormal = go.GetComponent<CartNormal> ();
-				    cartNormal.speed = speedRate;
+				    cartNormal.bulletSpeed = speedRate;
 				    cartNormal.isActive = true;
-				    cartNormal.damage = Mathf.RoundToInt(Controller.playerC.tDamage * attackRatio);
+				    cartNormal.damage = Mathf.RoundToInt(Controller.Instance.tDamage * attackRatio);
 				    cartNormal.Moving ();
 				    break;
 
@@ -144,11 +144,11 @@ public class CartEmitter : MonoBehaviour {
                     }
 				    go.SetActive(true);
 				    CartNormal cartNormalgy = go.GetComponent<CartNormal> ();
-				    cartNormalgy.speed = speedRate;
+				    cartNormalgy.bulletSpeed = speedRate;
 				    cartNormalgy.isActive = true;
-				    cartNormalgy.damage = Mathf.RoundToInt(Controller.playerC.tDamage * attackRatio);
+				    cartNormalgy.damage = Mathf.RoundToInt(Controller.Instance.tDamage * attackRatio);
                     // Stores the world y, gyLength above the emitter, at the moment of firing.
-                    cartNormalgy.yLength = this.transform.position.y + gyLength;
+                    cartNormalgy.TopSlime = this.transform.position.y + gyLength;
 				    cartNormalgy.Moving ();
 				    break; 
 
@@ -158,7 +158,7 @@ public class CartEmitter : MonoBehaviour {
 				    go.transform.localPosition = this.transform.position;
 				    go.SetActive(true);
 				    CartNormal cartNormal1 = go.GetComponent<CartNormal> ();
-				    cartNormal1.speed = speedRate;
+				    cartNormal1.bulletSpeed = speedRate;
 				    cartNormal1.isActive = true;
 				    // Partner emitters expect a PartnerController on their grandparent transform.
 				    cartNormal1.damage = transform.parent.parent.GetComponent<PartnerController> ().tDamage;;
@@ -170,7 +170,7 @@ public class CartEmitter : MonoBehaviour {
 				    go.transform.localScale = Vector3.one;
 				    go.transform.localPosition = this.transform.position;
 				    go.SetActive(true);
-				    go.GetComponent<CartNormal> ().speed = speedRate;
+				    go.GetComponent<CartNormal> ().bulletSpeed = speedRate;
 				    go.GetComponent<CartNormal> ().isActive = true;
 				    go.GetComponent<CartNormal> ().damage = transform.parent.parent.GetComponent<PartnerController> ().tDamage;
 				    transform.parent.parent.GetComponent<PartnerController> ().emitEffect.SetActive (true);
@@ -192,15 +192,15 @@ public class CartEmitter : MonoBehaviour {
 				    go.SetActive(true);
 				    CartNormal cartnormal = go.GetComponent<CartNormal> ();
 				    // PartnerFour ignores the level-based speed and always uses 3.
-				    cartnormal.speed = 3;
+				    cartnormal.bulletSpeed = 3;
 				    cartnormal.isActive = true;
 				    // The first ArcType value curves one way (-1) and every other value curves the
 				    // other way (+1).
 				    if (tArcType == default(ArcType))
                     {
-					    cartnormal.circleRank = - 1.0f;
+					    cartnormal.mspeed1 = - 1.0f;
 				    } else {
-					    cartnormal.circleRank = 1.0f;
+					    cartnormal.mspeed1 = 1.0f;
 				    }
 				    cartnormal.damage = transform.parent.parent.GetComponent<PartnerController> ().tDamage;;
 				    transform.parent.parent.GetComponent<PartnerController> ().emitEffect.SetActive (true);
@@ -211,9 +211,9 @@ public class CartEmitter : MonoBehaviour {
 				    go.transform.localScale = new Vector3 (1, 0, 1);
 				    go.transform.position = this.transform.position;
 				    go.SetActive(true);
-				    go.GetComponent<CartNormal> ().speed = speedRate;
+				    go.GetComponent<CartNormal> ().bulletSpeed = speedRate;
 				    go.GetComponent<CartNormal> ().isActive = true;
-				    go.GetComponent<CartNormal> ().damage = Controller.playerC.tDamage;
+				    go.GetComponent<CartNormal> ().damage = Controller.Instance.tDamage;
 				    go.GetComponent<CartNormal> ().Moving ();
 				    break;
 
@@ -224,9 +224,9 @@ public class CartEmitter : MonoBehaviour {
 				    go.transform.localScale = new Vector3 (3, 0, 1);
 				    go.transform.localPosition = Vector3.zero;
 				    go.SetActive(true);
-				    go.GetComponent<CartNormal> ().speed = speedRate;
+				    go.GetComponent<CartNormal> ().bulletSpeed = speedRate;
 				    go.GetComponent<CartNormal> ().isActive = true;
-				    go.GetComponent<CartNormal> ().damage = Controller.playerC.tDamage;
+				    go.GetComponent<CartNormal> ().damage = Controller.Instance.tDamage;
 				    go.GetComponent<CartNormal> ().Moving ();
 				    break;
                 case CartType.PartnerNormal:
@@ -235,7 +235,7 @@ public class CartEmitter : MonoBehaviour {
 				go.transform.localPosition = this.transform.position;
 				    go.SetActive(true);
 				CartNormal cartPartner2 = go.GetComponent<CartNormal> ();
-				cartPartner2.speed = speedRate;
+				cartPartner2.bulletSpeed = speedRate;
 				cartPartner2.isActive = true;
 				cartPartner2.damage = transform.parent.parent.GetComponent<PartnerController> ().tDamage;
 				cartPartner2.Moving ();
@@ -246,7 +246,7 @@ public class CartEmitter : MonoBehaviour {
 				    go.transform.localScale = new Vector3 (1, 0, 1);
 				    go.transform.localPosition = Vector3.zero;
 				    go.SetActive(true);
-				    go.GetComponent<CartNormal> ().speed = speedRate;
+				    go.GetComponent<CartNormal> ().bulletSpeed = speedRate;
 				    go.GetComponent<CartNormal> ().isActive = true;
 				    go.GetComponent<CartNormal> ().damage = transform.parent.parent.GetComponent<PartnerController> ().tDamage;
 				    go.GetComponent<CartNormal> ().Moving ();
@@ -272,7 +272,7 @@ public class CartEmitter : MonoBehaviour {
 			    bool b = false;
                 // Aims at the first child of the first enemy group that has children; groups with
                 // no children are skipped.
-                foreach (MonsterTeamContr team in MonsterManager.monsterManager.teamControls)
+                foreach (MonsterTeamContr team in MonsterManager.instance.teamControls)
                 {
 				    if (team.transform.childCount > 0) {
 					    tarTrans = team.transform.GetChild (0).position;
@@ -291,7 +291,7 @@ public class CartEmitter : MonoBehaviour {
                 // Atan cannot tell whether the target is above or below.
                 float ziTheta = -Mathf.Atan((tarTrans.x - this.transform.position.x) / (tarTrans.y - this.transform.position.y)) *180.0f/ Mathf.PI;
 			    go.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, ziTheta));
-			    go.GetComponent<CartNormal> ().tarTrans = tarTrans;
+			    go.GetComponent<CartNormal> ().enemyTran = tarTrans;
 			    break;
 		    }
 		switch (tCartSpanType)

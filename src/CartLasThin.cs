@@ -43,10 +43,10 @@ public class CartLasThin : MonoBehaviour {
     {
         // Bounds are tested on world plus local position added together, which is correct only
         // while the parent sits at the origin.
-        if (transform.position.y + transform.localPosition.y > ConstManager.topArea ||
-            transform.position.y + transform.localPosition.y < ConstManager.bottomArea ||
-            transform.position.x + transform.localPosition.x < ConstManager.leftArea ||
-            transform.position.x + transform.localPosition.x > ConstManager.rightArea
+        if (transform.position.y + transform.localPosition.y > ConstManager.edgeMaxY ||
+            transform.position.y + transform.localPosition.y < ConstManager.edgeMinY ||
+            transform.position.x + transform.localPosition.x < ConstManager.edgeMinX ||
+            transform.position.x + transform.localPosition.x > ConstManager.edgeMaxX
         )
         {
             isActive = false;

@@ -52,10 +52,10 @@ public class CartLasWide : MonoBehaviour {
 
     bool IsActive()
     {
-        if (transform.position.y + transform.localPosition.y > ConstManager.topArea ||
-            transform.position.y + transform.localPosition.y < ConstManager.bottomArea ||
-            transform.position.x + transform.localPosition.x < ConstManager.leftArea ||
-            transform.position.x + transform.localPosition.x > ConstManager.rightArea
+        if (transform.position.y + transform.localPosition.y > ConstManager.edgeMaxY ||
+            transform.position.y + transform.localPosition.y < ConstManager.edgeMinY ||
+            transform.position.x + transform.localPosition.x < ConstManager.edgeMinX ||
+            transform.position.x + transform.localPosition.x > ConstManager.edgeMaxX
         )
         {
             isActive = false;

@@ -9,7 +9,7 @@ public class CartNormal : MonoBehaviour
 {   
 	public float bulletSpeed;
 	private bool isCollided = false;
-	public int CartDamage; //弹药伤害
+	public int damage; //弹药伤害
 	public CartAttType tCartAttType;
     [SerializeField]
     private CartType tCartType;
@@ -80,8 +80,8 @@ public class CartNormal : MonoBehaviour
                 case CartType.PartnerFour:
                     // Homes on BossOne while it exists and is active. Otherwise it aims at a fixed
                     // point straight above at the same x.
-                    if (MonsterManager.Instance.BossOne != null&&MonsterManager.Instance.BossOne.isActive) { 
-                        enemyTran = MonsterManager.Instance.BossOne.transform.position;
+                    if (MonsterManager.instance.targetM != null&&MonsterManager.instance.targetM.isActive) { 
+                        enemyTran = MonsterManager.instance.targetM.transform.position;
                     }
                     else
                     {
@@ -252,7 +252,7 @@ public class CartNormal : MonoBehaviour
 			case CartType.P_HZ_2:
 			case CartType.P_HZ_3:
 				// A shot is spent on a hit or on leaving the ConstManager bullet rectangle.
-				if (isCollided || transform.position.y > ConstManager.BulletUOY || transform.position.y < ConstManager.BulletDOY || transform.position.x < ConstManager.BulletLOX || transform.position.x > ConstManager.BulletROX)
+				if (isCollided || transform.position.y > ConstManager.outMaxY || transform.position.y < ConstManager.outMinY || transform.position.x < ConstManager.limitMin || transform.position.x > ConstManager.limitMax)
                 {
                     isCollided = false;
                     isActive = false;
@@ -263,7 +263,7 @@ public class CartNormal : MonoBehaviour
 			case CartType.P_GY_2:
 				// These types use TopSlime as their upper bound instead of the screen top, so they
 				// stop at a height set per shot.
-				if (isCollided || transform.position.y >=TopSlime || transform.position.y < ConstManager.BulletDOY || transform.position.x < ConstManager.BulletLOX || transform.position.x > ConstManager.BulletROX)
+				if (isCollided || transform.position.y >=TopSlime || transform.position.y < ConstManager.outMinY || transform.position.x < ConstManager.limitMin || transform.position.x > ConstManager.limitMax)
 				{
 					isCollided = false;
 					isActive = false;
@@ -284,7 +284,7 @@ public class CartNormal : MonoBehaviour
                 return true;
 			case CartType.PlayerLasWide:
 				// Position plus localPosition is what gets tested, not the world position alone.
-				if (isCollided || transform.position.y + transform.localPosition.y > ConstManager.LasWideUOY || transform.position.y + transform.localPosition.y < ConstManager.LasWideDOY || transform.position.x + transform.localPosition.x < ConstManager.LasWideLOX || transform.position.x + transform.localPosition.x > ConstManager.LasWideROX)
+				if (isCollided || transform.position.y + transform.localPosition.y > ConstManager.edgeMaxY || transform.position.y + transform.localPosition.y < ConstManager.edgeMinY || transform.position.x + transform.localPosition.x < ConstManager.edgeMinX || transform.position.x + transform.localPosition.x > ConstManager.edgeMaxX)
 				{
 					isCollided = false;
 					isActive = false;
@@ -323,7 +323,7 @@ public class CartNormal : MonoBehaviour
 			case CartType.P_HZ_3:
 			case CartType.P_GY_1:
 			case CartType.P_GY_2:
-				GameObject go = EffectsManager.Instance.GetEffect(EffectType.Bomb);
+				GameObject go = EffectsManager.tThis.GetEffect(EffectType.Bomb);
 				go.transform.position = new Vector3(transform.position.x, transform.position.y, -5f);
 				go.SetActive(true);
 				break;
@@ -331,21 +331,21 @@ public class CartNormal : MonoBehaviour
 			case CartType.PartnerTwo:
 			case CartType.PartnerThree:
 			case CartType.PartnerFour:
-				go = EffectsManager.Instance.GetEffect(EffectType.BombPartner);
+				go = EffectsManager.tThis.GetEffect(EffectType.BombPartner);
 				go.transform.position = new Vector3(transform.position.x, transform.position.y, -5f);
 				go.SetActive(true);
 				break;
 			case CartType.P_MC_1:
 			case CartType.P_MC_2:
-				go = EffectsManager.Instance.GetEffect(EffectType.MCBomb_1);
+				go = EffectsManager.tThis.GetEffect(EffectType.MCBomb_1);
 				go.transform.position = new Vector3(transform.position.x, transform.position.y, -5f);
-				go.GetComponent<Effect>().damage = CartDamage;
+				go.GetComponent<Effect>().damage = damage;
 				go.SetActive(true);
 				break;
 			case CartType.P_MC_3:
-				go = EffectsManager.Instance.GetEffect(EffectType.MCBomb_2);
+				go = EffectsManager.tThis.GetEffect(EffectType.MCBomb_2);
 				go.transform.position = new Vector3(transform.position.x, transform.position.y, -5f);
-				go.GetComponent<Effect>().damage = CartDamage;
+				go.GetComponent<Effect>().damage = damage;
 				go.SetActive(true);
 				break;
 			default:

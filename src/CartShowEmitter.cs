@@ -81,7 +81,7 @@ public class CartShowEmitter : MonoBehaviour
         while (true)
         {
             //获取节脚片
-            GameObject cart = CartShowManager.s_instance.GetCart(tCartShowType);
+            GameObject cart = CartShowManager.instance.GetCart(tCartShowType);
             //显示
             switch (tCartShowType)
             {
@@ -116,13 +116,13 @@ public class CartShowEmitter : MonoBehaviour
                     timeSpan = 1 / speedRate;
                     // The parent depends on which screen mode is showing, so shots land under the
                     // player or partner container.
-                    if (UIMainManager.s_instance.showType == ShowType.Player)
+                    if (UIMainManager.Instance.showType == ShowType.Player)
                     {
-                        cart.transform.parent = CartShowManager.s_instance.cartsPlayer;
+                        cart.transform.parent = CartShowManager.instance.cartsPlayer;
                     }
                     else
                     {
-                        cart.transform.parent = CartShowManager.s_instance.cartsPartner;
+                        cart.transform.parent = CartShowManager.instance.cartsPartner;
                     }
                     // Scale and position are set after reparenting, and position in world space,
                     // so the shot starts exactly at the emitter.
@@ -142,13 +142,13 @@ public class CartShowEmitter : MonoBehaviour
                     // PartnerThree fires at double rate inside a burst. At speedRate 2 the gap is
                     // 0.25s.
                     timeSpan = 0.5f / speedRate;
-                    if (UIMainManager.s_instance.showType == ShowType.Player)
+                    if (UIMainManager.Instance.showType == ShowType.Player)
                     {
-                        cart.transform.parent = CartShowManager.s_instance.cartsPlayer;
+                        cart.transform.parent = CartShowManager.instance.cartsPlayer;
                     }
                     else
                     {
-                        cart.transform.parent = CartShowManager.s_instance.cartsPartner;
+                        cart.transform.parent = CartShowManager.instance.cartsPartner;
                     }
                     cart.transform.localScale = Vector3.one;
                     cart.transform.position = transform.position;
@@ -173,13 +173,13 @@ public class CartShowEmitter : MonoBehaviour
                     break;
                 case CartShowType.PartnerFour:
                     timeSpan = 1 / speedRate;
-                    if (UIMainManager.s_instance.showType == ShowType.Player)
+                    if (UIMainManager.Instance.showType == ShowType.Player)
                     {
-                        cart.transform.parent = CartShowManager.s_instance.cartsPlayer;
+                        cart.transform.parent = CartShowManager.instance.cartsPlayer;
                     }
                     else
                     {
-                        cart.transform.parent = CartShowManager.s_instance.cartsPartner;
+                        cart.transform.parent = CartShowManager.instance.cartsPartner;
                     }
                     cart.transform.localScale = Vector3.one;
                     cart.transform.position = transform.position;
@@ -215,7 +215,7 @@ public class CartShowEmitter : MonoBehaviour
                     bool isAttack = false;
                     // Takes the first team that still has a child and aims at that child's
                     // position.
-                    foreach (MonsterTeamContr tControl in MonsterManager.s_instance.teamControls)
+                    foreach (MonsterTeamContr tControl in MonsterManager.instance.teamControls)
                     {
                         if (tControl.transform.childCount > 0)
                         {
@@ -231,7 +231,7 @@ public class CartShowEmitter : MonoBehaviour
                     // along local +y. A target 1 right and 1 up gives -45°.
                     float angle = -Mathf.Atan((tarTrans.x - transform.position.x) / (tarTrans.y - transform.position.y)) *180f/Mathf.PI;
                     cart.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
-                    cart.GetComponent<CartNormal>().tarTrans = tarTrans;
+                    cart.GetComponent<CartNormal>().enemyTran = tarTrans;
                     break;
             }
             //节约片发射间隔

@@ -128,7 +128,7 @@ public class CartShowManager : MonoBehaviour {
 		// Hidden, moved to showPos and scaled to zero, so the model cannot be seen while it waits
 		// in the pool.
 		cart.SetActive(false);
-		cart.transform.localPosition = ConstManager.showPos;
+		cart.transform.localPosition = ConstManager.initPos;
 		cart.transform.localScale = Vector3.zero;
 		cartsShowQue.queue[(int)_cartShowType].Add(cart);
 	}

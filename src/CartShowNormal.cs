@@ -47,7 +47,7 @@ public class CartShowNormal : MonoBehaviour
     {
         // Reset on each launch because pooled objects keep their old state.
         isContrary = false;
-        if (UIMainManager.s_instance.showType == ShowType.Partner)
+        if (UIMainManager.Instance.showType == ShowType.Partner)
         {
             // The end point for curved shots is straight above the start in local space: 0.35 in
             // partner mode, 0.6 otherwise.
@@ -66,7 +66,7 @@ public class CartShowNormal : MonoBehaviour
     void OnDisable()
     {
         //回收节脚片
-        CartShowManager.s_instance.ReturCartridge(gameObject,tCartShowType);
+        CartShowManager.instance.ReturCartridge(gameObject,tCartShowType);
     }
 
     /// <summary>
@@ -120,7 +120,7 @@ public class CartShowNormal : MonoBehaviour
                         // with 0.4 left gives 0.25.
                         roundSpeed = lenFrame / lenDistance;
                         nearPositon = Vector3.Lerp(transform.localPosition, tarPosition, roundSpeed);
-                        if (UIMainManager.s_instance.showType == ShowType.Partner)
+                        if (UIMainManager.Instance.showType == ShowType.Partner)
                         {
                             // Adds a sideways offset perpendicular to this frame's step, scaled by
                             // the remaining distance. The bend therefore fades as the shot nears
@@ -155,7 +155,7 @@ public class CartShowNormal : MonoBehaviour
                     {
                         roundSpeed = lenFrame/lenDistance;
                         nearPositon = Vector3.Lerp(transform.localPosition, tarPosition, roundSpeed);
-                        if (UIMainManager.s_instance.showType == ShowType.Partner)
+                        if (UIMainManager.Instance.showType == ShowType.Partner)
                         {
                             transform.localPosition = new Vector3(nearPositon.x + direction*(lenDistance*5)*(nearPositon.y - transform.localPosition.y),
                             nearPositon.y - direction * (lenDistance*5) * (nearPositon.x - transform.localPosition.x), transform.localPosition.z);

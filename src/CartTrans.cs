@@ -11,4 +11,5 @@ public class CartTrans
     public Vector3 offset;
     public float speed;
     public CartScalePro[] scaleProps;
+    public float cartParam;
 }

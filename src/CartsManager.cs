@@ -40,7 +40,7 @@ public class CartsManager : MonoBehaviour
 
 		// Only the chosen hero's attack pools are preloaded. Another hero's types still work
 		// through GetCart, which instantiates them on demand when their pool is empty.
-		switch (SceneManager.atr.tPlayerInfo.ࠕ) 
+		switch (SceneManager.instance.tPlayerInfo.player) 
 		{
 			case Player.Zhaoyun:
 				// Zhaoyun preloads 26 each of indexes 32 and 33, and 75 of index 37.
@@ -49,7 +49,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject objtex = Instantiate (Resources.Load (cartsList.cartPaths[32] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					objtex.transform.parent = transform;
-					objtex.transform.localPosition = ConstManager.akl;
+					objtex.transform.localPosition = ConstManager.initPos2;
 					objtex.SetActive (false);
 					cartsList.cartPools[32].Add(objtex);
 				}
@@ -57,7 +57,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj1 = Instantiate (Resources.Load (cartsList.cartPaths[33] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj1.transform.parent = transform;
-					obj1.transform.localPosition = ConstManager.akl;
+					obj1.transform.localPosition = ConstManager.initPos2;
 					obj1.SetActive (false);
 					cartsList.cartPools[33].Add(obj1);
 				}
@@ -66,7 +66,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj10 = Instantiate (Resources.Load (cartsList.cartPaths[37] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj10.transform.parent = transform;
-					obj10.transform.localPosition = ConstManager.akl;
+					obj10.transform.localPosition = ConstManager.initPos2;
 					obj10.SetActive (false);
 					cartsList.cartPools[37].Add(obj10);
 				}
@@ -79,7 +79,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj10 = Instantiate (Resources.Load (cartsList.cartPaths[20] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj10.transform.parent = transform;
-					obj10.transform.localPosition = ConstManager.akl;
+					obj10.transform.localPosition = ConstManager.initPos2;
 					obj10.SetActive (false);
 					cartsList.cartPools[20].Add(obj10);
 				}
@@ -89,7 +89,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj11 = Instantiate (Resources.Load (cartsList.cartPaths[21] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj11.transform.parent = transform;
-					obj11.transform.localPosition = ConstManager.akl;
+					obj11.transform.localPosition = ConstManager.initPos2;
 					obj11.SetActive (false);
 					cartsList.cartPools[21].Add(obj11);
 				}
@@ -99,7 +99,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj12 = Instantiate (Resources.Load (cartsList.cartPaths[22] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj12.transform.parent = transform;
-					obj12.transform.localPosition = ConstManager.akl;
+					obj12.transform.localPosition = ConstManager.initPos2;
 					obj12.SetActive (false);
 					cartsList.cartPools[22].Add(obj12);
 				}
@@ -109,7 +109,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj13 = Instantiate (Resources.Load (cartsList.cartPaths[23] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj13.transform.parent = transform;
-					obj13.transform.localPosition = ConstManager.akl;
+					obj13.transform.localPosition = ConstManager.initPos2;
 					obj13.SetActive (false);
 					cartsList.cartPools[23].Add(obj13);
 				}
@@ -119,7 +119,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj14 = Instantiate (Resources.Load (cartsList.cartPaths[36] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj14.transform.parent = transform;
-					obj14.transform.localPosition = ConstManager.akl;
+					obj14.transform.localPosition = ConstManager.initPos2;
 					obj14.SetActive (false);
 					cartsList.cartPools[36].Add(obj14);
 				}
@@ -132,7 +132,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj20 = Instantiate (Resources.Load (cartsList.cartPaths[29] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj20.transform.parent = transform;
-					obj20.transform.localPosition = ConstManager.akl;
+					obj20.transform.localPosition = ConstManager.initPos2;
 					obj20.SetActive (false);
 					cartsList.cartPools[29].Add(obj20);
 				}
@@ -142,7 +142,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj21 = Instantiate (Resources.Load (cartsList.cartPaths[30] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj21.transform.parent = transform;
-					obj21.transform.localPosition = ConstManager.akl;
+					obj21.transform.localPosition = ConstManager.initPos2;
 					obj21.SetActive (false);
 					cartsList.cartPools[30].Add(obj21);
 				}
@@ -152,7 +152,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj22 = Instantiate (Resources.Load (cartsList.cartPaths[31] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj22.transform.parent = transform;
-					obj22.transform.localPosition = ConstManager.akl;
+					obj22.transform.localPosition = ConstManager.initPos2;
 					obj22.SetActive (false);
 					cartsList.cartPools[31].Add(obj22);
 				}
@@ -162,7 +162,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj23 = Instantiate (Resources.Load (cartsList.cartPaths[34] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj23.transform.parent = transform;
-					obj23.transform.localPosition = ConstManager.akl;
+					obj23.transform.localPosition = ConstManager.initPos2;
 					obj23.SetActive (false);
 					cartsList.cartPools[34].Add(obj23);
 				}
@@ -172,7 +172,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj24 = Instantiate (Resources.Load (cartsList.cartPaths[35] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj24.transform.parent = transform;
-					obj24.transform.localPosition = ConstManager.akl;
+					obj24.transform.localPosition = ConstManager.initPos2;
 					obj24.SetActive (false);
 					cartsList.cartPools[35].Add(obj24);
 				}
@@ -185,7 +185,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj40 = Instantiate (Resources.Load (cartsList.cartPaths[49] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj40.transform.parent = transform;
-					obj40.transform.localPosition = ConstManager.akl;
+					obj40.transform.localPosition = ConstManager.initPos2;
 					obj40.SetActive (false);
 					cartsList.cartPools[49].Add(obj40);
 				}
@@ -199,7 +199,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj46 = Instantiate (Resources.Load (cartsList.cartPaths[46] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj46.transform.parent = transform;
-					obj46.transform.localPosition = ConstManager.akl;
+					obj46.transform.localPosition = ConstManager.initPos2;
 					obj46.SetActive (false);
 					cartsList.cartPools[46].Add(obj46);
 				}
@@ -209,7 +209,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj47 = Instantiate (Resources.Load (cartsList.cartPaths[47] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj47.transform.parent = transform;
-					obj47.transform.localPosition = ConstManager.akl;
+					obj47.transform.localPosition = ConstManager.initPos2;
 					obj47.SetActive (false);
 					cartsList.cartPools[47].Add(obj47);
 				}
@@ -219,7 +219,7 @@ public class CartsManager : MonoBehaviour
 				{
 					GameObject obj48 = Instantiate (Resources.Load (cartsList.cartPaths[48] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 					obj48.transform.parent = transform;
-					obj48.transform.localPosition = ConstManager.akl;
+					obj48.transform.localPosition = ConstManager.initPos2;
 					obj48.SetActive (false);
 					cartsList.cartPools[48].Add(obj48);
 				}
@@ -233,7 +233,7 @@ public class CartsManager : MonoBehaviour
 		{
 			GameObject obj2 = Instantiate (Resources.Load (cartsList.cartPaths[0] , typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 			obj2.transform.parent = transform;
-			obj2.transform.localPosition = ConstManager.akl;
+			obj2.transform.localPosition = ConstManager.initPos2;
 			obj2.SetActive (false);
 			cartsList.cartPools[0].Add(obj2);
 		}
@@ -311,7 +311,7 @@ public class CartsManager : MonoBehaviour
 	{
 		// Parking and deactivating before pooling means GetCart returns an inactive object, and
 		// the caller must activate it.
-		Pobj.transform.localPosition = ConstManager.akl;
+		Pobj.transform.localPosition = ConstManager.initPos2;
 		Pobj.SetActive (false);
 		// This mapping must match GetCart. A monster type returned to any pool other than 0 would
 		// never be handed out again as a monster.
@@ -348,7 +348,7 @@ public class CartsManager : MonoBehaviour
 	public void ReturPlayerCarts (GameObject Pobj, CartType cartType)
 	{
 		Pobj.transform.parent = transform;
-		Pobj.transform.localPosition = ConstManager.akl;
+		Pobj.transform.localPosition = ConstManager.initPos2;
 		Pobj.rigidbody.Sleep();
 		cartsList.cartPools[(int)cartType].Add(Pobj);
 	}
@@ -357,7 +357,7 @@ public class CartsManager : MonoBehaviour
 	public void ReturMonterCarts(GameObject Mobj , CartType type)
 	{
 		Mobj.transform.parent = transform;
-		Mobj.transform.localPosition = ConstManager.akl;
+		Mobj.transform.localPosition = ConstManager.initPos2;
 		Mobj.rigidbody.Sleep();
 		cartsList.cartPools[(int)type].Add(Mobj);
 	}

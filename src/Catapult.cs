@@ -11,7 +11,7 @@ public class Catapult : MonoBehaviour {
 	public void StoneAttack() {
 		handle.spriteAnimation.Play();
 
-		GameObject monsterCart = CartsManager.tThis.GetCart(CartType.Stone);
+		GameObject monsterCart = CartsManager.Instance.GetCart(CartType.Stone);
 		// A world position is assigned as a local position, which relies on the pool parent's
 		// transform.
 		monsterCart.transform.localPosition = transform.position + new Vector3(0,0.181f,-0.1f);
@@ -19,13 +19,13 @@ public class Catapult : MonoBehaviour {
 		monsterCart.SetActive(true);
 		MonsterCartSimple monsterCartTmp = monsterCart.GetComponent<MonsterCartSimple>();
 		// Every field is overwritten because a pooled cart keeps its last settings.
-		monsterCartTmp.mAttackPower = mMonsterController.attackProperty.power;
-		monsterCartTmp.mSpeed = mStoneSpeed;
-		monsterCartTmp.mCartType = CartType.Stone;
-		monsterCartTmp.isIndirect = false;
-		monsterCartTmp.isAttackDirectly = true;
+		monsterCartTmp.damage = mMonsterController.attackProperty.attack;
+		monsterCartTmp.speed = mStoneSpeed;
+		monsterCartTmp.cartType = CartType.Stone;
+		monsterCartTmp.isScaleChange = false;
+		monsterCartTmp.isRunning = true;
 		monsterCart.transform.localRotation = Quaternion.Euler(0,0,180);
-		monsterCartTmp.tMonsCartMoveType = MonsCartMoveType.Line;
+		monsterCartTmp.moveType = MonsCartMoveType.Line;
 		monsterCartTmp.Moving();
 	}
 }

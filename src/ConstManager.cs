@@ -90,4 +90,25 @@ public class ConstManager {
 	public static float rangeMax = 0.5f;
 	public static float limitMax = 0.9f;
 	public static float limitMin = -0.9f;
+	public static float DrumstickHeal = 0.3f;
+	public static float PartnerAttackUp = 0.1f;
+	public static float PropSpeed = 0.5f;
+	public static float ScoreSpeed = -0.5f;
+	public static Vector3 monsterScale = Vector3.one;
+	public static float AssistantLife = 100;
+	public static float AssistantLongDamageBase = 50;
+	public static float AssistantLongMulti = 1.5f;
+	public static float AssistantLongMultiSec = 3f;
+	public static float AssistantTwoLife = 100;
+	public static float AssistantTwoLongDamageBase = 50;
+	public static float AssistantTwoLongMulti = 1.5f;
+	public static float AssistantTwoLongMultiSec = 3f;
+	public static float AssistantThreeLife = 100;
+	public static float AssistantThreeLongDamageBase = 50;
+	public static float AssistantThreeLongMulti = 1.5f;
+	public static float AssistantThreeLongMultiSec = 3f;
+	public static float AssistantFourLife = 100;
+	public static float AssistantFourLongDamageBase = 50;
+	public static float AssistantFourLongMulti = 1.5f;
+	public static float AssistantFourLongMultiSec = 3f;
 }

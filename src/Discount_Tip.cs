@@ -52,12 +52,12 @@ public class Discount_Tip : MonoBehaviour {
 	{
 		while(true)
 		{
-			if(MainUI.instance.mouseDown)
+			if(MainUI.Instance.canClick)
 			{
-				MainUI.instance.mouseDown=false;
-				SoundManager.instance.PlaySound(SoundType.ButtonNormal,1);
+				MainUI.Instance.canClick=false;
+				SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1);
 				yield return new WaitForSeconds(0.1f);
-				MainUI.instance.mouseDown=true;
+				MainUI.Instance.canClick=true;
 				gameObject.SetActive(false);
 				break;
 			}

@@ -22,7 +22,7 @@ public class DragPartner : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The UI camera turns screen touches into world positions for dragging.
-		viewCamera = MainUI.mainUI.uiCamera.camera;
+		viewCamera = MainUI.Instance.uiCamera.camera;
 	}
 	
 	void OnMouseDrag(){
@@ -80,10 +80,10 @@ public class DragPartner : MonoBehaviour {
 		//通知管理类更换位置
 		FormationType form = transform.parent.parent.GetComponent<Formation>().tFormationType;
 		
-		MainUI.mainUI.ChangeFormationSeat(form,tPartner,tSeat,target.GetComponent<DragPartner>().tPartner,target.GetComponent<DragPartner>().tSeat);
+		MainUI.Instance.ChangeFormationSeat(form,tPartner,tSeat,target.GetComponent<DragPartner>().tPartner,target.GetComponent<DragPartner>().tSeat);
 		
 		//对阵型表单进行刷新
-		UIPanelPartner.instance.UpdateFormatDesc();
+		UIPanelPartner.ins.UpdateFormatDesc();
 		
 	}
 	

@@ -18,7 +18,7 @@ public class EndlessBattle : MonoBehaviour {
 	/// </summary>
 	void Init()
 	{
-		EndlessInfo info=MainUI.instance.GetEndLessInfo();
+		EndlessInfo info=MainUI.Instance.GetEndLessInfo();
 		t_curScore.text=info.curScore.ToString();
 		t_tarScore.text=info.tarScore.ToString();
 		
@@ -27,7 +27,7 @@ public class EndlessBattle : MonoBehaviour {
 		for(int i=0;i<rewardsCount;i++)
 		{
 			rewards[i].gameObject.SetActive(true);
-			switch(info.rewards[i].tRewardType)
+			switch(info.rewards[i].rewardType)
 			{
 			case RewardType.Drumstick:
 				rewards[i].s_Reward.SetSprite("Drumstick");
@@ -44,7 +44,7 @@ public class EndlessBattle : MonoBehaviour {
 			default:break;
 			}
 			// Shown as "x" plus the count, for example "x3".
-			rewards[i].count_Reward.text="x"+info.rewards[i].rewardCount.ToString();
+			rewards[i].count_Reward.text="x"+info.rewards[i].rewardNum.ToString();
 		}
 		for(int i=rewardsCount;i<4;i++)
 		{
@@ -60,22 +60,22 @@ public class EndlessBattle : MonoBehaviour {
 	{
 		while(true)
 		{
-			if(MainUI.instance.mouseDown)
+			if(MainUI.Instance.canClick)
 			{
 				// The press flag is cleared for 0.1 s so the same press cannot trigger other
 				// buttons.
-				MainUI.instance.mouseDown=false;
-				SoundManager.instance.PlaySound(SoundType.BattleBegin,1);
+				MainUI.Instance.canClick=false;
+				SoundManager._SoundManager.PlaySound(SoundType.BattleBegin,1);
 				yield return new WaitForSeconds(0.1f);
-				MainUI.instance.mouseDown=true;
+				MainUI.Instance.canClick=true;
 				uiPlayerSelect.ChangeSelect();
-				if(MainUI.instance.GetPlayerStatus())
+				if(MainUI.Instance.GetPlayerStatus())
 				{
 					Entering();
 				}else
 				{
-					UIMainManager.instance.tips_Unlock.SetActive(true);
-					UITipsFrame tipsFrame= UIMainManager.instance.tips_Unlock.GetComponent<UITipsFrame>();
+					UIMainManager.Instance.tips_Unlock.SetActive(true);
+					UITipsFrame tipsFrame= UIMainManager.Instance.tips_Unlock.GetComponent<UITipsFrame>();
 					// The unlock tip calls back into this panel to continue entering endless mode.
 					tipsFrame.parentObj=this;
 					tipsFrame.battleType=BattleType.EndLess;
@@ -94,18 +94,18 @@ public class EndlessBattle : MonoBehaviour {
 	public void Entering()
 	{
 		// Hides the unlock tip if entry came through it.
-		if(UIMainManager.instance.tips_Unlock.activeSelf)
+		if(UIMainManager.Instance.tips_Unlock.activeSelf)
 		{
-			UIMainManager.instance.tips_Unlock.SetActive(false);
+			UIMainManager.Instance.tips_Unlock.SetActive(false);
 		}
-		if(MainUI.instance.UseGold(10000))
+		if(MainUI.Instance.UseGold(10000))
 		{
-			MainUI.instance.TargetBattle=BattleType.EndLess;
-			MainUI.instance.LoadBattle();
+			MainUI.Instance.battleType=BattleType.EndLess;
+			MainUI.Instance.LoadBattle();
 			gameObject.SetActive(false);
 		}else
 		{
-			UIMainManager.instance.t_False.SetActive(true);
+			UIMainManager.Instance.t_False.SetActive(true);
 			gameObject.SetActive(false);
 		}
 	}
@@ -114,12 +114,12 @@ public class EndlessBattle : MonoBehaviour {
 	{
 		while(true)
 		{
-			if(MainUI.instance.mouseDown)
+			if(MainUI.Instance.canClick)
 			{
-				MainUI.instance.mouseDown=false;
-				SoundManager.instance.PlaySound(SoundType.ButtonNormal,1);
+				MainUI.Instance.canClick=false;
+				SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1);
 				yield return new WaitForSeconds(0.1f);
-				MainUI.instance.mouseDown=true;
+				MainUI.Instance.canClick=true;
 				gameObject.SetActive(false);
 				break;
 			}

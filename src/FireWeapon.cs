@@ -95,7 +95,7 @@ public class FireWeapon : MonoBehaviour
 			
 			{
 				a.SendMessage ("BeAttacked", damage,SendMessageOptions.DontRequireReceiver);//触发怪物受攻击
-				GameObject effectObj = EffectsManager.ins.GetEffect (EffectType.FireAttack);
+				GameObject effectObj = EffectsManager.tThis.GetEffect (EffectType.FireAttack);
 				// The effect is drawn 0.05 below the target at a fixed z of -5, e.g. a target at
 				// (2, 3) gets its effect at (2, 2.95, -5).
 				effectObj.transform.position = new Vector3 (a.transform.position.x, a.transform.position.y - 0.05f, -5);

@@ -17,7 +17,7 @@ public class Formation : MonoBehaviour {
 	/// </summary>
 	public void InitFormation()
 	{
-		int tPlayer=MainUI.instance.GetEffectPlayer();
+		int tPlayer=MainUI.Instance.GetEffectPlayer();
 		for(int i=0;i<5;i++)
 		{
 			if(i==tPlayer)
@@ -37,10 +37,10 @@ public class Formation : MonoBehaviour {
             partners[index].transform.parent = seats[i].transform;
 			DragPartner dragPartner=partners[index].GetComponent<DragPartner>();
 
-            partners[index].transform.localPosition = dragPartner.userPos;
+            partners[index].transform.localPosition = dragPartner.defaultPos;
 			
 			dragPartner.tSeat=(Seat)i;
-			dragPartner.userStatus=tStatuses[index];
+			dragPartner.isUseableCheck=tStatuses[index];
 			
 			// A locked formation hides every partner's child part and shows the lock.
 			if(isActive==false)
@@ -49,7 +49,7 @@ public class Formation : MonoBehaviour {
 				s_Lock.SetActive(true);
 			}else
 			{
-				dragPartner.childPart.SetActive(dragPartner.userStatus);
+				dragPartner.childPart.SetActive(dragPartner.isUseableCheck);
 				s_Lock.SetActive(false);
 			}
 			

@@ -11,11 +11,16 @@ public class FormationDesc {
 	public string CharDesc;
 	public string Skill;
 	public string SkillDesc;
-	public bool Open;
+	public bool isLock;
 	public bool isActive;
 	public string[] Content;
 	public MoneyType tMoneyType;
 	public string Price;
+	public string toughness;
+	public string attack;
+	public string damage;
+	public string hp;
+	public string speed;
 	
 	public FormationDesc()
 	{
@@ -25,7 +30,7 @@ public class FormationDesc {
 		CharDesc=string.Empty;
 		Skill=string.Empty;
 		SkillDesc=string.Empty;
-		Open=false;
+		isLock=true;
 		isActive=false;
 		Content=new string[4];
 	}

@@ -40,7 +40,7 @@ public class KidPackage_Tips : MonoBehaviour {
     }
 
     IEnumerator Close() {
-        SoundManager.Instance.PlaySound( SoundType.ButtonNormal, 1f );
+        SoundManager._SoundManager.PlaySound( SoundType.ButtonNormal, 1f );
         yield return new WaitForSeconds( 0.2f );
         gameObject.SetActive( false );
     }

@@ -23,16 +23,16 @@ public class LedPlayerInfo : MonoBehaviour {
         led_Bars[ 1 ].localScale = Vector3.one;
         led_Bars[ 2 ].localScale = Vector3.one;
         Vector3[] scaleOrg = new Vector3[ 3 ];
-        LedProperty t_Prop = MainUI.Instance.GetPlayInfoDisp( uiPlayerSelect.curPartnerLocation );
-        playerName.text = t_Prop.desc_Name;
+        LedProperty t_Prop = MainUI.Instance.GetPlayInfoDisp( uiPlayerSelect.curPlayerIndex );
+        playerName.text = t_Prop.name;
         desc.text = t_Prop.desc_Text;
-        hp.text = t_Prop.desc_Hp;
-        attack.text = t_Prop.desc_Attr;
-        speed.text = t_Prop.desc_Speed;
-        // The bar length is one minus the stat fraction, e.g. prop_Hp 0.3 gives an x scale of 0.7.
-        scaleOrg[ 0 ] = new Vector3( 1 - t_Prop.prop_Hp, 1, 1 );
-        scaleOrg[ 1 ] = new Vector3( 1 - t_Prop.prop_Attr, 1, 1 );
-        scaleOrg[ 2 ] = new Vector3( 1 - t_Prop.prop_Speed, 1, 1 );
+        hp.text = t_Prop.text1;
+        attack.text = t_Prop.text2;
+        speed.text = t_Prop.text3;
+        // The bar length is one minus the stat fraction, e.g. value1 0.3 gives an x scale of 0.7.
+        scaleOrg[ 0 ] = new Vector3( 1 - t_Prop.value1, 1, 1 );
+        scaleOrg[ 1 ] = new Vector3( 1 - t_Prop.value2, 1, 1 );
+        scaleOrg[ 2 ] = new Vector3( 1 - t_Prop.value3, 1, 1 );
         // Started by string name, so the coroutine can be stopped by that name and any rename must
         // change it here too.
         StartCoroutine( "BarShow", scaleOrg );

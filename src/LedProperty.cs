@@ -11,4 +11,5 @@ public class LedProperty
     public string text2;
     public float value3;
     public string text3;
+    public string desc_Text;
 }

@@ -5,6 +5,7 @@ public class LevelItem : MonoBehaviour {
     public UISelectLevel uISelectLevel;
     public tk2dSprite[] stars;
     public Transform pack_tips;
+    public Transform effect_choose;
     private void Awake() {
         // A 1.78 height-to-width ratio is the layout target; within 0.05 of it no scaling is done.
         if ( Mathf.Abs( Screen.height / ( float )Screen.width - 1.78f ) > 0.05f ) {
@@ -27,7 +28,7 @@ public class LevelItem : MonoBehaviour {
         }
     }
     public void LoadLevel() {
-        SoundManager.Instance.PlaySound( SoundType.BattleBegin, 1f );
+        SoundManager._SoundManager.PlaySound( SoundType.BattleBegin, 1f );
         if ( MainUI.Instance.GetPlayerStatus() ) {
             EnterLevel();
         } else {
@@ -45,7 +46,7 @@ public class LevelItem : MonoBehaviour {
         if ( UIMainManager.Instance.tips_Unlock.activeSelf ) {
             UIMainManager.Instance.tips_Unlock.SetActive( false );
         }
-        MainUI.Instance.g_LevelIndex = idLevel;
+        MainUI.Instance.StageId = idLevel;
         MainUI.Instance.battleType = BattleType.Normal;
         MainUI.Instance.LoadBattle();
     }

@@ -27,6 +27,7 @@ public class MonCartEPerproty
 	/// Boss延时
 	/// </summary>
 	public float bossDelay;
+	public float speed = 1f;
 
 	/// <summary>
 	/// One array per shot in the pattern sequence; left null by the constructor.

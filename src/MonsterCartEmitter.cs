@@ -75,7 +75,7 @@ public class MonsterCartEmitter : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		parentTra = CartsManager.ins.transform;
+		parentTra = CartsManager.Instance.transform;
 	}
 
 	/// <summary>
@@ -122,10 +122,15 @@ public class MonsterCartEmitter : MonoBehaviour
 		case CartEmitParentType.Boss:
 			// For a Monster parent, InitParent fills in only obstacle, so this relies on
 			// monsterController having been set some other way.
-			return monsterController.hp > 0;
+			return monsterController.currentHP > 0;
 		default:
 			return obstacle.hp > 0;
 		}
+	}
+
+	public void ShowCarts ()
+	{
+		InitParent ();
 	}
 
 	public void StopEmitCart ()
@@ -159,7 +164,7 @@ public class MonsterCartEmitter : MonoBehaviour
 
 				// Waits one frame at a time until the owner's attack animation reports it is
 				// ready, so each round's first cart leaves in step with the animation.
-				while (!monsterController.monsterBehavi.attackReady) {
+				while (!monsterController.monsterBehavi.isAttack) {
 					yield return 0;
 				}
 				// Speeds the animation up or slows it down to match the cart interval, e.g. a
@@ -217,7 +222,7 @@ public class MonsterCartEmitter : MonoBehaviour
 				for (int a = 0; a < length; a++) {
 					CartTrans carTrans = carTranss [a];
 
-					GameObject obj = CartsManager.ins.GetCart (tCartType);
+					GameObject obj = CartsManager.Instance.GetCart (tCartType);
 			
 					switch (tCartType) {
 					case CartType.MonsNormal:
@@ -246,8 +251,8 @@ public class MonsterCartEmitter : MonoBehaviour
 						monsterCartR.speedRate = speedRate;
 						monsterCartR.speedProps = speedProps;
 						monsterCartR.scaleProps = carTrans.scaleProps;
-						monsterCartR.isGrow = false;
-						monsterCartR.isMonsterCart = true;
+						monsterCartR.isScaleChange = false;
+						monsterCartR.isRunning = true;
 						monsterCartR.cartParam = carTrans.cartParam;
 						break;
 					case CartType.Tower:
@@ -264,8 +269,8 @@ public class MonsterCartEmitter : MonoBehaviour
 						// speedProps and scaleProps they already had on the pooled object.
 						monsterCartR.damage = transform.parent.parent.parent.GetComponent<Obstacle> ().attack;
 						monsterCartR.speedRate = speedRate;
-						monsterCartR.isGrow = false;
-						monsterCartR.isMonsterCart = true;
+						monsterCartR.isScaleChange = false;
+						monsterCartR.isRunning = true;
 						monsterCartR.cartParam = carTrans.cartParam;
 						break;
 					default:
@@ -284,8 +289,8 @@ public class MonsterCartEmitter : MonoBehaviour
 						monsterCartR.speedRate = speedRate;
 						monsterCartR.speedProps = speedProps;
 						monsterCartR.scaleProps = carTrans.scaleProps;
-						monsterCartR.isGrow = false;
-						monsterCartR.isMonsterCart = true;
+						monsterCartR.isScaleChange = false;
+						monsterCartR.isRunning = true;
 						monsterCartR.cartParam = carTrans.cartParam;
 						break;
 					}
@@ -297,14 +302,14 @@ public class MonsterCartEmitter : MonoBehaviour
 						break;
 					case CartEmitType.Grow:
 						obj.transform.localRotation = Quaternion.Euler (carTrans.rotation + changeAngel);
-						monsterCartR.isGrow = true;
+						monsterCartR.isScaleChange = true;
 					
 						break;
 					default:
 						// Aimed carts ignore the pattern rotation and point at the player along z;
 						// atan of dx/dy gives the angle from the vertical, and the branch on dy
 						// picks the half-turn.
-						tarTrans = Controller.ins.transform.position;
+						tarTrans = Controller.Instance.transform.position;
 						float angle;
 					
 						if (tarTrans.y < obj.transform.localPosition.y) {
@@ -320,10 +325,10 @@ public class MonsterCartEmitter : MonoBehaviour
 					}
 			
 					if (isOffset) {
-						monsterCartR.isOffset = true;
-						monsterCartR.offsetSpeed = carTrans.offset;
+						monsterCartR.isAddVelocity = true;
+						monsterCartR.addVelocity = carTrans.offset;
 					} else {
-						monsterCartR.isOffset = false;
+						monsterCartR.isAddVelocity = false;
 					}
 			
 					switch (tMonsCartMoveType) {
@@ -333,19 +338,19 @@ public class MonsterCartEmitter : MonoBehaviour
 						break;
 					case MonsCartMoveType.ArcChange:
 						monsterCartR.moveType = MonsCartMoveType.ArcChange;
-						monsterCartR.arcRadius = arcRadius;
-						monsterCartR.increRadius = increRadius;
+						monsterCartR.arc = arcRadius;
+						monsterCartR.arcDamping = increRadius;
 						monsterCartR.Moving ();
 						break;
 					case MonsCartMoveType.ArcReturn:
 						monsterCartR.moveType = MonsCartMoveType.ArcReturn;
-						monsterCartR.returnArc = returnArc;
+						monsterCartR.returnRotateSpeed = returnArc;
 						monsterCartR.returnTime = returnTime;
 						monsterCartR.Moving ();
 						break;
 					default:
 						monsterCartR.moveType = MonsCartMoveType.Arc;
-						monsterCartR.arcRadius = arcRadius;
+						monsterCartR.arc = arcRadius;
 						monsterCartR.Moving ();
 						break;
 					}
@@ -408,7 +413,7 @@ public class MonsterCartEmitter : MonoBehaviour
 		for (int a = 0; a < length; a++) {
 			CartTrans carTrans = carTranss [a];
 
-			GameObject obj = CartsManager.ins.GetCart (tCartType);
+			GameObject obj = CartsManager.Instance.GetCart (tCartType);
 			
 			switch (tCartType) {
 			case CartType.MonsNormal:
@@ -437,8 +442,8 @@ public class MonsterCartEmitter : MonoBehaviour
 				monsterCartR.speedRate = speedRate;
 				monsterCartR.speedProps = speedProps;
 				monsterCartR.scaleProps = carTrans.scaleProps;
-				monsterCartR.isGrow = false;
-				monsterCartR.isMonsterCart = true;
+				monsterCartR.isScaleChange = false;
+				monsterCartR.isRunning = true;
 				monsterCartR.cartParam = carTrans.cartParam;
 				break;
 			case CartType.Tower:
@@ -455,8 +460,8 @@ public class MonsterCartEmitter : MonoBehaviour
 				monsterCartR.cartType = CartType.Tower;
 				monsterCartR.damage = transform.parent.parent.parent.GetComponent<Obstacle> ().attack;
 				monsterCartR.speedRate = speedRate;
-				monsterCartR.isGrow = false;
-				monsterCartR.isMonsterCart = true;
+				monsterCartR.isScaleChange = false;
+				monsterCartR.isRunning = true;
 				// The Tower case here sets no cartParam, unlike in EmitCart.
 				break;
 			default:
@@ -476,8 +481,8 @@ public class MonsterCartEmitter : MonoBehaviour
 				monsterCartR.speedRate = speedRate;
 				monsterCartR.speedProps = speedProps;
 				monsterCartR.scaleProps = carTrans.scaleProps;
-				monsterCartR.isGrow = false;
-				monsterCartR.isMonsterCart = true;
+				monsterCartR.isScaleChange = false;
+				monsterCartR.isRunning = true;
 				monsterCartR.cartParam = carTrans.cartParam;
 				break;
 			}
@@ -488,10 +493,10 @@ public class MonsterCartEmitter : MonoBehaviour
 				break;
 			case CartEmitType.Grow:
 				obj.transform.localRotation = Quaternion.Euler (carTrans.rotation + changeAngel);
-				monsterCartR.isGrow = true;
+				monsterCartR.isScaleChange = true;
 				break;
 			default:
-				tarTrans = Controller.ins.transform.position;
+				tarTrans = Controller.Instance.transform.position;
 				float angle;
 				
 				if (tarTrans.y < obj.transform.localPosition.y) {
@@ -505,10 +510,10 @@ public class MonsterCartEmitter : MonoBehaviour
 			}
 			
 			if (isOffset) {
-				monsterCartR.isOffset = true;
-				monsterCartR.offsetSpeed = carTrans.offset;
+				monsterCartR.isAddVelocity = true;
+				monsterCartR.addVelocity = carTrans.offset;
 			} else {
-				monsterCartR.isOffset = false;
+				monsterCartR.isAddVelocity = false;
 			}
 			
 			switch (tMonsCartMoveType) {
@@ -518,23 +523,23 @@ public class MonsterCartEmitter : MonoBehaviour
 				break;
 			case MonsCartMoveType.ArcChange:
 				monsterCartR.moveType = MonsCartMoveType.ArcChange;
-				monsterCartR.arcRadius = arcRadius;
-				monsterCartR.increRadius = increRadius;
+				monsterCartR.arc = arcRadius;
+				monsterCartR.arcDamping = increRadius;
 				monsterCartR.Moving ();
 				break;
 			case MonsCartMoveType.ArcReturn:
 				monsterCartR.moveType = MonsCartMoveType.ArcReturn;
-				monsterCartR.returnArc = returnArc;
+				monsterCartR.returnRotateSpeed = returnArc;
 				monsterCartR.returnTime = returnTime;
 				// Only this one-shot path passes the arc limits and isInc on to the cart.
-				monsterCartR.minArc = minArc;
-				monsterCartR.maxArc = maxArc;
-				monsterCartR.isInc = isInc;
+				monsterCartR.minAngle = minArc;
+				monsterCartR.maxAngle = maxArc;
+				monsterCartR.isRotatingForward = isInc;
 				monsterCartR.Moving ();
 				break;
 			default:
 				monsterCartR.moveType = MonsCartMoveType.Arc;
-				monsterCartR.arcRadius = arcRadius;
+				monsterCartR.arc = arcRadius;
 				monsterCartR.Moving ();
 				break;
 			}

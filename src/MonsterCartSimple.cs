@@ -24,8 +24,10 @@ public class MonsterCartSimple : MonoBehaviour
     public float circleAngle;
     public float maxAngle;
     public float minAngle;
+    public float returnTime;
+    public float cartParam;
     public tk2dSprite cartSprite;
-    private float speedScale = 1f;
+    public float speedRate = 1f;
     private float scaleRecoverSpeed = 0.2f;
     public bool isRunning = true;
     public bool isRotatingForward = true;
@@ -111,7 +113,7 @@ public class MonsterCartSimple : MonoBehaviour
                     default:
                         // Angle advance equals distance over radius. The shot traces a circle of
                         // radius arc starting at startPosition, and arc must be nonzero.
-                        circleProgress = circleProgress + this.speedScale * this.speed * Time.deltaTime / this.arc;
+                        circleProgress = circleProgress + this.speedRate * this.speed * Time.deltaTime / this.arc;
                         this.transform.localPosition = rotationMatrix.MultiplyPoint3x4(new Vector3(Mathf.Sin(circleProgress) * this.arc, (1f - Mathf.Cos(circleProgress)) * this.arc, 0f)) + startPosition;
                         break;
                 }
@@ -134,8 +136,8 @@ public class MonsterCartSimple : MonoBehaviour
         // 180 it moves down.
         float radian = this.transform.rotation.eulerAngles.z * 6.2831855f / 360f;
         this.transform.localPosition = new Vector3(
-            this.transform.localPosition.x - Mathf.Sin(radian) * this.speed * this.speedScale * Time.deltaTime,
-            this.transform.localPosition.y + Mathf.Cos(radian) * this.speed * this.speedScale * Time.deltaTime,
+            this.transform.localPosition.x - Mathf.Sin(radian) * this.speed * this.speedRate * Time.deltaTime,
+            this.transform.localPosition.y + Mathf.Cos(radian) * this.speed * this.speedRate * Time.deltaTime,
             this.transform.localPosition.z);
     }
 
@@ -144,7 +146,7 @@ public class MonsterCartSimple : MonoBehaviour
         // MonsNormal7 uses the wider bigCart bounds; every other type uses the normal cart bounds.
         if (this.cartType != CartType.MonsNormal7)
         {
-            if (this.isCollided || this.transform.position.y > ConstManager.cartMaxY || this.transform.position.y < ConstManager.cartMinY || this.transform.position.x < ConstManager.cartMinX || this.transform.position.x > ConstManager.cartMaxX)
+            if (this.isCollided || this.transform.position.y > ConstManager.outMaxY || this.transform.position.y < ConstManager.outMinY || this.transform.position.x < ConstManager.limitMin || this.transform.position.x > ConstManager.limitMax)
             {
                 // Flags are reset here, before the return to the pool, so a reused shot starts
                 // uncollided. The caller must set isRunning true again.
@@ -154,7 +156,7 @@ public class MonsterCartSimple : MonoBehaviour
             }
             return true;
         }
-        if (this.isCollided || this.transform.position.y > ConstManager.bigCartMaxY || this.transform.position.y < ConstManager.bigCartMinY || this.transform.position.x < ConstManager.bigCartMinX || this.transform.position.x > ConstManager.bigCartMaxX)
+        if (this.isCollided || this.transform.position.y > ConstManager.edgeMaxY || this.transform.position.y < ConstManager.edgeMinY || this.transform.position.x < ConstManager.edgeMinX || this.transform.position.x > ConstManager.edgeMaxX)
         {
             this.isCollided = false;
             this.isRunning = false;
@@ -169,7 +171,7 @@ public class MonsterCartSimple : MonoBehaviour
         // Only these types spawn a death effect on hit, placed at z = -5.
         if (this.cartType == CartType.MonsNormal6 || this.cartType == CartType.MonsNormal5 || this.cartType == CartType.Stone)
         {
-            GameObject deadEffect = EffectsManager.Instance.GetEffect(EffectType.MonsterDead);
+            GameObject deadEffect = EffectsManager.tThis.GetEffect(EffectType.MonsterDead);
             deadEffect.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -5f);
             deadEffect.SetActive(true);
         }

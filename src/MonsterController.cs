@@ -130,9 +130,9 @@ public class MonsterController : MonoBehaviour
 								} else if (monster.gameObject.tag == "MCBomb") {
 										damageTemp = monster.gameObject.GetComponent<Effect> ().damage;
 								} else {
-										damageTemp = (monster.gameObject.GetComponent<SpeAttackLine> ()).damage;
+										damageTemp = (monster.gameObject.GetComponent<SpeAttackLine> ()).tSpeardRange;
 										//打怪物在怪物身上出现碰撞特效
-										GameObject obj = EffectsManager.instance.GetEffect (EffectType.BeSpeAttack);
+										GameObject obj = EffectsManager.tThis.GetEffect (EffectType.BeSpeAttack);
 										// A z of -5 draws the effect in front of the monster. It
 										// is placed slightly below the monster's centre.
 										obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y - 0.05f, -5);
@@ -154,7 +154,7 @@ public class MonsterController : MonoBehaviour
 				// Hits are ignored while the boss is changing phase, so the refilled HP cannot be
 				// reduced in the middle of the switch.
 				if (!isTransing) {
-						SoundManager.instance.PlaySound (SoundType.MonsterBeAttack, 0.15f);
+						SoundManager._SoundManager.PlaySound (SoundType.MonsterBeAttack, 0.15f);
 						// HP is clamped to 0..attackSpace, so overkill damage stops at zero and
 						// negative damage can never raise HP above the full value.
 						currentHP = Mathf.Clamp (currentHP - damege, 0, attackProperty.attackSpace);
@@ -206,9 +206,9 @@ public class MonsterController : MonoBehaviour
 				isTransing = true;
 				// 吕布 1 2
 				transform.parent.GetComponent<MonsterTeamContr> ().isBossTransing = true;
-				BossControl.instance.currentAnmi = BossControl.instance.animator_B;
-				BossControl.instance.boss1.SetActive (false);
-				BossControl.instance.boss2.SetActive (true);
+				BossControl.ads.animatorManager = BossControl.ads.animator_B;
+				BossControl.ads.boss1.SetActive (false);
+				BossControl.ads.boss2.SetActive (true);
 				// The second phase drains bossBloodBar_1, which InitMonster reset to full scale.
 				// The first phase drained bossBloodBar_2.
 				_BloodBarTransform = UIBattleManager.instance.bossBloodBar_1.transform;
@@ -248,12 +248,12 @@ public class MonsterController : MonoBehaviour
 								attackProperty.monsterType != MonsterType.BossCaiWenji &&
 								attackProperty.monsterType != MonsterType.BossYuanShao &&
 								attackProperty.monsterType != MonsterType.BossSunShangxiang) {
-								obj = EffectsManager.instance.GetEffect (EffectType.MonsterDead);
+								obj = EffectsManager.tThis.GetEffect (EffectType.MonsterDead);
 								obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, -5);
 			} else {
 				// Only bosses shake the camera and use the big death effect, drawn at z -4.3.
 				SceneManager.instance.ShakingCamera (3); //3
-					obj = EffectsManager.instance.GetEffect (EffectType.BigMonsterDead);
+					obj = EffectsManager.tThis.GetEffect (EffectType.BossDead);
 					obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, -4.3f); //-4.3
 			}
 
@@ -279,18 +279,18 @@ public class MonsterController : MonoBehaviour
 				switch (attackProperty.monsterType) {
 				case MonsterType.One:
 				case MonsterType.Two:
-						SoundManager.instance.PlaySound (SoundType.SMonsterDead, 1);
+						SoundManager._SoundManager.PlaySound (SoundType.SMonsterDead, 1);
 						break;
 				case MonsterType.Three:
 				case MonsterType.Four:
-						SoundManager.instance.PlaySound (SoundType.MMonsterDead, 1);
+						SoundManager._SoundManager.PlaySound (SoundType.MMonsterDead, 1);
 						break;
 				case MonsterType.Six:
 				case MonsterType.Seven:
 				case MonsterType.Eight:
 				case MonsterType.Nine:
 				case MonsterType.Ten:
-						SoundManager.instance.PlaySound (SoundType.LMonsterDead, 1);
+						SoundManager._SoundManager.PlaySound (SoundType.LMonsterDead, 1);
 						break;
 				case MonsterType.BossLvBu:
 				case MonsterType.BossZhangjiao:
@@ -299,7 +299,7 @@ public class MonsterController : MonoBehaviour
 				case MonsterType.BossCaiWenji:
 				case MonsterType.BossYuanShao:
 				case MonsterType.BossSunShangxiang:
-						SoundManager.instance.PlaySound (SoundType.LvBuDead, 1);
+						SoundManager._SoundManager.PlaySound (SoundType.LvBuDead, 1);
 						break;
 				default:
 						break;
@@ -312,7 +312,7 @@ public class MonsterController : MonoBehaviour
 		void DropOut ()
 		{
 				//搜集属性掉落
-				if (MainUI.instance.gameModel == GameMode.Campaign) {
+				if (MainUI.Instance.gameModel == GameMode.Campaign) {
 						if (this.attackProperty.monsterType != MonsterType.BossLvBu &&
 							this.attackProperty.monsterType != MonsterType.BossDongzhuo &&
 							this.attackProperty.monsterType != MonsterType.BossDiaoChan &&
@@ -320,9 +320,9 @@ public class MonsterController : MonoBehaviour
 							this.attackProperty.monsterType != MonsterType.BossCaiWenji &&
 							this.attackProperty.monsterType != MonsterType.BossYuanShao &&
 							this.attackProperty.monsterType != MonsterType.BossSunShangxiang) {
-								PropManager.instance.DropProp (this.attackProperty.dropPropTypes, this.transform.position, DropPropType.Monster);
+								PropManager.Instance.DropProp (this.attackProperty.propPropertys, this.transform.position, DropPropType.Monster);
 						} else {
-								PropManager.instance.DropProp (this.attackProperty.dropPropTypes, this.transform.position, DropPropType.Boss);
+								PropManager.Instance.DropProp (this.attackProperty.propPropertys, this.transform.position, DropPropType.Boss);
 						}
 				} else { //生存模式掉落 金币
 						if (this.attackProperty.monsterType != MonsterType.BossLvBu &&
@@ -332,9 +332,9 @@ public class MonsterController : MonoBehaviour
 							this.attackProperty.monsterType != MonsterType.BossCaiWenji &&
 							this.attackProperty.monsterType != MonsterType.BossYuanShao &&
 							this.attackProperty.monsterType != MonsterType.BossSunShangxiang) {
-								PropManager.instance.DropScore (DropPropType.Monster, this.transform.position);
+								PropManager.Instance.DropScore (DropPropType.Monster, this.transform.position);
 						} else {
-								PropManager.instance.DropScore (DropPropType.Boss, this.transform.position);
+								PropManager.Instance.DropScore (DropPropType.Boss, this.transform.position);
 						}
 				}
 		}
@@ -357,7 +357,7 @@ public class MonsterController : MonoBehaviour
 				//爆炸效果以及伤害判断
 				this.GetComponent<SphereCollider> ().radius = 0.25f;
 				yield return new WaitForSeconds (0.1f);
-				GameObject obj = EffectsManager.instance.GetEffect (EffectType.MonsterBomb);
+				GameObject obj = EffectsManager.tThis.GetEffect (EffectType.Explosion);
 				obj.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, -5);
 				obj.SetActive (true);
 		this.GetComponent<SphereCollider> ().radius = 0.15f;
@@ -387,7 +387,7 @@ public class MonsterController : MonoBehaviour
     #region -穿墙敌人动作控制 <>
     public void ZuanAttack(float time_p,float time_p2)
     {
-		mController.GetComponent<ZuanContr> ().upSpeed = time_p;
+		mController.GetComponent<ZuanContr> ().speed = time_p;
 		StartCoroutine ("Zuaning",time_p2);
     }
 	IEnumerator Zuaning(float time){
@@ -405,7 +405,7 @@ public class MonsterController : MonoBehaviour
     #region -月牙敌人动作控制 <>
     public void MoonAttack(float time_p,float time_p2)
     {
-		mController.GetComponent<MoonAttack> ().fly_up = time_p;
+		mController.GetComponent<MoonAttack> ().moonSpeed = time_p;
 		StartCoroutine ("Mooning",time_p2);
     }
 	IEnumerator Mooning(float time){
@@ -424,7 +424,7 @@ public class MonsterController : MonoBehaviour
 
 	#region -弓箭兵动作控制 <>
 	public void ArrowAttack(float time_p,float time_p2){
-		GetComponentInChildren<Bullista> ().arrowSpeed = time_p;
+		GetComponentInChildren<Bullista> ().mArrowSpeed = time_p;
 		StartCoroutine ("Arrowing",time_p2);
 	}
 	IEnumerator Arrowing(float time){
@@ -441,7 +441,7 @@ public class MonsterController : MonoBehaviour
 
 	#region -抛石动作控制 <>
 	public void StoneAttack(float time_p,float time_p2){
-		GetComponentInChildren<Catapult> ().fly_up = time_p;
+		GetComponentInChildren<Catapult> ().mStoneSpeed = time_p;
 		StartCoroutine ("Stoneing", time_p2);
 	}
 	IEnumerator Stoneing(float time){
@@ -458,8 +458,8 @@ public class MonsterController : MonoBehaviour
 	public void PoisonAttack(float time_p,float time_p2){
 		// The code expects exactly two poison weapons. Both are shown again on every cycle in case
 		// they have hidden themselves.
-		poisonWeapons [0].posionSpeed = time_p;
-		poisonWeapons [1].posionSpeed = time_p;
+		poisonWeapons [0].time = time_p;
+		poisonWeapons [1].time = time_p;
 		StartCoroutine ("Poisoning", time_p2);
 	}
 	IEnumerator Poisoning(float time){

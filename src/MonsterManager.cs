@@ -106,7 +106,7 @@ public class MonsterManager : MonoBehaviour {
 
 		// One prefab is loaded per path in egfArr. emitPrefabIndex in the attack data indexes into
 		// this array.
-		int egfIndex = monsterCartEmitterPrefab.egfArr.Length;
+		int egfIndex = monsterCartEmitterPrefab.emitterPaths.Length;
 
 
 
@@ -117,7 +117,7 @@ public class MonsterManager : MonoBehaviour {
 		for (int i = 0; i < egfIndex; i++) 
 		{
 
-			_monCartEmitters[i] = (UnityEngine.Object)Resources.Load(monsterCartEmitterPrefab.egfArr[i],typeof(GameObject));
+			_monCartEmitters[i] = (UnityEngine.Object)Resources.Load(monsterCartEmitterPrefab.emitterPaths[i],typeof(GameObject));
 
 
 		}
@@ -186,7 +186,7 @@ public class MonsterManager : MonoBehaviour {
 		for (int i = 0; i < nnn; i++) 
 		{
 			
-			temp = Instantiate(_monCartEmitters[_monsterAttackProperties[index].emitPeropertys[i].emitPrefabIndex] as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
+			temp = Instantiate(_monCartEmitters[_monsterAttackProperties[index].emitPeropertys[i].type] as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
 
 
 
@@ -230,7 +230,7 @@ public class MonsterManager : MonoBehaviour {
 
 				// Only emitters of type TemplateEmitter get a back-reference to their monster.
 				// Every emitter still receives the timing and bullet settings of the i-th entry.
-				if(mce.tParentType == TParentType.TemplateEmitter)
+				if(mce.tParentType == CartEmitParentType.Monster)
 				{
 
 					mce.monsterController = monsterController;
@@ -246,9 +246,9 @@ public class MonsterManager : MonoBehaviour {
 				mce.cartCountOfRound = _monsterAttackProperties[index].emitPeropertys[i].cartCountOfRound;
 				mce.cartTimeSpan = _monsterAttackProperties[index].emitPeropertys[i].cartTimeSpan;
 				
-				mce.cartsTrans = _monsterAttackProperties[index].emitPeropertys[i].carts;
+				mce.cartsTrans = _monsterAttackProperties[index].emitPeropertys[i].cartsTrans;
 				
-				mce.speedProps = _monsterAttackProperties[index].emitPeropertys[i].proPropertys;
+				mce.speedProps = _monsterAttackProperties[index].emitPeropertys[i].speedProps;
 
 
 				
@@ -349,7 +349,7 @@ public class MonsterManager : MonoBehaviour {
 		gameObject.transform.parent = monstersParent;
 
 
-		gameObject.transform.localPosition = ConstManager.bossInitPosi;
+		gameObject.transform.localPosition = ConstManager.initPos;
 
 
 		// Boss types keep their emitters and are not stopped, so a pooled boss comes back with its
@@ -446,7 +446,7 @@ public class MonsterManager : MonoBehaviour {
 		
 		// Each type keeps only the most recent attack property. The array has 26 slots indexed by
 		// MonsterType, like the pools and paths.
-		_monsterAttackProperties [(int)monsterAttackProperty._monsterType] = monsterAttackProperty;
+		_monsterAttackProperties [(int)monsterAttackProperty.monsterType] = monsterAttackProperty;
 		
 	}
 	
@@ -553,9 +553,9 @@ public class MonsterManager : MonoBehaviour {
 				MonsterController mcfc = go.GetComponent<MonsterController>();
 				
 				
-				mcfc.currentHealth = mp._healthPoint;
+				mcfc.currentHP = mp._healthPoint;
 				
-				mcfc.ReSetHeathPro();
+				mcfc.InitMonster();
 
 
 
@@ -573,7 +573,7 @@ public class MonsterManager : MonoBehaviour {
 			}
 			
 			
-			MonsterMovingProperty[] monsterMovingPropertys = mt._monsterMovingPropertys.ToArray();
+			MonsterMovingProperty[] monsterMovingPropertys = mt.teamMovePath.ToArray();
 			
 			
 			
@@ -621,7 +621,7 @@ public class MonsterManager : MonoBehaviour {
 
 			//一波
 
-			StartCoroutine("CreatMonsters", SceneManager.sceneManager.GetMonsterGroup(SceneManager.sceneManager.GetGroupFormList(currentGroup)) );
+			StartCoroutine("CreatMonsters", SceneManager.instance.GetMonsterGroup(SceneManager.instance.GetGroupFormList(currentGroup)) );
 
 
 			isShow = false;
@@ -675,22 +675,22 @@ public class MonsterManager : MonoBehaviour {
 							// Type Five is never picked as a target. A candidate must lie strictly
 							// below targetM_y, above targetM_top_y, and strictly between
 							// targetM_left_x and targetM_right_x.
-							if(monsterController.attackProperty._monsterType != MonsterType.Five)
+							if(monsterController.attackProperty.monsterType != MonsterType.Five)
 							{
 
-								if(monsterController.transform.position.y < ConstManager.targetM_y)
+								if(monsterController.transform.position.y < ConstManager.unitMaxY)
 								{
 									
 									
-									if(monsterController.transform.position.y > ConstManager.targetM_top_y)
+									if(monsterController.transform.position.y > ConstManager.unitMinY)
 									{
 										
 
 										
-										if(monsterController.transform.position.x > ConstManager.targetM_left_x)
+										if(monsterController.transform.position.x > ConstManager.rangeMin)
 										{
 											
-											if(monsterController.transform.position.x < ConstManager.targetM_right_x)
+											if(monsterController.transform.position.x < ConstManager.rangeMax)
 											{
 												
 												
@@ -764,12 +764,12 @@ public class MonsterManager : MonoBehaviour {
 				{
 
 
-					Controller.instance.isInvincible = true;
+					Controller.Instance.isInvincible = true;
 
 
 					yield return new WaitForSeconds(3.0f);
 
-					Controller.instance.SendMessage("EndShow", SendMessageOptions.DontRequireReceiver);
+					Controller.Instance.SendMessage("EndShow", SendMessageOptions.DontRequireReceiver);
 
 					ObstaclesManager.instance.StopWork();
 
@@ -794,15 +794,15 @@ public class MonsterManager : MonoBehaviour {
 					// Endless levels run up to 90. A level number divisible by 3 (3, 6, 9 …) gets
 					// a 3 s pause, every other level gets 1 s, and level 91 ends with victory
 					// instead.
-					SceneManager.sceneManager.currentLNUM ++;
+					SceneManager.instance.iLevel ++;
 					
 					
 					
 						
-						if(SceneManager.sceneManager.currentLNUM <= 90)
+						if(SceneManager.instance.iLevel <= 90)
 						{
 							
-							if(SceneManager.sceneManager.currentLNUM % 3 == 0)
+							if(SceneManager.instance.iLevel % 3 == 0)
 							{
 								yield return new WaitForSeconds(3.0f);
 							}
@@ -822,7 +822,7 @@ public class MonsterManager : MonoBehaviour {
 
 
 
-							SceneManager.sceneManager.ReadyEndLBattle(SceneManager.sceneManager.currentLNUM);
+							SceneManager.instance.ReadyEndLBattle(SceneManager.instance.iLevel);
 							
 						}
 						else
@@ -942,7 +942,7 @@ public class MonsterPrefab
 		_monstersPath [(int)MonsterType.Nine]	= "Monsters/Monster09";
 		_monstersPath [(int)MonsterType.Ten]	= "Monsters/Monster10";
 		_monstersPath [(int)MonsterType.Eleven] = "Monsters/Monster11";
-		_monstersPath [(int)MonsterType.Twleve] = "Monsters/Monster12";
+		_monstersPath [(int)MonsterType.Twelve] = "Monsters/Monster12";
 
 		_monstersPath [(int)MonsterType.Thirteen] = "Monsters/Monster13";
 		_monstersPath [(int)MonsterType.Forteen] = "Monsters/Monster14";
@@ -1020,7 +1020,7 @@ public class MonsterTeam
 	
 	//集合移动路径:绝对路径
 	
-	public List<MonsterMovingProperty> _monsterMovingPropertys;
+	public List<MonsterMovingProperty> teamMovePath;
 	
 	
 	public MonsterTeam()
@@ -1042,7 +1042,7 @@ public class MonsterTeam
 		
 		_monsterPropertys = new List<MonsterProperty>();
 		
-		_monsterMovingPropertys = new List<MonsterMovingProperty>();
+		teamMovePath = new List<MonsterMovingProperty>();
 		
 	}
 	
@@ -1140,7 +1140,7 @@ public class MonsterAttackProperty
 
 	//怪物类型
 
-	public MonsterType _monsterType;
+	public MonsterType monsterType;
 
 
 
@@ -1170,12 +1170,17 @@ public class MonsterAttackProperty
 
 	public List<MonCartEPerproty> emitPeropertys;
 
+	public int attackSpace;
+	public int attack;
+	public int RangeDamage;
+	public int MeleeDamage;
+
 
 
 	public MonsterAttackProperty()
 	{
 
-		_monsterType = MonsterType.One;
+		monsterType = MonsterType.One;
 
 		_shootProperty = 0;
 
@@ -1211,7 +1216,7 @@ public class MonsterMovingProperty
 
 	//旋转属性
 
-	public Dictionary<string, string> rotationProperty;
+	public Dictionary<string, string> data;
 
 
 
@@ -1261,7 +1266,7 @@ public class MonsterMovingProperty
 
 		_movingRotationValue = 0.0f;
 
-		rotationProperty = new Dictionary<string, string> ();
+		data = new Dictionary<string, string> ();
 		
 	}
 

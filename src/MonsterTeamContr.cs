@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class MonsterTeamContr : MonoBehaviour 
 {
@@ -7,6 +8,25 @@ public class MonsterTeamContr : MonoBehaviour
     public MonsterTeam monsterTeam;
 
     public bool ishaveboss;
+	public bool isBossTransing;
+	public List<MonsterController> monsterControllers = new List<MonsterController>();
+	public List<MonsterMovingProperty> monsterMovingPropertys = new List<MonsterMovingProperty>();
+
+	public void PlayerCartEmitterOfTeam()
+	{
+		StopMove();
+		i = 0;
+		isBossTransing = false;
+		monsterControllers.Clear();
+		monsterMovingPropertys.Clear();
+		monsterTeam = new MonsterTeam();
+		monsterTeam.teamMovePath = monsterMovingPropertys;
+	}
+
+	public void PlayerShow()
+	{
+		Moving();
+	}
 
 	public void Moving()
 	{
@@ -34,15 +54,15 @@ public class MonsterTeamContr : MonoBehaviour
 		if(i < monsterTeam.teamMovePath.Count)
 		{
 			Hashtable ht = new Hashtable();
-			switch(monsterTeam.type)
+			switch(monsterTeam._iTweenType)
 			{
 				case ITweenType.Move:
-					Vector3[] paths = monsterTeam.teamMovePath[i].playerPos;
+					Vector3[] paths = monsterTeam.teamMovePath[i]._movingPath;
 					ht.Add("path",paths);
 					ht.Add("easeType",iTween.EaseType.linear);		
-					ht.Add("speed",monsterTeam.teamMovePath[i].speed);
-					ht.Add("delay",monsterTeam.teamMovePath[i].wait);
-					ht.Add("loopType", monsterTeam.teamMovePath[i].loopType);
+					ht.Add("speed",monsterTeam.teamMovePath[i].movingRotationValue);
+					ht.Add("delay",monsterTeam.teamMovePath[i].movingPathStopValue);
+					ht.Add("loopType", monsterTeam.teamMovePath[i].movingType);
 					if(monsterTeam.teamMovePath[i].data.Count > 0 && monsterTeam.teamMovePath[i].data.ContainsKey("oncomplete"))
 					{
 						ht.Add("oncomplete",monsterTeam.teamMovePath[i].data["oncomplete"]);
@@ -56,12 +76,12 @@ public class MonsterTeamContr : MonoBehaviour
 					break;
 				case ITweenType.Rotate:
 					// A rotate step uses only the first entry of playerPos as the target rotation.
-					Vector3[] rotations = monsterTeam.teamMovePath[i].playerPos;
+					Vector3[] rotations = monsterTeam.teamMovePath[i]._movingPath;
 					ht.Add("rotation",rotations[0]);
 					ht.Add("easeType",iTween.EaseType.linear);		
-					ht.Add("speed",monsterTeam.teamMovePath[i].speed);
-					ht.Add("delay",monsterTeam.teamMovePath[i].wait);
-					ht.Add("loopType", monsterTeam.teamMovePath[i].loopType);
+					ht.Add("speed",monsterTeam.teamMovePath[i].movingRotationValue);
+					ht.Add("delay",monsterTeam.teamMovePath[i].movingPathStopValue);
+					ht.Add("loopType", monsterTeam.teamMovePath[i].movingType);
 					if(monsterTeam.teamMovePath[i].data.Count > 0 && monsterTeam.teamMovePath[i].data.ContainsKey("oncomplete"))
 					{
 						ht.Add("oncomplete",monsterTeam.teamMovePath[i].data["oncomplete"]);
@@ -119,7 +139,7 @@ public class MonsterTeamContr : MonoBehaviour
 			{
 				SceneManager.instance.bossFoul = false;
 			}
-			SceneManager.instance.deadMonsterNum ++;
+			SceneManager.instance.iKillCount ++;
 			yield return 0;
 			
 		}
@@ -128,7 +148,7 @@ public class MonsterTeamContr : MonoBehaviour
 	
 	void NextGroup()
 	{
-		MonsterManager.instance.canMove = true;
+		MonsterManager.instance.isNextGroup = true;
 	
 		StartCoroutine("MovePath");
 	}
@@ -247,8 +267,8 @@ public class MonsterTeamContr : MonoBehaviour
 		jingGao.transform.localScale = Vector3.one;
 		jingGao .transform.position = new Vector3 (0, 0, -4.4f);
 		
-		SoundManager.instance.PlaySound(SoundType.BossWarning,1f);
-		if(SceneManager.instance.ishaveboss)
+		SoundManager._SoundManager.PlaySound(SoundType.BossWarning,1f);
+		if(SceneManager.instance.b_mPlot)
 		{
 			// Waits for the warning object to be destroyed before pausing the game for the boss
 			// dialogue.
@@ -380,12 +400,12 @@ public class MonsterTeamContr : MonoBehaviour
 		string[] args = arguments.Split(arg);
 		// Expects "x,y,z", for example "1,0,-2". This is the world position of the bomb target.
 		warnPos = new Vector3(float.Parse(args[0]),float.Parse(args[1]),float.Parse(args[2]));
-		targetGo = PropManager.instance.GetPorp(PropType.bombTarget);
+		targetGo = PropManager.Instance.GetPorp(PropType.bombTarget);
 		targetGo.transform.position = warnPos;
 		targetGo.SetActive(true);
 		targetGo.GetComponent<Prop>().InitPorp(0.0f);
 
-		if(MainUI.instance.isBombGuide)
+		if(MainUI.Instance.isBombGuide)
 		{
 			// The guide pauses the game, but MovePath is still started below. The next step waits
 			// in its one-frame yield and begins once the pause is set.
@@ -404,18 +424,18 @@ public class MonsterTeamContr : MonoBehaviour
 		RoleDialogue[] rds = new RoleDialogue[1];
 		RoleDialogue rd = new RoleDialogue();
 		rd.role = Role.YuRou;
-		rd.name = "雨柔";
-		rd.text = "黄巾死士将会降临，在该区域内造成极大伤害";
+		rd.speaker = "雨柔";
+		rd.content = "黄巾死士将会降临，在该区域内造成极大伤害";
 		rds[0] = rd;
 		
 		SceneManager.instance.plot.gameObject.SetActive(true);
 		SceneManager.instance.plot.GuideBomb(rds);
 		
-		while(!SceneManager.instance.plot.isClickNext){
+		while(!SceneManager.instance.plot.isEnd){
 			yield return 0;
 		}
 		
-		MainUI.instance.FinishBombGuide();
+		MainUI.Instance.FinishBombGuide();
 	}
 	
 	public void StopMovePath()
@@ -436,7 +456,7 @@ public class MonsterTeamContr : MonoBehaviour
 	
 	void GuideMonsterOne()
 	{
-		if(MainUI.instance.isMonsterOneGuide)
+		if(MainUI.Instance.isMonsterOneGuide)
 		{
 			StartCoroutine("MonsterOneShow");
 		}
@@ -451,24 +471,24 @@ public class MonsterTeamContr : MonoBehaviour
 		RoleDialogue[] rds = new RoleDialogue[1];
 		RoleDialogue rd = new RoleDialogue();
 		rd.role = Role.YuRou;
-		rd.name = "雨柔";
-		rd.text = "黄巾行者：无攻击能力，但是被撞上会造成大量伤害";
+		rd.speaker = "雨柔";
+		rd.content = "黄巾行者：无攻击能力，但是被撞上会造成大量伤害";
 		rds[0] = rd;
 		
 		SceneManager.instance.plot.gameObject.SetActive(true);
 		SceneManager.instance.plot.GuideMonsterOne(rds);
 		
-		while(!SceneManager.instance.plot.isClickNext)
+		while(!SceneManager.instance.plot.isEnd)
 		{
 			yield return 0;
 		}
 		
-		MainUI.instance.FinishMonsterOneGuide();
+		MainUI.Instance.FinishMonsterOneGuide();
 	}
 	
 	void GuideSpeAttack()
 	{
-		if(MainUI.instance.isSpeAttackGuide)
+		if(MainUI.Instance.isSpeAttackGuide)
 		{
 			StartCoroutine("SpeAttackShow");
 		}
@@ -483,20 +503,20 @@ public class MonsterTeamContr : MonoBehaviour
 		RoleDialogue[] rds = new RoleDialogue[1];
 		RoleDialogue rd = new RoleDialogue();
 		rd.role = Role.YuRou;
-		rd.name = "雨柔";
-		rd.text = "将军！敌人好强大哦，我们使用致命电幕消灭他们吧！";
+		rd.speaker = "雨柔";
+		rd.content = "将军！敌人好强大哦，我们使用致命电幕消灭他们吧！";
 		rds[0] = rd;
 		
 		SceneManager.instance.plot.gameObject.SetActive(true);
 		SceneManager.instance.plot.GuideSpeAttack(rds);
 		
-		while(!SceneManager.instance.plot.isClickNext)
+		while(!SceneManager.instance.plot.isEnd)
 		{
 			yield return 0;
 		}
 		
 		// The special attack fires only after the player dismisses the guide dialogue.
-		Controller.instance.UseSpeAttack();
-		MainUI.instance.FinishSpeAttackGuide();
+		Controller.Instance.UseSpeAttack();
+		MainUI.Instance.FinishSpeAttackGuide();
 	}
 }

@@ -18,7 +18,7 @@ public class MoonAttack : MonoBehaviour
         moon.transform.localScale = Vector3.one;
         moon.SetActive(true);
         MonsterCartSimple cart = moon.GetComponent<MonsterCartSimple>();
-        cart.damage = this.mMonsterController.attackProperty.attackValue;
+        cart.damage = this.mMonsterController.attackProperty.attack;
         cart.speed = this.moonSpeed;
         // Each field is set again because pooled shots keep whatever values they had from their
         // last use.
@@ -39,7 +39,7 @@ public class MoonAttack : MonoBehaviour
         moon.transform.localScale = Vector3.one;
         moon.SetActive(true);
         MonsterCartSimple cart = moon.GetComponent<MonsterCartSimple>();
-        cart.damage = this.mMonsterController.attackProperty.attackValue;
+        cart.damage = this.mMonsterController.attackProperty.attack;
         cart.speed = this.moonSpeed;
         cart.cartType = CartType.Moon;
         cart.isScaleChange = false;

@@ -65,7 +65,7 @@ public class Obstacle : MonoBehaviour
         carBreak = false;
         hp = obstacle.hp;
         // Attack grows 10% per level above 1, e.g. level 3 gives 200 * 1.2 = 240.
-        attack = (int)(200 * (1 + (SceneManager.instance.level - 1) * 0.1f));
+        attack = (int)(200 * (1 + (SceneManager.instance.iLevel - 1) * 0.1f));
         StartCoroutine("Moving");
     }
 
@@ -91,7 +91,7 @@ public class Obstacle : MonoBehaviour
             if (c.gameObject.tag == "PlayerCart")
             {
                 c.gameObject.SendMessage("BeCollided");
-                attack = c.gameObject.GetComponent<CartNormal>().attack;
+                attack = c.gameObject.GetComponent<CartNormal>().damage;
             }
             else if (c.gameObject.tag == "MCBomb")
             {
@@ -99,7 +99,7 @@ public class Obstacle : MonoBehaviour
             }
             else
             {
-                attack = c.gameObject.GetComponent<SpeAttackLine>().damage;
+                attack = c.gameObject.GetComponent<SpeAttackLine>().tSpeardRange;
             }
             BeAttacked(attack);
         }
@@ -141,10 +141,10 @@ public class Obstacle : MonoBehaviour
         {
             case ObstacleType.Cage:
             case ObstacleType.Stone:
-                SoundManager.instance.PlaySound(SoundType.StoneBeAttack, 0.1f);
+                SoundManager._SoundManager.PlaySound(SoundType.StoneBeAttack, 0.1f);
                 break;
             default:
-                SoundManager.instance.PlaySound(SoundType.TowerBeAttack, 0.1f);
+                SoundManager._SoundManager.PlaySound(SoundType.TowerBeAttack, 0.1f);
                 break;
         }
     }
@@ -154,13 +154,13 @@ public class Obstacle : MonoBehaviour
         switch (obstacle.type)
         {
             case ObstacleType.Cage:
-                SoundManager.instance.PlaySound(SoundType.ObstDestroy, 1);
+                SoundManager._SoundManager.PlaySound(SoundType.ObstDestroy, 1);
                 break;
             case ObstacleType.Tower:
-                SoundManager.instance.PlaySound(SoundType.ObstDestroy, 1);
+                SoundManager._SoundManager.PlaySound(SoundType.ObstDestroy, 1);
                 break;
             default:
-                SoundManager.instance.PlaySound(SoundType.ObstDestroy, 1);
+                SoundManager._SoundManager.PlaySound(SoundType.ObstDestroy, 1);
                 break;
         }
     }
@@ -212,9 +212,9 @@ public class Obstacle : MonoBehaviour
     {
         List<PropProperty> propList = new List<PropProperty>();
         PropProperty prop = new PropProperty();
-        prop.type = obstacle.propType;
+        prop.propType = obstacle.propType;
         propList.Add(prop);
-        PropManager.instance.DropProp(propList, transform.position, DropPropType.Obstacle);
+        PropManager.Instance.DropProp(propList, transform.position, DropPropType.Obstacle);
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public class Obstacle : MonoBehaviour
         while (isActive)
         {
             // Drifts along y at a fixed world speed, scaled by frame time.
-            transform.position = new Vector3(transform.position.x, transform.position.y + ConstManager.WORLD_COORD_SPEED * Time.deltaTime, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y + ConstManager.baseOffset * Time.deltaTime, transform.position.z);
 
             if (!IsActive())
             {
@@ -242,7 +242,7 @@ public class Obstacle : MonoBehaviour
     private bool IsActive()
     {
         // Once out of view, isActive is cleared so the Moving loop ends.
-        if (hasRoad || transform.position.y < ConstManager.DESTROY_POS_Y)
+        if (hasRoad || transform.position.y < ConstManager.recycleY)
         {
             hasRoad = false;
             isActive = false;

@@ -50,7 +50,7 @@ public class ObstacleProperty
     /// </summary>
     public ObstacleProperty(ObstacleType curType)
     {
-        this.hp = (int)(1500 * (1 + (SceneManager.instance.level - 1) * 1.4f));
+        this.hp = (int)(1500 * (1 + (SceneManager.instance.iLevel - 1) * 1.4f));
         switch (curType)
         {
             case ObstacleType.Fence:

@@ -128,7 +128,7 @@ public class ObstaclesManager : MonoBehaviour
         // Deactivated and parked at INIT_POS so a pooled object is neither visible nor hit.
         g.SetActive(false);
         //将障碍物移到屏幕外
-        g.transform.position = ConstManager.INIT_POS;
+        g.transform.position = ConstManager.hidePos;
 
         list.queues[(int)num].Add(g);
     }
@@ -155,11 +155,11 @@ public class ObstaclesManager : MonoBehaviour
     /// </summary>
     public void CreatObstacles(MonsterTeam team)
     {
-        foreach (MonsterProperty mon in team.monstarList)
+        foreach (MonsterProperty mon in team._monsterPropertys)
         {
-            GameObject g = GetObstacle((ObstacleType)mon.type);
-            g.transform.position = mon.pos;
-            g.transform.rotation = Quaternion.Euler(mon.rotation);
+            GameObject g = GetObstacle((ObstacleType)mon._monsterType);
+            g.transform.position = mon._startPosition;
+            g.transform.rotation = Quaternion.Euler(mon._itTweenSpeed);
             g.SetActive(true);
             Obstacle o = g.GetComponent<Obstacle>();
             o.isActive = true;

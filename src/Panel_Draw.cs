@@ -79,11 +79,11 @@ public class Panel_Draw : MonoBehaviour {
 	/// tap from acting twice.
 	/// </summary>
 	IEnumerator Close () {
-		if (MainUI.Instance.CanClick) {
-			SoundManager.Instance.PlaySound(SoundType.ButtonBuy, 1f);
-			MainUI.Instance.CanClick = false;
+		if (MainUI.Instance.canClick) {
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
+			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
-			MainUI.Instance.CanClick = true;
+			MainUI.Instance.canClick = true;
 			// Informs playerSelect before the panel hides itself.
 			UIMainManager.Instance.playerSelect.DrawPoint();
 			gameObject.SetActive (false);
@@ -91,11 +91,11 @@ public class Panel_Draw : MonoBehaviour {
 	}
 
 	IEnumerator CloseBuy () {
-		if (MainUI.Instance.CanClick) {
-			SoundManager.Instance.PlaySound(SoundType.ButtonBuy, 1f);
-			MainUI.Instance.CanClick = false;
+		if (MainUI.Instance.canClick) {
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
+			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
-			MainUI.Instance.CanClick = true;
+			MainUI.Instance.canClick = true;
 			otherDraw.SetActive(false);
 			effect_SelectType.SetActive(false);
 		}
@@ -103,11 +103,11 @@ public class Panel_Draw : MonoBehaviour {
 
 
 	IEnumerator B_About () {
-		if (MainUI.Instance.CanClick) {
-			SoundManager.Instance.PlaySound(SoundType.ButtonBuy, 1f);
-			MainUI.Instance.CanClick = false;
+		if (MainUI.Instance.canClick) {
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
+			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
-			MainUI.Instance.CanClick = true;
+			MainUI.Instance.canClick = true;
 			tips_About.SetActive(true);
 		}
 	}
@@ -118,7 +118,7 @@ public class Panel_Draw : MonoBehaviour {
 	/// </summary>
 	public void ButtonDraw (int _item) {
 		if (!isSelect) {
-			SoundManager.Instance.PlaySound(SoundType.ButtonBuy, 1f);
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 			selectItem = _item;
 			if (countDraw > 0) {
 				// The free draw is spent and reported before the animation starts.
@@ -135,13 +135,13 @@ public class Panel_Draw : MonoBehaviour {
 	}
 
 	void GoldDraw () {
-		SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
+		SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 		drawType = DrawType.Gold;
 		DrawConfirm ();
 	}
 
 	void PointsDraw () {
-		SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
+		SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 		drawType = DrawType.Points;
 		DrawConfirm ();
 	}
@@ -440,12 +440,12 @@ public class Panel_Draw : MonoBehaviour {
 	/// Init runs before CanClick is restored, so the panel is already reset when input returns.
 	/// </summary>
 	IEnumerator ContinueDraw () {
-		if (MainUI.Instance.CanClick) {
-			SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
-			MainUI.Instance.CanClick = false;
+		if (MainUI.Instance.canClick) {
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
+			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
 			Init ();
-			MainUI.Instance.CanClick = true;
+			MainUI.Instance.canClick = true;
 			b_Cont.SetActive(false);
 		}
 	}

@@ -64,40 +64,40 @@ public class PartnerController : MonoBehaviour {
 			case Partner.One:
 				// Attack ratios multiply a per-partner constant, the player's strengthen level and
 				// the GOODS strength factor, e.g. 1.5 * 2 * 1.2 = 3.6.
-				partnerProperty.NormalLongAttack = ConstManager.AssistantLongMulti*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[0].ratioStrong;//近远程的几种攻击力比例
-				partnerProperty.CrazeLongAttack = ConstManager.AssistantLongMultiSec*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[0].ratioStrong;
+				partnerProperty.NormalLongAttack = ConstManager.AssistantLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[0].ratioStrong;//近远程的几种攻击力比例
+				partnerProperty.CrazeLongAttack = ConstManager.AssistantLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[0].ratioStrong;
 				// Life and collision damage are rounded to int, e.g. 100 * 1.25 * 1.1 = 137.5
 				// rounds to 138.
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantLife*SceneManager.tSceneManager.tPlayerInfo.BadGrilorse*SceneManager.tSceneManager.tFormatEffect.GOODS[0].ratioLife);
-				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantLongDamageBase*SceneManager.tSceneManager.tPlayerInfo.BadGrilForce*SceneManager.tSceneManager.tFormatEffect.GOODS[0].ratioForce);
-				constPos = SceneManager.tSceneManager.tFormatEffect.GOODS[0].pVelocity;
-				tPercent = SceneManager.tSceneManager.tFormatEffect.GOODS[0].ratioTime;
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[0].ratioLife);
+				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[0].ratioForce);
+				constPos = SceneManager.instance.tFormatEffect.GOODS[0].pVelocity;
+				tPercent = SceneManager.instance.tFormatEffect.GOODS[0].ratioTime;
 				break;
 			case Partner.Two:
-				partnerProperty.NormalLongAttack = ConstManager.AssistantTwoLongMulti*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[1].ratioStrong;//近远程的几种攻击力比例
-				partnerProperty.CrazeLongAttack = ConstManager.AssistantTwoLongMultiSec*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[1].ratioStrong;
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantTwoLife*SceneManager.tSceneManager.tPlayerInfo.BadGrilorse*SceneManager.tSceneManager.tFormatEffect.GOODS[1].ratioLife);
-				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantTwoLongDamageBase*SceneManager.tSceneManager.tPlayerInfo.BadGrilForce*SceneManager.tSceneManager.tFormatEffect.GOODS[1].ratioForce);
-				constPos = SceneManager.tSceneManager.tFormatEffect.GOODS[1].pVelocity;
-				tPercent = SceneManager.tSceneManager.tFormatEffect.GOODS[1].ratioTime;
+				partnerProperty.NormalLongAttack = ConstManager.AssistantTwoLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[1].ratioStrong;//近远程的几种攻击力比例
+				partnerProperty.CrazeLongAttack = ConstManager.AssistantTwoLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[1].ratioStrong;
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantTwoLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[1].ratioLife);
+				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantTwoLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[1].ratioForce);
+				constPos = SceneManager.instance.tFormatEffect.GOODS[1].pVelocity;
+				tPercent = SceneManager.instance.tFormatEffect.GOODS[1].ratioTime;
 				//关闭炸弹
 				tCartEmitters.HidePartnerLasThin();
 				break;
 			case Partner.Three:
-				partnerProperty.NormalLongAttack = ConstManager.AssistantThreeLongMulti*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[2].ratioStrong;//近远程的几种攻击力比例
-				partnerProperty.CrazeLongAttack = ConstManager.AssistantThreeLongMultiSec*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[2].ratioStrong;
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantThreeLife*SceneManager.tSceneManager.tPlayerInfo.BadGrilorse*SceneManager.tSceneManager.tFormatEffect.GOODS[2].ratioLife);
-				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantThreeLongDamageBase*SceneManager.tSceneManager.tPlayerInfo.BadGrilForce*SceneManager.tSceneManager.tFormatEffect.GOODS[2].ratioForce);
-				constPos = SceneManager.tSceneManager.tFormatEffect.GOODS[2].pVelocity;
-				tPercent = SceneManager.tSceneManager.tFormatEffect.GOODS[2].ratioTime;
+				partnerProperty.NormalLongAttack = ConstManager.AssistantThreeLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[2].ratioStrong;//近远程的几种攻击力比例
+				partnerProperty.CrazeLongAttack = ConstManager.AssistantThreeLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[2].ratioStrong;
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantThreeLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[2].ratioLife);
+				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantThreeLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[2].ratioForce);
+				constPos = SceneManager.instance.tFormatEffect.GOODS[2].pVelocity;
+				tPercent = SceneManager.instance.tFormatEffect.GOODS[2].ratioTime;
 				break;
 			default:
-				partnerProperty.NormalLongAttack = ConstManager.AssistantFourLongMulti*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[3].ratioStrong;//近远程的几种攻击力比例
-				partnerProperty.CrazeLongAttack = ConstManager.AssistantFourLongMultiSec*SceneManager.tSceneManager.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.tSceneManager.tFormatEffect.GOODS[3].ratioStrong;
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantFourLife*SceneManager.tSceneManager.tPlayerInfo.BadGrilorse*SceneManager.tSceneManager.tFormatEffect.GOODS[3].ratioLife);
-				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantFourLongDamageBase*SceneManager.tSceneManager.tPlayerInfo.BadGrilForce*SceneManager.tSceneManager.tFormatEffect.GOODS[3].ratioForce);
-				constPos = SceneManager.tSceneManager.tFormatEffect.GOODS[3].pVelocity;
-				tPercent = SceneManager.tSceneManager.tFormatEffect.GOODS[3].ratioTime;
+				partnerProperty.NormalLongAttack = ConstManager.AssistantFourLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[3].ratioStrong;//近远程的几种攻击力比例
+				partnerProperty.CrazeLongAttack = ConstManager.AssistantFourLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[3].ratioStrong;
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantFourLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[3].ratioLife);
+				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantFourLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[3].ratioForce);
+				constPos = SceneManager.instance.tFormatEffect.GOODS[3].pVelocity;
+				tPercent = SceneManager.instance.tFormatEffect.GOODS[3].ratioTime;
 				break;
 		}
 		// Starts at the base collision damage; ChangeRatio later scales it.
@@ -114,7 +114,7 @@ public class PartnerController : MonoBehaviour {
 	/// </summary>
 	IEnumerator BeginShow()
 	{
-		vPosition = Controller.tController.transform.position+constPos;
+		vPosition = Controller.Instance.transform.position+constPos;
 		// Already in place, so the loop is skipped and following and attacking start on this
 		// frame.
 		if(Vector3.Distance(transform.position,vPosition)>0.01f)
@@ -122,7 +122,7 @@ public class PartnerController : MonoBehaviour {
 			bool isMoving = true;
 			while(isMoving)
 			{
-				vPosition = Controller.tController.transform.position+constPos;
+				vPosition = Controller.Instance.transform.position+constPos;
 				transform.position = Vector3.Lerp(transform.position,vPosition,0.2f);
 				if(Vector3.Distance(transform.position,vPosition)<0.01f)
 				{			
@@ -145,13 +145,13 @@ public class PartnerController : MonoBehaviour {
 		// inside 0.01 units, and the outer loop re-checks every frame.
 		while(true)
 		{
-			vPosition = Controller.tController.transform.position+constPos;
+			vPosition = Controller.Instance.transform.position+constPos;
 			if(Vector3.Distance(transform.position,vPosition)>0.01f)
 			{
 				bool isMoving = true;
 				while(isMoving)
 				{
-					vPosition = Controller.tController.transform.position+constPos;
+					vPosition = Controller.Instance.transform.position+constPos;
 					// The gap shrinks by tPercent per frame, so with 0.2 it falls to 0.8 of its
 					// size each frame; 0 never moves and 1 snaps at once.
 					transform.position = Vector3.Lerp(transform.position,vPosition,tPercent);
@@ -238,7 +238,7 @@ public class PartnerController : MonoBehaviour {
 		// once.
 		if(tLife==0)
 		{
-			Controller.tController.PartnerDead(partnerType);
+			Controller.Instance.PartnerDead(partnerType);
 		}
 		
 		
@@ -254,7 +254,7 @@ public class PartnerController : MonoBehaviour {
 		bloodBar.localPosition = new Vector3(-((1-tBloodCounter)/2f),0,bloodBar.localPosition.z);
 		if(tLife==0)
 		{
-			Controller.tController.PartnerDead(partnerType);
+			Controller.Instance.PartnerDead(partnerType);
 		}
 	}
 

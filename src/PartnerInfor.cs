@@ -13,5 +13,8 @@ public class PartnerInfor{
 	public string buyMode;				//角色购买方式（类型）
 	public string partnerName;			//角色名称
 	public string partnerDesc;			//角色描述
+	public string hp;
+	public string attack;
+	public string speed;
 	
 }

@@ -44,4 +44,20 @@ public class PlayerInfo {
 	public int ExtraValue1;
 	
 	public int ExtraValue2;
+	
+	public int iColAttack;
+	public float fSpeAttack = 1f;
+	public float fShield = 1f;
+	public float fMoment = 1f;
+	public float fLight = 0f;
+	public int iRevival;
+	public float fExtraChance = 0f;
+	
+	public float BadGrilAttackStrengthen = 1f;
+	public float BadGrilorse = 1f;
+	public float BadGrilForce = 1f;
+	
+	public int iDrumCount, iShieldCount, iSpeAttackCount;
+	public int freeDrumstickNum, freeShieldNum, freeSpeAttackNum;
+	public int iAftercolorCount, iDoubleCoinCount, iMileDoubleCount;
 }

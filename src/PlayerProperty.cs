@@ -14,6 +14,7 @@ public class PlayerProperty
 	public float tFloatDamageNum;
 	//游戏难度
 	public DegreeType tGameDegree;
+	public float arc;
 	
 	/// <summary>
 	/// Every field starts at zero, Easy or Machao; tDamages holds four zeros and the three initial
@@ -73,6 +74,7 @@ public class FormatRatio
 	public float ratioStrong = 1f;
 	//生命值比例
 	public float ratioLife = 1f;
+	public float speedAugRatio = 1f;
 	//相对位置偏移
 	public Vector3 pVelocity = Vector3.zero;
 }

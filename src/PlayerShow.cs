@@ -33,7 +33,7 @@ public class PlayerShow : MonoBehaviour {
 	void OnEnable()
 	{
 		// Index 0, 1, 2 and 3 pick their own routine; any other index falls to HZAttackShow.
-		switch(uiPlayerSelect.SelectRoleIndex)
+		switch(uiPlayerSelect.curPlayerIndex)
 		{
 			case 0:
 				// Started by name, so the routine name string must match the method exactly.

@@ -50,7 +50,7 @@ public class Plot : MonoBehaviour {
 		// Order matters: timeScale is zeroed before the coroutine starts. The animations below
 		// yield per frame, and frame yields still advance while timeScale is 0, so they play even
 		// though gameplay is frozen.
-		Controller.instance.isActive=false;
+		Controller.Instance.isActive=false;
 		isEnd=false;
 		Time.timeScale=0;
 		roleDialogues=_roleDialogues;
@@ -71,13 +71,13 @@ public class Plot : MonoBehaviour {
 		arrDialogue[2].s_Click.SetActive(false);
 		// Content length in characters is the number of typewriter frames. An empty string shows
 		// the click hint at once.
-		int length=roleDialogues[roleDialogueIndex].Content.Length;
+		int length=roleDialogues[roleDialogueIndex].content.Length;
 		switch(roleDialogues[roleDialogueIndex].role)
 		{
 		case Role.YuRou:
 			arrDialogue[1].icon.SetSprite("YuRou");
-			arrDialogue[1].name.text=roleDialogues[roleDialogueIndex].name;
-			arrDialogue[1].text.text=roleDialogues[roleDialogueIndex].Content;
+			arrDialogue[1].name.text=roleDialogues[roleDialogueIndex].speaker;
+			arrDialogue[1].text.text=roleDialogues[roleDialogueIndex].content;
 			arrDialogue[1].text.TextLength=0;
 			
 			// A panel slides in only the first time it is used in a sequence. Later lines for the
@@ -114,7 +114,7 @@ public class Plot : MonoBehaviour {
 		case Role.Player:
 			// The player's panel takes its portrait and displayed name from the chosen hero, not
 			// from the dialogue data. For an unlisted hero, the previous icon and name stay.
-			switch(SceneManager.instance.tPlayerInfo.playerName)
+			switch(SceneManager.instance.tPlayerInfo.player)
 			{
 			case Player.Zhangfei:
 				arrDialogue[0].icon.SetSprite("ZhangFei");
@@ -139,7 +139,7 @@ public class Plot : MonoBehaviour {
 			default:
 				break;
 			}
-			arrDialogue[0].text.text=roleDialogues[roleDialogueIndex].Content;
+			arrDialogue[0].text.text=roleDialogues[roleDialogueIndex].content;
 			arrDialogue[0].text.TextLength=0;
 			if(!arrDialogue[0].isShow)
 			{
@@ -170,9 +170,9 @@ public class Plot : MonoBehaviour {
 			// The sprite name must equal the Role enum name, because it is looked up by
 			// ToString().
 			arrDialogue[2].icon.SetSprite(roleDialogues[roleDialogueIndex].role.ToString());
-			arrDialogue[2].name.text=roleDialogues[roleDialogueIndex].name;
+			arrDialogue[2].name.text=roleDialogues[roleDialogueIndex].speaker;
 			// Names longer than 5 characters use the smaller 0.5 text size so they fit the panel.
-			if(roleDialogues[roleDialogueIndex].name.Length>5)
+			if(roleDialogues[roleDialogueIndex].speaker.Length>5)
 			{
 				arrDialogue[2].name.TextSize=new Vector3(0.5f,0.5f,1);
 			}
@@ -180,7 +180,7 @@ public class Plot : MonoBehaviour {
 			{
 				arrDialogue[2].name.TextSize=new Vector3(0.6f,0.6f,1);
 			}
-			arrDialogue[2].text.text=roleDialogues[roleDialogueIndex].Content;
+			arrDialogue[2].text.text=roleDialogues[roleDialogueIndex].content;
 			arrDialogue[2].text.TextLength=0;
 			
 			if(!arrDialogue[2].isShow)
@@ -276,7 +276,7 @@ public class Plot : MonoBehaviour {
 		}
 		// Play is restored only after the panels are fully gone. Deactivating the object also
 		// stops any coroutine still running on it, such as MoveGuide.
-		Controller.instance.isActive=true;
+		Controller.Instance.isActive=true;
 		isEnd=true;
 		Time.timeScale=1;
 		gameObject.SetActive(false);
@@ -290,17 +290,17 @@ public class Plot : MonoBehaviour {
 	/// </summary>
 	IEnumerator GuideUseProp(RoleDialogue[] roleDialogues)
 	{
-		Controller.instance.isActive=false;
+		Controller.Instance.isActive=false;
 		Time.timeScale=0;
 		this.roleDialogues=roleDialogues;
 		
 		button.enabled=false;
 		roleDialogueIndex=0;
-		int length=roleDialogues[roleDialogueIndex].Content.Length;
+		int length=roleDialogues[roleDialogueIndex].content.Length;
 		{
 			arrDialogue[1].icon.SetSprite("YuRou");
-			arrDialogue[1].name.text=roleDialogues[roleDialogueIndex].name;
-			arrDialogue[1].text.text=roleDialogues[roleDialogueIndex].Content;
+			arrDialogue[1].name.text=roleDialogues[roleDialogueIndex].speaker;
+			arrDialogue[1].text.text=roleDialogues[roleDialogueIndex].content;
 			arrDialogue[1].text.TextLength=0;
 			
 			arrDialogue[1].s_Click.SetActive(false);
@@ -340,7 +340,7 @@ public class Plot : MonoBehaviour {
 	{
 		mash.collider.enabled=false;
 		mash.GetComponent<tk2dButton>().enabled=false;
-		Controller.instance.isActive=true;
+		Controller.Instance.isActive=true;
 		isEnd=true;
 		
 		finger.gameObject.SetActive(false);
@@ -434,7 +434,7 @@ public class Plot : MonoBehaviour {
 			yield return 0;
 		}
 		isEnd=true;
-		MainUI.instance.FinishPropGuide();
+		MainUI.Instance.FinishPropGuide();
 	    propFrame.SetActive(false);
 		gameObject.SetActive(false);
 	}
@@ -612,9 +612,9 @@ public class Plot : MonoBehaviour {
 	{
 		// touchable guards against a second choice. The first tap clears it, and GetFreeProp sets
 		// it back only after the reward is given.
-		if(MainUI.instance.touchable)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI.instance.touchable=false;
+			MainUI.Instance.canClick=false;
 			shopItemType=ShopItemType.Drumstick;
 			StartCoroutine("GetFreeProp");
 		}
@@ -622,9 +622,9 @@ public class Plot : MonoBehaviour {
 	//第2个道具
 	void ChooseShield()
 	{
-		if(MainUI.instance.touchable)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI.instance.touchable=false;
+			MainUI.Instance.canClick=false;
 			shopItemType=ShopItemType.Shield;
 			StartCoroutine("GetFreeProp");
 		}
@@ -632,9 +632,9 @@ public class Plot : MonoBehaviour {
 	//第3个道具
 	void ChooseSpeAttack()
 	{
-		if(MainUI.instance.touchable)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI.instance.touchable=false;
+			MainUI.Instance.canClick=false;
 			shopItemType=ShopItemType.SpeAttack;
 			StartCoroutine("GetFreeProp");
 		}
@@ -647,7 +647,7 @@ public class Plot : MonoBehaviour {
 	IEnumerator GetFreeProp()
 	{
 		
-		SoundManager.instance.PlaySound(SoundType.ButtonNormal,1);
+		SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1);
 		for(int i=0;i<10;i++)
 		{
 			yield return 0;
@@ -659,19 +659,19 @@ public class Plot : MonoBehaviour {
 			// The free count is set to 1, not incremented, so repeat choices never stack. The
 			// displayed count is free plus bag.
 			SceneManager.instance.tPlayerInfo.freeDrumstickNum=1;
-			UIBattleManager.instance.UpdateDrumCount(SceneManager.instance.tPlayerInfo.freeDrumstickNum+SceneManager.instance.tPlayerInfo.bagDrumstickNum);
+			UIBattleManager.instance.UpdateDrumCount(SceneManager.instance.tPlayerInfo.freeDrumstickNum+SceneManager.instance.tPlayerInfo.iDrumCount);
 
 			break;
 		case ShopItemType.Shield:
 			
 			SceneManager.instance.tPlayerInfo.freeShieldNum=1;
 
-			UIBattleManager.instance.UpdateShieldCount(SceneManager.instance.tPlayerInfo.freeShieldNum+SceneManager.instance.tPlayerInfo.bagShieldNum);
+			UIBattleManager.instance.UpdateShieldCount(SceneManager.instance.tPlayerInfo.freeShieldNum+SceneManager.instance.tPlayerInfo.iShieldCount);
 			break;
 		case ShopItemType.SpeAttack:
 			SceneManager.instance.tPlayerInfo.freeSpeAttackNum=1;
 
-			UIBattleManager.instance.UpdateSpeAttackCount(SceneManager.instance.tPlayerInfo.freeSpeAttackNum+SceneManager.instance.tPlayerInfo.bagSpeAttackNum);
+			UIBattleManager.instance.UpdateSpeAttackCount(SceneManager.instance.tPlayerInfo.freeSpeAttackNum+SceneManager.instance.tPlayerInfo.iSpeAttackCount);
 			break;
 		default :
 			break;
@@ -683,7 +683,7 @@ public class Plot : MonoBehaviour {
 		Time.timeScale=1;
 		isEnd=true;
 		Input.multiTouchEnabled=true;
-		MainUI.instance.touchable=true;
+		MainUI.Instance.canClick=true;
 		
 		gameObject.SetActive(false);
 	}

@@ -32,7 +32,7 @@ public class PoisonWeapon : MonoBehaviour
     {
         // Damage is read once at start, so later changes to attackValue do not affect a running
         // attack.
-        this.damageValue = this.monsterController.attackProperty.attackValue;
+        this.damageValue = this.monsterController.attackProperty.attack;
         this.StartCoroutine("AttackInRange");
     }
 

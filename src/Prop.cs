@@ -150,10 +150,10 @@ public class Prop : MonoBehaviour
 		float step = 0f;
 		while (isBeAbsortb)
 		{
-			distance = Vector3.Distance(base.transform.position, Controller.m_instance.transform.position);
+			distance = Vector3.Distance(base.transform.position, Controller.Instance.transform.position);
 			step = Mathf.Abs(0.02f / distance);
-			base.transform.position = Vector3.Lerp(base.transform.position, Controller.m_instance.transform.position, step);
-			if (Vector3.Distance(base.transform.position, Controller.m_instance.transform.position) < 0.2f)
+			base.transform.position = Vector3.Lerp(base.transform.position, Controller.Instance.transform.position, step);
+			if (Vector3.Distance(base.transform.position, Controller.Instance.transform.position) < 0.2f)
 			{
 				isBeAbsortb = false;
 				this.BeCollided();
@@ -182,10 +182,10 @@ public class Prop : MonoBehaviour
 					float step = 0f;
 					while (isBeAbsortb)
 					{
-						distance = Vector3.Distance(base.transform.position, Controller.m_instance.transform.position);
+						distance = Vector3.Distance(base.transform.position, Controller.Instance.transform.position);
 						step = Mathf.Abs(0.02f / distance);
-						base.transform.position = Vector3.Lerp(base.transform.position, Controller.m_instance.transform.position, step);
-						if (Vector3.Distance(base.transform.position, Controller.m_instance.transform.position) < 0.2f)
+						base.transform.position = Vector3.Lerp(base.transform.position, Controller.Instance.transform.position, step);
+						if (Vector3.Distance(base.transform.position, Controller.Instance.transform.position) < 0.2f)
 						{
 							isBeAbsortb = false;
 							this.BeCollided();
@@ -213,11 +213,11 @@ public class Prop : MonoBehaviour
 				{
 					// A coin that leaves the screen counts as lost gold and clears the boss-level
 					// flag.
-					PropManager.m_instance.ReturPorp(base.gameObject, this.propType);
-					SceneManager.m_instance.lostGold += this.count;
-					if (SceneManager.m_instance.isBossLevel)
+					PropManager.Instance.ReturPorp(base.gameObject, this.propType);
+					SceneManager.instance.lostGold += this.count;
+					if (SceneManager.instance.isBossLevel)
 					{
-						SceneManager.m_instance.isBossLevel = false;
+						SceneManager.instance.isBossLevel = false;
 					}
 				}
 				yield return 0;
@@ -233,10 +233,10 @@ public class Prop : MonoBehaviour
 					float step = 0f;
 					while (isBeAbsortb)
 					{
-						distance = Vector3.Distance(base.transform.position, Controller.m_instance.transform.position);
+						distance = Vector3.Distance(base.transform.position, Controller.Instance.transform.position);
 						step = Mathf.Abs(0.02f / distance);
-						base.transform.position = Vector3.Lerp(base.transform.position, Controller.m_instance.transform.position, step);
-						if (Vector3.Distance(base.transform.position, Controller.m_instance.transform.position) < 0.2f)
+						base.transform.position = Vector3.Lerp(base.transform.position, Controller.Instance.transform.position, step);
+						if (Vector3.Distance(base.transform.position, Controller.Instance.transform.position) < 0.2f)
 						{
 							isBeAbsortb = false;
 							this.BeCollided();
@@ -250,7 +250,7 @@ public class Prop : MonoBehaviour
 				}
 				else
 				{
-					PropManager.m_instance.ReturPorp(base.gameObject, this.propType);
+					PropManager.Instance.ReturPorp(base.gameObject, this.propType);
 				}
 				yield return 0;
 			}
@@ -261,30 +261,30 @@ public class Prop : MonoBehaviour
 			while (!this.isAbsorb)
 			{
 				Vector3 pos = new Vector3(base.transform.position.x + Mathf.Cos(this.angel) * ConstManager.PropSpeed * Time.deltaTime, base.transform.position.y + Mathf.Sin(this.angel) * ConstManager.PropSpeed * Time.deltaTime, base.transform.position.z);
-				if (pos.x < ConstManager.LeftBorder)
+				if (pos.x < ConstManager.innerMinX)
 				{
 					// Mirror the overshoot back inside the border, e.g. Left -2, x -2.1 gives
 					// -1.9; horizontal walls reflect the angle as pi minus angel.
-					float x = 2f * ConstManager.LeftBorder - pos.x;
+					float x = 2f * ConstManager.innerMinX - pos.x;
 					pos = new Vector3(x, pos.y, base.transform.position.z);
 					this.angel = 3.14159274f - this.angel;
 				}
-				if (pos.x > ConstManager.RightBorder)
+				if (pos.x > ConstManager.innerMaxX)
 				{
-					float x2 = 2f * ConstManager.RightBorder - pos.x;
+					float x2 = 2f * ConstManager.innerMaxX - pos.x;
 					pos = new Vector3(x2, pos.y, base.transform.position.z);
 					this.angel = 3.14159274f - this.angel;
 				}
-				if (pos.y > ConstManager.TopBorder)
+				if (pos.y > ConstManager.innerMaxY)
 				{
-					float y = 2f * ConstManager.TopBorder - pos.y;
+					float y = 2f * ConstManager.innerMaxY - pos.y;
 					pos = new Vector3(pos.x, y, base.transform.position.z);
 					// Vertical walls negate the angle.
 					this.angel = -this.angel;
 				}
-				if (pos.y < ConstManager.BottomBorder)
+				if (pos.y < ConstManager.innerMinY)
 				{
-					float y2 = 2f * ConstManager.BottomBorder - pos.y;
+					float y2 = 2f * ConstManager.innerMinY - pos.y;
 					pos = new Vector3(pos.x, y2, base.transform.position.z);
 					this.angel = -this.angel;
 				}
@@ -296,10 +296,10 @@ public class Prop : MonoBehaviour
 			float step = 0f;
 			while (isBeAbsortb)
 			{
-				distance = Vector3.Distance(base.transform.position, Controller.m_instance.transform.position);
+				distance = Vector3.Distance(base.transform.position, Controller.Instance.transform.position);
 				step = Mathf.Abs(0.02f / distance);
-				base.transform.position = Vector3.Lerp(base.transform.position, Controller.m_instance.transform.position, step);
-				if (Vector3.Distance(base.transform.position, Controller.m_instance.transform.position) < 0.2f)
+				base.transform.position = Vector3.Lerp(base.transform.position, Controller.Instance.transform.position, step);
+				if (Vector3.Distance(base.transform.position, Controller.Instance.transform.position) < 0.2f)
 				{
 					isBeAbsortb = false;
 					this.BeCollided();
@@ -314,7 +314,7 @@ public class Prop : MonoBehaviour
 
 	private bool IsPartnerActive()
 	{
-		if (this.isCollided || base.transform.position.y < ConstManager.PropExit)
+		if (this.isCollided || base.transform.position.y < ConstManager.recycleY)
 		{
 			this.m_bPropActive = false;
 			return false;
@@ -324,7 +324,7 @@ public class Prop : MonoBehaviour
 
 	private bool IsActive()
 	{
-		if (base.transform.position.y < ConstManager.PropExit)
+		if (base.transform.position.y < ConstManager.recycleY)
 		{
 			this.m_bPropActive = false;
 			return false;
@@ -342,46 +342,46 @@ public class Prop : MonoBehaviour
 		switch (this.propType)
 		{
 		case PropType.Drumstick:
-			Controller.m_instance.BeHeal(ConstManager.DrumstickHeal);
-			SoundManager.m_instance.PlaySound(SoundType.GetProp, 1f);
+			Controller.Instance.BeHeal(ConstManager.DrumstickHeal);
+			SoundManager._SoundManager.PlaySound(SoundType.GetProp, 1f);
 			break;
 		case PropType.UpperSpeed:
-			Controller.m_instance.ChangeSpeed();
-			SoundManager.m_instance.PlaySound(SoundType.GetProp, 1f);
+			Controller.Instance.ChangeSpeed();
+			SoundManager._SoundManager.PlaySound(SoundType.GetProp, 1f);
 			break;
 		case PropType.Shield:
-			Controller.m_instance.BeInvincible();
-			SoundManager.m_instance.PlaySound(SoundType.GetProp, 1f);
+			Controller.Instance.BeInvincible();
+			SoundManager._SoundManager.PlaySound(SoundType.GetProp, 1f);
 			break;
 		case PropType.Coin:
 		case PropType.BossCoin:
-			Controller.m_instance.GetGold(this.count);
-			SoundManager.m_instance.PlaySound(SoundType.GetCoin, 1f);
+			Controller.Instance.GetGold(this.count);
+			SoundManager._SoundManager.PlaySound(SoundType.GetCoin, 1f);
 			break;
 		case PropType.Gold:
 		case PropType.BossGold:
-			Controller.m_instance.GetGold(this.count);
-			SoundManager.m_instance.PlaySound(SoundType.GetGold, 1f);
+			Controller.Instance.GetGold(this.count);
+			SoundManager._SoundManager.PlaySound(SoundType.GetGold, 1f);
 			break;
 		case PropType.UpperLevel:
-			Controller.m_instance.UpperLevel();
-			SoundManager.m_instance.PlaySound(SoundType.GetProp, 1f);
+			Controller.Instance.UpperLevel();
+			SoundManager._SoundManager.PlaySound(SoundType.GetProp, 1f);
 			break;
 		case PropType.SpeAttack:
-			Controller.m_instance.GetSpeAttack();
-			SoundManager.m_instance.PlaySound(SoundType.GetProp, 1f);
+			Controller.Instance.GetSpeAttack();
+			SoundManager._SoundManager.PlaySound(SoundType.GetProp, 1f);
 			break;
 		case PropType.Partner:
-			Controller.m_instance.GetPartner();
-			SoundManager.m_instance.PlaySound(SoundType.GetProp, 1f);
+			Controller.Instance.GetPartner();
+			SoundManager._SoundManager.PlaySound(SoundType.GetProp, 1f);
 			break;
 		case PropType.Score:
-			Controller.m_instance.GetScore(this.count);
-			SoundManager.m_instance.PlaySound(SoundType.GetGold, 1f);
+			Controller.Instance.GetScore(this.count);
+			SoundManager._SoundManager.PlaySound(SoundType.GetGold, 1f);
 			break;
 		}
 		// Every type goes back to the pool, including types with no reward case.
-		PropManager.m_instance.ReturPorp(base.gameObject, this.propType);
+		PropManager.Instance.ReturPorp(base.gameObject, this.propType);
 	}
 
 	public PropType propType;

@@ -63,7 +63,7 @@ public class PropManager : MonoBehaviour
     public void ReturPorp(GameObject porp, PropType type)
     {
         porp.SetActive(false);
-        porp.transform.localPosition = ConstManager.PorpInitPosition;
+        porp.transform.localPosition = ConstManager.initPos3;
         porpList.List[(int)type].Add(porp);
     }
 
@@ -76,7 +76,7 @@ public class PropManager : MonoBehaviour
             obj.transform.position = new Vector3(pos.x, pos.y, -4.8f);
             obj.SetActive(true);
             Prop score = obj.GetComponent<Prop>();
-            score.dropProptype = DropPropType.Monster;
+            score.dropPropType = DropPropType.Monster;
             score.InitPorp(0);
         }
         else
@@ -100,8 +100,8 @@ public class PropManager : MonoBehaviour
                     obj.transform.position = new Vector3(pos.x, pos.y, -4.8f);
                     obj.SetActive(true);
                     Prop score = obj.GetComponent<Prop>();
-                    score.FlyPosition = objectPos;
-                    score.dropProptype = DropPropType.Boss;
+                    score.m_vecInitPos = objectPos;
+                    score.dropPropType = DropPropType.Boss;
                     score.InitPorp((float)0);
                 }
             }
@@ -129,12 +129,12 @@ public class PropManager : MonoBehaviour
                 int num = 0;
                 foreach (PropProperty pro in propItem)
                 {
-                    obj = Instance.GetPorp(pro.Type);
+                    obj = Instance.GetPorp(pro.propType);
                     obj.transform.position = new Vector3(pos.x, pos.y, -4.8f);
                     obj.SetActive(true);
-                    if (pro.Type == PropType.Gold || pro.Type == PropType.Coin)
+                    if (pro.propType == PropType.Gold || pro.propType == PropType.Coin)
                         obj.GetComponent<Prop>().count = pro.count;
-                    obj.GetComponent<Prop>().dropProptype = DropPropType.Monster;
+                    obj.GetComponent<Prop>().dropPropType = DropPropType.Monster;
                     obj.GetComponent<Prop>().InitPorp(angle[num]);
                     num += 1;
                 }
@@ -143,7 +143,7 @@ public class PropManager : MonoBehaviour
             case DropPropType.Obstacle:
                 foreach (PropProperty pro in propItem)
                 {
-                    obj = Instance.GetPorp(pro.Type);
+                    obj = Instance.GetPorp(pro.propType);
                     obj.transform.position = new Vector3(pos.x, pos.y, -4.8f);
                     obj.SetActive(true);
                     // Each obstacle drop gets its own random launch value in [0, 6.28), about a
@@ -160,7 +160,7 @@ public class PropManager : MonoBehaviour
                 float len = 1.256f;
                 foreach (PropProperty pro in propItem)
                 {
-                    obj = Instance.GetPorp(pro.Type);
+                    obj = Instance.GetPorp(pro.propType);
                     obj.transform.position = new Vector3(pos.x, pos.y, -4.8f);
                     obj.SetActive(true);
                     obj.GetComponent<Prop>().InitPorp(angle1 +(num1)*len);                  
@@ -197,13 +197,13 @@ public class PropManager : MonoBehaviour
                     objectPos = new Vector3(r * i * Mathf.Cos(6.283f * j / (i * 6)) + bossPosition.x,
                                          r * i * Mathf.Sin(6.283f * j / (i * 6)) + bossPosition.y,
                                         -4.8f);
-                    obj = Instance.GetPorp(propItem[count].Type);
+                    obj = Instance.GetPorp(propItem[count].propType);
                     obj.transform.position = new Vector3(bossPosition.x, bossPosition.y, -4.8f);
                     obj.SetActive(true);
                     Prop prop = obj.GetComponent<Prop>();
-                    prop.FlyPosition = objectPos;
+                    prop.m_vecInitPos = objectPos;
                     prop.count = propItem[count].count;
-                    prop.dropProptype = DropPropType.Boss;
+                    prop.dropPropType = DropPropType.Boss;
                     // Boss drops lose their rigidbody before InitPorp, so they move only toward
                     // FlyPosition rather than by physics.
                     Destroy(prop.rigidbody);

@@ -21,13 +21,13 @@ public class RandomName : MonoBehaviour
 	/// </summary>
 	IEnumerator CreatName()
 	{
-		if(MainUI._MainUI._MainButtonClicked)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI._MainUI._MainButtonClicked = false;
+			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1.0f);
 			yield return new WaitForSeconds(0.1f);
 			RandomCreatName();
-			MainUI._MainUI._MainButtonClicked = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
@@ -36,19 +36,19 @@ public class RandomName : MonoBehaviour
 	/// </summary>
 	void RandomCreatName()
 	{
-		_Name = MainUI._MainUI.GetRandomName ();
+		_Name = MainUI.Instance.GetRandomName ();
 		t_Name.text = _Name;
 	}
 
 	IEnumerator NameConfirm()
 	{
-		if(MainUI._MainUI._MainButtonClicked)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI._MainUI._MainButtonClicked = false;
+			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1.0f);
 			yield return new WaitForSeconds(0.1f);
 			SaveName();
-			MainUI._MainUI._MainButtonClicked = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
@@ -57,7 +57,7 @@ public class RandomName : MonoBehaviour
 	/// </summary>
 	void SaveName()
 	{
-		MainUI._MainUI.SavePlayerName (_Name);
+		MainUI.Instance.SavePlayerName (_Name);
 		_CreatOK = true;
 	}
 }

@@ -31,6 +31,8 @@ public class SceneManager : MonoBehaviour {
 	
 	public int iLevel,iKillCount,iUseReborn,iGoldCount;
 	public int iGameScore;
+	public int lostGold,tCanTimes=1;
+	public bool isBossLevel,isHitBoss,bossFoul;
 	public GameObject tCamera;
 	private Vector3 vCameraOldPos = new Vector3(0,0,-10); //震动时镜头的原始坐标
 	private float fShockRange = 0.02f;  //震动范围值
@@ -55,9 +57,9 @@ public class SceneManager : MonoBehaviour {
 	void  Start () {
 		// General battles use the level chosen in the menu. Every other battle type runs as
 		// endless mode and starts from level 1.
-		switch (MainUI.instance.curBattleType) {
-			case  BattleType.BT_General : 
-				iLevel = MainUI.instance.curLevel;
+		switch (MainUI.Instance.battleType) {
+			case  BattleType.Normal : 
+				iLevel = MainUI.Instance.StageId;
 				InitScene(iLevel);
 				break;
 			default : 
@@ -118,20 +120,20 @@ public class SceneManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		
 		ObstaclesManager.instance.SendMessage("InitObstaclesInst",SendMessageOptions.DontRequireReceiver);
-		CartsManager.instance.SendMessage("InitLoad",SendMessageOptions.DontRequireReceiver);
-		EffectsManager.instance.SendMessage("InitEffectInst",SendMessageOptions.DontRequireReceiver);
-		PropManager.instance.SendMessage("InitPropInst",SendMessageOptions.DontRequireReceiver);
+		CartsManager.Instance.SendMessage("InitLoad",SendMessageOptions.DontRequireReceiver);
+		EffectsManager.tThis.SendMessage("InitEffectInst",SendMessageOptions.DontRequireReceiver);
+		PropManager.Instance.SendMessage("InitPropInst",SendMessageOptions.DontRequireReceiver);
 		plot.gameObject.SetActive(true);
 		plot.SendMessage("GetProp",SendMessageOptions.DontRequireReceiver);
 		// Polls once per frame until all four managers report that loading has finished. The
 		// loading screen and UI camera are hidden only after that.
 		while(true){
-			if(ObstaclesManager.instance.bIsloadFinish&&CartsManager.instance.bIsloadFinish&&EffectsManager.instance.bIsloadFinish&&PropManager.instance.bIsloadFinish){
-				if (MainUI.instance.bIsPlayMusic) {
+			if(ObstaclesManager.instance.Init&&CartsManager.Instance.isLoaded&&EffectsManager.tThis.isCompleted&&PropManager.Instance.IsInited){
+				if (MainUI.Instance.isMusicOn) {
 					audio.Play();
 				}
-				MainUI.instance.loadingBattle.SetActive(false);
-				MainUI.instance.uiCamera.SetActive(false);
+				MainUI.Instance.loadingBattle.SetActive(false);
+				MainUI.Instance.uiCamera.SetActive(false);
 				break;
 			}
 			else{
@@ -146,7 +148,7 @@ public class SceneManager : MonoBehaviour {
 			plot.gameObject.SetActive(true);
 		    plot.DisplayDialogues(rdGDialogue);
 			while (true) {
-				if (plot.bIsFinish){
+				if (plot.isEnd){
 					this.StartCoroutine("StartBattle");
 					yield return new WaitForSeconds(1f);
 					break;
@@ -165,21 +167,21 @@ public class SceneManager : MonoBehaviour {
 		System.GC.Collect();
 		yield return new WaitForSeconds(0.2f);
 		ObstaclesManager.instance.SendMessage("InitObstaclesInst",SendMessageOptions.DontRequireReceiver);
-		CartsManager.instance.SendMessage("InitLoad",SendMessageOptions.DontRequireReceiver);
-		EffectsManager.instance.SendMessage("InitEffectInst",SendMessageOptions.DontRequireReceiver);
-		PropManager.instance.SendMessage("InitPropInst",SendMessageOptions.DontRequireReceiver);
+		CartsManager.Instance.SendMessage("InitLoad",SendMessageOptions.DontRequireReceiver);
+		EffectsManager.tThis.SendMessage("InitEffectInst",SendMessageOptions.DontRequireReceiver);
+		PropManager.Instance.SendMessage("InitPropInst",SendMessageOptions.DontRequireReceiver);
 		plot.gameObject.SetActive(true);
 		plot.SendMessage("GetProp",SendMessageOptions.DontRequireReceiver);
 		while(true){
-			if(ObstaclesManager.instance.bIsloadFinish&&CartsManager.instance.bIsloadFinish&&EffectsManager.instance.bIsloadFinish&&PropManager.instance.bIsloadFinish){
-				MainUI.instance.loadingBattle.SetActive(false);
-				MainUI.instance.uiCamera.SetActive(false);
-				if (MainUI.instance.bIsPlayMusic) {
+			if(ObstaclesManager.instance.Init&&CartsManager.Instance.isLoaded&&EffectsManager.tThis.isCompleted&&PropManager.Instance.IsInited){
+				MainUI.Instance.loadingBattle.SetActive(false);
+				MainUI.Instance.uiCamera.SetActive(false);
+				if (MainUI.Instance.isMusicOn) {
 					audio.Play();
 				}
 				// Endless mode starts the player here. General mode does it in StartBattle once
 				// the plot has finished.
-				Controller.instance.InitPlayer();
+				Controller.Instance.InitPlayer();
 				yield return new WaitForSeconds(2f);
 				break;
 			}
@@ -192,7 +194,7 @@ public class SceneManager : MonoBehaviour {
 	
 	public void ExitBattle(){
 		Time.timeScale = 1;
-		MainUI.instance.SendMessage("EndBattle",SendMessageOptions.DontRequireReceiver);
+		MainUI.Instance.SendMessage("EndBattle",SendMessageOptions.DontRequireReceiver);
 	}
 	
 	IEnumerator InitEndLess(){
@@ -274,9 +276,9 @@ public class SceneManager : MonoBehaviour {
 	/// </summary>
 	IEnumerator StartBattle(){
 		while(true){
-			if (plot.bIsFinish) {
-				Controller.instance.InitPlayer();
-				if (MainUI.instance.isTutorial) {
+			if (plot.isEnd) {
+				Controller.Instance.InitPlayer();
+				if (MainUI.Instance.isTutorial) {
 					// Tutorial runs wait 6 seconds before the first wave and normal runs wait 2.
 					yield return new WaitForSeconds(6f);
 				}else{
@@ -324,45 +326,45 @@ public class SceneManager : MonoBehaviour {
 		XmlNode multipltyGroups = monsterGroups.SelectSingleNode("Group[Id='"+groupID+"']").SelectSingleNode("Teams");
 		foreach (XmlNode group in multipltyGroups.ChildNodes){
 			MonsterTeam mT=new MonsterTeam();
-			mT.teamType=(TeamType)(int.Parse(group.SelectSingleNode("Type").InnerText));
-			mT.itweenType=(ITweenType)System.Enum.Parse(typeof(ITweenType),group.SelectSingleNode("ITweenType").InnerText);
+			mT._teamType=(TeamType)(int.Parse(group.SelectSingleNode("Type").InnerText));
+			mT._iTweenType=(ITweenType)System.Enum.Parse(typeof(ITweenType),group.SelectSingleNode("ITweenType").InnerText);
 			// Vectors are stored as "x,y,z" text and need at least three comma-separated numbers.
 			string[] strVec = group.SelectSingleNode("OriPosition").InnerText.Split(cDelim);
-			mT.vecOriPos=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+			mT._centerPosition=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 			strVec = group.SelectSingleNode("OriRotation").InnerText.Split(cDelim);
-			mT.vecOriRot=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+			mT._moveSpeed=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 			foreach (XmlNode monster in group.SelectSingleNode("Monsters").ChildNodes){
 				MonsterProperty mP = new MonsterProperty();
-				mP.monsterType=(MonsterType)(int.Parse(monster.SelectSingleNode("Type").InnerText));
+				mP._monsterType=(MonsterType)(int.Parse(monster.SelectSingleNode("Type").InnerText));
 				strVec = monster.SelectSingleNode("Position").InnerText.Split(cDelim);
-				mP.vecMonPosition=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+				mP._startPosition=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 				strVec = monster.SelectSingleNode("Rotation").InnerText.Split(cDelim);
-				mP.vecMonScale=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
-				mT.lstMonsters.Add(mP);
+				mP._itTweenSpeed=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+				mT._monsterPropertys.Add(mP);
 			}
 			foreach (XmlNode motions in group.SelectSingleNode("MovingPropertys")){
 				MonsterMovingProperty mMP = new MonsterMovingProperty();
 				XmlNode positions = motions.SelectSingleNode("Positions");
-				mMP.lstPosition = new Vector3[positions.ChildNodes.Count];
+				mMP._movingPath = new Vector3[positions.ChildNodes.Count];
 				for (int i=0;i<positions.ChildNodes.Count;i++) {
 					strVec = positions.ChildNodes[i].InnerText.Split(cDelim);
-					mMP.lstPosition[i] = new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+					mMP._movingPath[i] = new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 				}
-				mMP.speed=float.Parse(motions.SelectSingleNode("Speed").InnerText);
-				mMP.strLoopType=motions.SelectSingleNode("LoopType").InnerText;
-				mMP.delay=float.Parse(motions.SelectSingleNode("Delay").InnerText);
+				mMP.movingRotationValue=float.Parse(motions.SelectSingleNode("Speed").InnerText);
+				mMP.movingType=motions.SelectSingleNode("LoopType").InnerText;
+				mMP.movingPathStopValue=float.Parse(motions.SelectSingleNode("Delay").InnerText);
 				XmlNode tmpEvent = motions.SelectSingleNode("Event");
 				// An empty Event node means no completion callback. A Param of "-1" means the
 				// callback is added without parameters.
 				if (tmpEvent.ChildNodes.Count>0) {
-					mMP.events.Add("oncomplete",tmpEvent.SelectSingleNode("Method").InnerText);
+					mMP.data.Add("oncomplete",tmpEvent.SelectSingleNode("Method").InnerText);
 					if (!tmpEvent.SelectSingleNode("Param").InnerText.Equals("-1")) {
-						mMP.events.Add("oncompleteparams",tmpEvent.SelectSingleNode("Param").InnerText);
+						mMP.data.Add("oncompleteparams",tmpEvent.SelectSingleNode("Param").InnerText);
 					}
 				}
-				mT.movingProps.Add(mMP);
+				mT.teamMovePath.Add(mMP);
 			}
-			mGroup.lstMonsterTeams.Add(mT);
+			mGroup._monsterTeams.Add(mT);
 		}
 		return mGroup;
 	}
@@ -413,12 +415,12 @@ public class SceneManager : MonoBehaviour {
 	public ObstaclePosProperty GetObstacleFormList(int n){
 		ObstaclePosProperty tmpObsPP = new ObstaclePosProperty();
 		XmlNode tmpObs = obstacleList.SelectSingleNode("Waves/Wave[Id='"+n.ToString()+"']");
-		tmpObsPP.obstacle=tmpObs.SelectSingleNode("Obstacle").InnerText;
+		tmpObsPP.type=tmpObs.SelectSingleNode("Obstacle").InnerText;
 		string[] strVec = tmpObs.SelectSingleNode("Position").InnerText.Split(cDelim);
 		tmpObsPP.pos=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 		strVec = tmpObs.SelectSingleNode("Rotation").InnerText.Split(cDelim);
-		tmpObsPP.rot=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
-		tmpObsPP.delay=float.Parse(tmpObs.SelectSingleNode("Delay").InnerText);
+		tmpObsPP.rotation=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+		tmpObsPP.time=float.Parse(tmpObs.SelectSingleNode("Delay").InnerText);
 		return tmpObsPP;
 	}
 	
@@ -450,27 +452,27 @@ public class SceneManager : MonoBehaviour {
 		// skill feeds each stat.
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[0]+"']");
 		// Most skill values are bonuses added to a base multiplier of 1: a saved 0.2 becomes 1.2.
-		tPlayerInfo.fHP = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
+		tPlayerInfo.LifeRate = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[1]+"']");
 		tPlayerInfo.fSpeAttack = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[2]+"']");
 		tPlayerInfo.fShield = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[3]+"']");
-		tPlayerInfo.fMonster = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
+		tPlayerInfo.AttackRate = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[4]+"']");
-		tPlayerInfo.fMoney = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
+		tPlayerInfo.GoldRate = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 		tPlayerInfo.fMoment = 1F+ float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[5]+"']");
 		// The light, revival and extra-chance values are used as stored, with no base of 1 added.
 		tPlayerInfo.fLight = float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[6]+"']");
-		tPlayerInfo.fStop = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
+		tPlayerInfo.AttackTime = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[7]+"']");
 		tPlayerInfo.iRevival = int.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[8]+"']");
 		tPlayerInfo.fExtraChance = float.Parse(skill.SelectSingleNode("Value").InnerText);
 		skill = xmlDoc.SelectSingleNode("Skills").SelectSingleNode("Skill[Id='"+mSkill.arrSkillOrder[9]+"']");
-		tPlayerInfo.fExtraRatio = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
+		tPlayerInfo.ExtraRate = 1F + float.Parse(skill.SelectSingleNode("Value").InnerText);
 	}
 	
 	/// <summary>
@@ -486,17 +488,17 @@ public class SceneManager : MonoBehaviour {
 		XmlNode curPlayNode = xmlDoc.SelectSingleNode("PlayerInfo").SelectSingleNode("Players").SelectSingleNode("Player[Id='"+curPlayer+"']");
 		
 		tPlayerInfo = new PlayerInfo();
-		tPlayerInfo.curPlayer = (Player)(int.Parse(curPlayer));
-		tPlayerInfo.iAttack = int.Parse(curPlayNode.SelectSingleNode("Attack").InnerText);
-		tPlayerInfo.iMaxHP = int.Parse(curPlayNode.SelectSingleNode("Hp").InnerText);
+		tPlayerInfo.player = (Player)(int.Parse(curPlayer));
+		tPlayerInfo.Attack = int.Parse(curPlayNode.SelectSingleNode("Attack").InnerText);
+		tPlayerInfo.Life = int.Parse(curPlayNode.SelectSingleNode("Hp").InnerText);
 		// All four speed slots start from the same saved Speed value.
-		tPlayerInfo.fSpeed = new float[4];
-		tPlayerInfo.fSpeed[0] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
-		tPlayerInfo.fSpeed[1] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
-		tPlayerInfo.fSpeed[2] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
-		tPlayerInfo.fSpeed[3] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
+		tPlayerInfo.AttackSpeed = new float[4];
+		tPlayerInfo.AttackSpeed[0] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
+		tPlayerInfo.AttackSpeed[1] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
+		tPlayerInfo.AttackSpeed[2] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
+		tPlayerInfo.AttackSpeed[3] = float.Parse(curPlayNode.SelectSingleNode("Speed").InnerText);
 		tPlayerInfo.iColAttack = int.Parse(curPlayNode.SelectSingleNode("ColAttack").InnerText);
-		UIBattleManager.instance.headSprite.SetSprite("Head_"+tPlayerInfo.curPlayer.ToString());
+		UIBattleManager.instance.headSprite.SetSprite("Head_"+tPlayerInfo.player.ToString());
 	}
 	
 	void InitFormatEffect(){
@@ -524,15 +526,15 @@ public class SceneManager : MonoBehaviour {
 			        formatRatio.speedAugRatio = formatRatio.speedAugRatio + float.Parse(item.SelectSingleNode("Value").InnerText);
 			        break;
 			    case "2":
-			        formatRatio.fireAugRatio = formatRatio.fireAugRatio + float.Parse(item.SelectSingleNode("Value").InnerText);
+			        formatRatio.ratioStrong = formatRatio.ratioStrong + float.Parse(item.SelectSingleNode("Value").InnerText);
 			        break;
 
 			    default:
-			        formatRatio.damageAugRatio = formatRatio.damageAugRatio + float.Parse(item.SelectSingleNode("Value").InnerText);
+			        formatRatio.ratioForce = formatRatio.ratioForce + float.Parse(item.SelectSingleNode("Value").InnerText);
 			        break;
 			}
 		}
-		tFormatEffect.formationTF = formatRatio;
+		tFormatEffect.XiaoXiao = formatRatio;
 		i=0;
 		// Seats are read in document order. seatPartners is indexed by seat position, while
 		// formationAH is indexed by partner id.
@@ -542,8 +544,8 @@ public class SceneManager : MonoBehaviour {
 			partnerNode=seatsNode.SelectSingleNode("Levels").SelectSingleNode("Level[Id='"+formationLevel+"']");
 			valueNode = partnerNode.SelectSingleNode("Values");
 			string[] strVec = seatsNode.SelectSingleNode("Position").InnerText.Split(cDelim);
-			formatRatio.vOffsetPos= new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
-			formatRatio.percent=float.Parse(seatsNode.SelectSingleNode("Percent").InnerText);
+			formatRatio.pVelocity= new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+			formatRatio.ratioTime=float.Parse(seatsNode.SelectSingleNode("Percent").InnerText);
 			foreach (XmlNode item in valueNode.ChildNodes) {
 				switch (item.SelectSingleNode("Type").InnerText)
 				{
@@ -551,17 +553,17 @@ public class SceneManager : MonoBehaviour {
 				        formatRatio.speedAugRatio = formatRatio.speedAugRatio + float.Parse(item.SelectSingleNode("Value").InnerText);
 				        break;
 				    case "2":
-				        formatRatio.fireAugRatio = formatRatio.fireAugRatio + float.Parse(item.SelectSingleNode("Value").InnerText);
+				        formatRatio.ratioStrong = formatRatio.ratioStrong + float.Parse(item.SelectSingleNode("Value").InnerText);
 				        break;
 
 				    default:
-				        formatRatio.damageAugRatio = formatRatio.damageAugRatio + float.Parse(item.SelectSingleNode("Value").InnerText);
+				        formatRatio.ratioForce = formatRatio.ratioForce + float.Parse(item.SelectSingleNode("Value").InnerText);
 				        break;
 				}
 			}
 			int tmpSeatPartner = int.Parse(seatsNode.SelectSingleNode("Partner").InnerText);
-			tFormatEffect.seatPartners[i]=tmpSeatPartner;
-			tFormatEffect.formationAH[tmpSeatPartner]=formatRatio;
+			tFormatEffect.AttackIndex[i]=tmpSeatPartner;
+			tFormatEffect.GOODS[tmpSeatPartner]=formatRatio;
 			i++;
 		}
 	}
@@ -615,7 +617,7 @@ public class SceneManager : MonoBehaviour {
 	
 	void InitPlot(){
 		XmlDocument pXmlDoc = new XmlDocument();
-		string filePath = MainUI.instance.configFilePath+"PlayerInfo.xml";
+		string filePath = MainUI.Instance.configFilePath+"PlayerInfo.xml";
 		pXmlDoc.Load(filePath);
 		XmlNode pLevel = pXmlDoc.SelectSingleNode("PlayerInfo").SelectSingleNode("Battles").SelectSingleNode("Levels").SelectSingleNode("Level[Id='"+iLevel+"']");
 		// Dialogue is loaded only when the saved Plot entry for this level is "-1". Any other
@@ -644,8 +646,8 @@ public class SceneManager : MonoBehaviour {
 			foreach (XmlNode item in isGuide.SelectSingleNode("Texts").ChildNodes) {
 				RoleDialogue gDialogue = new RoleDialogue();
 				gDialogue.role=(Role)System.Enum.Parse(typeof(Role),item.SelectSingleNode("Role").InnerText);
-				gDialogue.roleName=item.SelectSingleNode("Name").InnerText;
-				gDialogue.dialogue=item.SelectSingleNode("Dialogue").InnerText;
+				gDialogue.speaker=item.SelectSingleNode("Name").InnerText;
+				gDialogue.content=item.SelectSingleNode("Dialogue").InnerText;
 				rdGDialogue[temD]=gDialogue;
 				temD++;
 			}
@@ -660,8 +662,8 @@ public class SceneManager : MonoBehaviour {
 			foreach (XmlNode item in mPlotLevel.SelectSingleNode("Texts").ChildNodes) {
 				RoleDialogue gDialogue = new RoleDialogue();
 				gDialogue.role=(Role)System.Enum.Parse(typeof(Role),item.SelectSingleNode("Role").InnerText);
-				gDialogue.roleName=item.SelectSingleNode("Name").InnerText;
-				gDialogue.dialogue=item.SelectSingleNode("Dialogue").InnerText;
+				gDialogue.speaker=item.SelectSingleNode("Name").InnerText;
+				gDialogue.content=item.SelectSingleNode("Dialogue").InnerText;
 				m_dialogues[temD]=gDialogue;
 				temD++;
 			}
@@ -676,8 +678,8 @@ public class SceneManager : MonoBehaviour {
 			foreach (XmlNode item in ePlotLevel.SelectSingleNode("Texts").ChildNodes) {
 				RoleDialogue gDialogue = new RoleDialogue();
 				gDialogue.role=(Role)System.Enum.Parse(typeof(Role),item.SelectSingleNode("Role").InnerText);
-				gDialogue.roleName=item.SelectSingleNode("Name").InnerText;
-				gDialogue.dialogue=item.SelectSingleNode("Dialogue").InnerText;
+				gDialogue.speaker=item.SelectSingleNode("Name").InnerText;
+				gDialogue.content=item.SelectSingleNode("Dialogue").InnerText;
 				e_dialogues[temD]=gDialogue;
 				temD++;
 			}

@@ -30,13 +30,13 @@ public class ShieldEffect : MonoBehaviour {
 		effectEnd.SetActive(true);
 		
 		// Speed goes back to default a second before invincibility ends.
-		Controller.instance.moveSpeed = Constant.defaultMoveSpeed;
+		Controller.Instance.moveSpeed = Constant.defaultMoveSpeed;
 		
 		yield return new WaitForSeconds(1f);
 		
-		Controller.instance.isInvincible = false;
+		Controller.Instance.isInvincible = false;
 		
-		SoundManager.instance.PlaySound(SoundType.ShieldDisable);
+		SoundManager._SoundManager.PlaySound(SoundType.ShieldDisable);
 		
 		// Turning itself off ends the effect; enabling it again restarts the whole timeline.
 		gameObject.SetActive(false);

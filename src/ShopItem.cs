@@ -18,9 +18,9 @@ public class ShopItem : MonoBehaviour
 	/// </summary>
 	IEnumerator BuySomething()
 	{
-		if(MainUI._MainUI._MainButtonClicked)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI._MainUI._MainButtonClicked = false;
+			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess,1.0f);
 			// The pressed sprite shows and the collider is off for 0.1 s so the button cannot be
 			// hit twice.
@@ -35,25 +35,25 @@ public class ShopItem : MonoBehaviour
 			switch(tShopItemType)
 			{
 			case ShopItemType.Drumstick:
-				MainUI._MainUI.Pay(ToolType.TOOL4,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL4,gameObject,"BuyFinish");
 				break;
 			case ShopItemType.Shield:
-				MainUI._MainUI.Pay(ToolType.TOOL5,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL5,gameObject,"BuyFinish");
 				break;
 			case ShopItemType.SpeAttack:
-				MainUI._MainUI.Pay(ToolType.TOOL6,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL6,gameObject,"BuyFinish");
 				break;
 			case ShopItemType.Gold:
-				MainUI._MainUI.Pay(ToolType.TOOL7,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL7,gameObject,"BuyFinish");
 				break;
 			case ShopItemType.PackageTwo:
-				MainUI._MainUI.Pay(ToolType.TOOL8,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL8,gameObject,"BuyFinish");
 				break;
 			case ShopItemType.PackageFour:
-				MainUI._MainUI.Pay(ToolType.TOOL11,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL11,gameObject,"BuyFinish");
 				break;
 			case ShopItemType.PackageFive:
-				MainUI._MainUI.Pay(ToolType.TOOL10,gameObject,"BuyFinish");
+				MainUI.Instance.Pay(ToolType.TOOL10,gameObject,"BuyFinish");
 				break;
 
 			}
@@ -67,18 +67,18 @@ public class ShopItem : MonoBehaviour
 	{
 		if(success)
 		{
-			MainUI._MainUI.BuyThings(tShopItemType);
+			MainUI.Instance.BuyThings(tShopItemType);
 			
 			uIPanelShop.DisplayTip(tShopItemType);
 		}
-		MainUI._MainUI._MainButtonClicked = true;
+		MainUI.Instance.canClick = true;
 	}
 
 	IEnumerator ScoreBuySomething()
 	{
-		if(MainUI._MainUI._MainButtonClicked)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI._MainUI._MainButtonClicked = false;
+			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess,1.0f);
 			buyButton.SetSprite("B_Buy_2");
 			buyButton.gameObject.collider.enabled =false;
@@ -87,10 +87,10 @@ public class ShopItem : MonoBehaviour
 			buyButton.gameObject.collider.enabled =true;
 			// Unlike BuySomething, the flag comes back before the purchase because the score
 			// purchase finishes synchronously.
-			MainUI._MainUI._MainButtonClicked = true;
+			MainUI.Instance.canClick = true;
 
 			// Fixed cost of 2000 score for every item type.
-			if(MainUI._MainUI.ScoreBuyThings(tShopItemType,2000))
+			if(MainUI.Instance.ScoreBuyThings(tShopItemType,2000))
 			{
 				uiPanelScoreShop.DisplayTip(tShopItemType);
 			}

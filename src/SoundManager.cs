@@ -36,9 +36,9 @@ public class SoundManager : MonoBehaviour
 	/// Rotates through the child AudioSources so a new sound only cuts off the oldest one still
 	/// playing.
 	/// </summary>
-	public void PlaySound(SoundType sound, float volume)
+	public void PlaySound(SoundType sound, float volume = 1f)
 	{
-        if (MainUI._MainUI._IsOpenSound) 
+        if (MainUI.Instance._IsOpenSound) 
         {
             // Taking the modulo before use keeps the index in range; an empty audios array would
             // make this divide by zero.

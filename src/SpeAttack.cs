@@ -23,7 +23,7 @@ public class SpeAttack : MonoBehaviour
 		// Speed is a base of 3 plus the duration bonus, and since Moving divides by it, a higher
 		// value makes a slower sweep that lasts longer.
 		this.speed = 3f;
-		this.speed += SceneManager.tSceneManager.tPlayerInfo.SectorEffectDuration;
+		this.speed += SceneManager.instance.tPlayerInfo.fLight;
 	}
 
 	public void BeAttacking()
@@ -35,7 +35,7 @@ public class SpeAttack : MonoBehaviour
 		this.light2.SetActive(false);
 		this.light3.SetActive(false);
 		base.StartCoroutine("Moving");
-		SoundManager.instance.PlaySound(SoundType.SpeAttack, 1f);
+		SoundManager._SoundManager.PlaySound(SoundType.SpeAttack, 1f);
 	}
 
 	private IEnumerator Moving()
@@ -57,7 +57,7 @@ public class SpeAttack : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		// Parks at the emit position and hides itself; BeAttacking must reactivate it before it
 		// runs again.
-		base.transform.position = ConstManager.SectorLiftEmitPosition;
+		base.transform.position = ConstManager.initPos;
 		base.gameObject.SetActive(false);
 		yield break;
 	}

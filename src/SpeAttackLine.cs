@@ -8,7 +8,7 @@ public class SpeAttackLine : MonoBehaviour
 	{
 		// The range grows by 400 for each count in tCanTimes and replaces the serialized default
 		// of 500.
-		this.tSpeardRange = 400*SceneManager.tSceneManager.tCanTimes;
+		this.tSpeardRange = 400*SceneManager.instance.tCanTimes;
 	}
 
 	/// <summary>

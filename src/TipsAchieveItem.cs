@@ -20,13 +20,13 @@ public class TipsAchieveItem : MonoBehaviour
 
 	public void InitItem()
 	{
-		desc.text = achievementPro.description;
-		t_Title1.SetSprite("T_Achieve_" + achievementPro.id);
+		desc.text = achievementPro.content;
+		t_Title1.SetSprite("T_Achieve_" + achievementPro.type);
 		t_Title3.SetSprite("Num"+achievementPro.level);
-		s_ItemIcon.SetSprite("Icon" + achievementPro.id);
+		s_ItemIcon.SetSprite("Icon" + achievementPro.type);
 		// The text label is followed by spaces that leave room for the reward icon drawn between
 		// the words and the amount.
-		rewardDesc.text = "奖励      x" + achievementPro.rewardAmount.ToString ();
+		rewardDesc.text = "奖励      x" + achievementPro.rewardNum.ToString ();
 		// Every reward type not listed, not only Shield, uses the shield icon.
 		switch (achievementPro.rewardType) 
 		{

@@ -19,7 +19,7 @@ public class Tips_FirstGame : MonoBehaviour
 		SoundManager._SoundManager.PlaySound (SoundType.ButtonNormal, 1);
 		// Game status is set before the delay, so it holds even though this object is destroyed
 		// half a second later.
-		MainUI._MainUI.SetGamestatus ();
+		MainUI.Instance.SetGamestatus ();
 		yield return new WaitForSeconds (0.5f);
 		Destroy (gameObject);
 	}

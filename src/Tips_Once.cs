@@ -6,12 +6,12 @@ public class Tips_Once : MonoBehaviour
 	public tk2dTextMesh t_Count;
 	IEnumerator B_Once()
 	{
-		if(MainUI._MainUI._MainButtonClicked)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI._MainUI._MainButtonClicked=false;
+			MainUI.Instance.canClick=false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1.0f);
 			yield return new WaitForSeconds(0.1f);
-			MainUI._MainUI.Pay(ToolType.TOOL9,gameObject,"B_OnceFinish");
+			MainUI.Instance.Pay(ToolType.TOOL9,gameObject,"B_OnceFinish");
 		}
 	}
 
@@ -21,23 +21,23 @@ public class Tips_Once : MonoBehaviour
 	/// </summary>
 	void B_OnceFinish(bool success)
 	{
-		MainUI._MainUI._MainButtonClicked=true;
+		MainUI.Instance.canClick=true;
 		if(success)
 		{
 			// Succeeds only once because this offer is destroyed right after.
-			UIPanelSkill._UIPanelSkill.UpgradeSkillOnce();
+			UIPanelSkill.MySingleton.UpgradeSkillOnce();
 			Destroy(gameObject);
 		}
 	}
 
     IEnumerator B_Close()
     {
-        if (MainUI._MainUI._MainButtonClicked)
+        if (MainUI.Instance.canClick)
         {
-            MainUI._MainUI._MainButtonClicked = false;
+            MainUI.Instance.canClick = false;
             SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
             yield return new WaitForSeconds(0.1f);
-            MainUI._MainUI._MainButtonClicked = true;
+            MainUI.Instance.canClick = true;
             Destroy(gameObject);
         }
     }

@@ -8,7 +8,7 @@ public class UIAbout : MonoBehaviour
 	{
 		// Both texts show only for the Eydvs1 channel; every other channel hides them on each
 		// enable.
-		switch (MainUI._MainUI.tChannelType) 
+		switch (MainUI.Instance.tChannelType) 
 		{
 			case ChannelType.Eydvs1:
 				text_Egame.SetActive(true);
@@ -28,12 +28,12 @@ public class UIAbout : MonoBehaviour
 	/// </summary>
 	IEnumerator ButtonClose()
 	{
-		if(MainUI._MainUI._MainButtonClicked)
+		if(MainUI.Instance.canClick)
 		{
-			MainUI._MainUI._MainButtonClicked = false;
+			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal,1.0f);
 			yield return new WaitForSeconds(0.1f);
-			MainUI._MainUI._MainButtonClicked = true;
+			MainUI.Instance.canClick = true;
 			gameObject.SetActive(false);
 		}
 	}

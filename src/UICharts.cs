@@ -88,36 +88,36 @@ public class UICharts : MonoBehaviour
 	/// </summary>
 	IEnumerator TrunToScoreShop ()
 	{
-		if (MainUI.Instance.isCanClick) {
-			MainUI.Instance.isCanClick = false;
+		if (MainUI.Instance.canClick) {
+			MainUI.Instance.canClick = false;
 
-			SoundManager.Instance.PlaySound (SoundType.ButtonNormal, 1);
+			SoundManager._SoundManager.PlaySound (SoundType.ButtonNormal, 1);
 
 			yield return new WaitForSeconds (0.1f);
 
 			UIMainManager.Instance.panel_ScoreShop.SetActive (true);
 
-			MainUI.Instance.nowPanel = UIMainManager.Instance.panel_ScoreShop;
-			MainUI.Instance.lastPanel = UIMainManager.Instance.panel_ScoreShop;
-			MainUI.Instance.isCanClick = true;
+			MainUI.Instance.curPanel = UIMainManager.Instance.panel_ScoreShop;
+			MainUI.Instance.panelForBack = UIMainManager.Instance.panel_ScoreShop;
+			MainUI.Instance.canClick = true;
 			this.gameObject.SetActive (false);
 		}
 	}
 
 	IEnumerator ReturnBack ()
 	{
-		if (MainUI.Instance.isCanClick) {
-			MainUI.Instance.isCanClick = false;
+		if (MainUI.Instance.canClick) {
+			MainUI.Instance.canClick = false;
 
-			SoundManager.Instance.PlaySound (SoundType.ButtonReturn, 1);
+			SoundManager._SoundManager.PlaySound (SoundType.ButtonReturn, 1);
 
 			yield return new WaitForSeconds (0.1f);
 
 			UIMainManager.Instance.playerSelect.gameObject.SetActive (true);
 
-			MainUI.Instance.nowPanel = UIMainManager.Instance.playerSelect.gameObject;
-			MainUI.Instance.lastPanel = UIMainManager.Instance.playerSelect.gameObject;
-			MainUI.Instance.isCanClick = true;
+			MainUI.Instance.curPanel = UIMainManager.Instance.playerSelect.gameObject;
+			MainUI.Instance.panelForBack = UIMainManager.Instance.playerSelect.gameObject;
+			MainUI.Instance.canClick = true;
 			this.gameObject.SetActive (false);
 		}
 	}

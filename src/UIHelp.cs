@@ -10,13 +10,13 @@ public class UIHelp : MonoBehaviour
     /// </summary>
     IEnumerator ButtonClose()
     {
-        if (MainUI.instance.canClick)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.instance.canClick = false;
-            SoundManager.instance.PlaySound(SoundType.ButtonNormal, 1.0f);
+            MainUI.Instance.canClick = false;
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
             yield return new WaitForSeconds(0.1f);
 
-            MainUI.instance.canClick = true;
+            MainUI.Instance.canClick = true;
             gameObject.SetActive(false);
         }
     }

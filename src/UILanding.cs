@@ -8,9 +8,9 @@ public class UILanding : MonoBehaviour
 
     void Start()
     {
-        if (MainUI.instance.isMusicOn)
+        if (MainUI.Instance.isMusicOn)
         {
-            MainUI.instance.audio.Play();
+            MainUI.Instance.audio.Play();
         }
     }
 
@@ -20,10 +20,10 @@ public class UILanding : MonoBehaviour
     /// </summary>
     void OnMouseDown()
     {
-		if (MainUI.instance.canClick)
+		if (MainUI.Instance.canClick)
 		{
-			MainUI.instance.canClick = false;
-			SoundManager.instance.PlaySound(SoundType.ButtonReturn, 1.0f);
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonReturn, 1.0f);
 			// Started by name so the coroutine can be found and stopped by string.
 			StartCoroutine("EnterGame");
 		}
@@ -31,31 +31,31 @@ public class UILanding : MonoBehaviour
 
     IEnumerator DisplayInfo()
     {
-        if (MainUI.instance.canClick)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.instance.canClick = false;
-            SoundManager.instance.PlaySound(SoundType.ButtonNormal, 1.0f);
+            MainUI.Instance.canClick = false;
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
             yield return new WaitForSeconds(0.1f);
 
             componyeInFo.SetActive(true);
-            MainUI.instance.canClick = true;
+            MainUI.Instance.canClick = true;
         }
     }
 
     IEnumerator EnterGame()
     {
 		yield return new WaitForSeconds(0.1f);
-		SoundManager.instance.PlaySound(SoundType.UIChange, 1.0f);
+		SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1.0f);
 
 		// panelForBack is set to the same panel, so a back action stays on player select.
-		MainUI.instance.curPanel = panel_PlayerSelect;
-		MainUI.instance.panelForBack = panel_PlayerSelect;
+		MainUI.Instance.curPanel = panel_PlayerSelect;
+		MainUI.Instance.panelForBack = panel_PlayerSelect;
 
 		panel_PlayerSelect.SetActive(true);
 
         // The lock is released before this object deactivates, since deactivation stops its
         // coroutines.
-        MainUI.instance.canClick = true;
+        MainUI.Instance.canClick = true;
         gameObject.SetActive(false);
     }
 
@@ -64,13 +64,13 @@ public class UILanding : MonoBehaviour
     /// </summary>
     void QuitGame()
     {
-		if (MainUI.instance.canClick)
+		if (MainUI.Instance.canClick)
 		{
-			MainUI.instance.canClick = false;
-			SoundManager.instance.PlaySound(SoundType.ButtonNormal, 1.0f);
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
 
-			MainUI.instance.QuitGame();
-			MainUI.instance.canClick = true;
+			MainUI.Instance.QuitGame();
+			MainUI.Instance.canClick = true;
 		}
     }
 

@@ -20,7 +20,7 @@ public class UILoadGame : MonoBehaviour {
 
 	IEnumerator EnterGame()
 	{
-		MainUI.instance.uiCamera.camera.backgroundColor = Color.white;
+		MainUI.Instance.uiCamera.camera.backgroundColor = Color.white;
 		Color colorFrom = new Color(1,1,1,1);
 		Color colorTo = new Color(1,1,1,0);
 
@@ -28,7 +28,7 @@ public class UILoadGame : MonoBehaviour {
 
 		// The extra logo sequence runs only on the Public channel; other channels start with
 		// logo_FH.
-		if(MainUI.instance.tChannelType == TChannelType.Public)
+		if(MainUI.Instance.tChannelType == ChannelType.Public)
 		{
 			logo_FH.SetActive(false);
 			// Each fade runs 101 frames, stepping alpha by 0.01 from 0 to 1 inclusive.
@@ -77,7 +77,7 @@ public class UILoadGame : MonoBehaviour {
 
 		logo_SOLTEDEX.SetActive(false);
 		loading.SetActive(true);
-		MainUI.instance.uiCamera.camera.backgroundColor = Color.black;
+		MainUI.Instance.uiCamera.camera.backgroundColor = Color.black;
 		// This fade begins after the background switches to black, while the loading bar shows.
 		for(int i = 0; i < 101; i++)
 		{

@@ -42,15 +42,15 @@ public class UIMainManager : MonoBehaviour
 	/// </summary>
 	IEnumerator ConfirmBuyDisCountPackage()
 	{
-		if (MainUI.instance.canClick)
+		if (MainUI.Instance.canClick)
 		{
-			MainUI.instance.canClick = false;
-			SoundManager.instance.PlaySound(SoundType.ButtonBuy,1.0f);
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy,1.0f);
 			yield return new WaitForSeconds(0.1f);
 
 			// Pay reports back by message name, so the finish coroutine must keep this name and
 			// its bool parameter.
-			MainUI.instance.Pay(ToolType.TOOL10,this.gameObject,"BuyDisCountPackageFinish");
+			MainUI.Instance.Pay(ToolType.TOOL10,this.gameObject,"BuyDisCountPackageFinish");
 		}
 	}
 
@@ -59,7 +59,7 @@ public class UIMainManager : MonoBehaviour
 
 		if (isSuccess)
 		{
-			MainUI.instance.BuyThings(ShopItemType.PackageFive);
+			MainUI.Instance.BuyThings(ShopItemType.PackageFive);
 			this.t_False.SetActive(false);
 			discountShow.SetActive(true);
 
@@ -69,6 +69,6 @@ public class UIMainManager : MonoBehaviour
 		}
 
 		// Runs on both success and failure so the menu never stays locked after a payment result.
-		MainUI.instance.canClick = true;
+		MainUI.Instance.canClick = true;
 	}
 }

@@ -34,23 +34,23 @@ public class UIPanelAchieve : MonoBehaviour {
     IEnumerator ReturnBack() {
         // canSetActive blocks a second return from starting while one is already waiting out the
         // sound delay; it is set back to true before this panel hides itself.
-        if (MainUI._Instance.canSetActive) {
-            MainUI._Instance.canSetActive = false;
-            SoundManager._Instance.PlaySound(SoundType.ButtonReturn);
+        if (MainUI.Instance.canClick) {
+            MainUI.Instance.canClick = false;
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonReturn);
             yield return new WaitForSeconds(0.1f);
             // Character select is shown and recorded as the back and previous target before this
             // panel deactivates, because deactivating stops this coroutine.
-            UIMainManager._Instance.playerSelect.gameObject.SetActive(true);
-            MainUI._Instance.globalBackObj = UIMainManager._Instance.playerSelect.gameObject;
-            MainUI._Instance.previousObj = UIMainManager._Instance.playerSelect.gameObject;
-            MainUI._Instance.canSetActive = true;
+            UIMainManager.Instance.playerSelect.gameObject.SetActive(true);
+            MainUI.Instance.curPanel = UIMainManager.Instance.playerSelect.gameObject;
+            MainUI.Instance.panelForBack = UIMainManager.Instance.playerSelect.gameObject;
+            MainUI.Instance.canClick = true;
             gameObject.SetActive(false);
         }
     }
 
     void OnEnable() {
         InitAchievement();
-        int guideID = MainUI._Instance.postGuideID;
+        int guideID = MainUI.Instance.uiGuideFinish;
         switch (guideID) {
             case 4://引导进入成就界面查看成就
                 StartCoroutine("GuideAchieve");
@@ -59,7 +59,7 @@ public class UIPanelAchieve : MonoBehaviour {
     }
 
     public void InitAchievement() {
-        List<AchievementPro> achievements = MainUI._Instance.GetAchievements();
+        List<AchievementPro> achievements = MainUI.Instance.GetAchievements();
         // Assumes items holds at least as many entries as the achievement list, otherwise this
         // throws; extra items keep their earlier data.
         for (int i = 0; i < achievements.Count; i++) {
@@ -120,19 +120,19 @@ public class UIPanelAchieve : MonoBehaviour {
         // Claims the first achievement as if its own button were pressed, then advances the guide
         // step.
         items[0].SendMessage("ReceiveReward", SendMessageOptions.DontRequireReceiver);
-        MainUI._Instance.FinishUIGuideStep();
+        MainUI.Instance.FinishUIGuideStep();
         guideHand.StopGuide();
         guideHand.gameObject.SetActive(false);
         StartCoroutine("GuideTrunBack");
     }
 
     IEnumerator GuideTrunBack() {
-        b_Guide.transform.localPosition = new Vector3(UIMainManager._Instance.b_Return.position.x - 20, UIMainManager._Instance.b_Return.position.y, 0);
+        b_Guide.transform.localPosition = new Vector3(UIMainManager.Instance.b_Return.position.x - 20, UIMainManager.Instance.b_Return.position.y, 0);
         b_Guide.transform.localScale = new Vector3(2.5f, 1f, 1f);
         b_Guide.GetComponent<tk2dButton>().enabled = false;
         guideHand.gameObject.SetActive(true);
         guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 180));
-        Vector3 handPos = new Vector3(UIMainManager._Instance.b_Return.position.x - 20, UIMainManager._Instance.b_Return.position.y, guideHand.transform.localPosition.z);
+        Vector3 handPos = new Vector3(UIMainManager.Instance.b_Return.position.x - 20, UIMainManager.Instance.b_Return.position.y, guideHand.transform.localPosition.z);
         guideHand.transform.localPosition = handPos;
         guideHand.Guide();
         // Waits one frame so the tap that claimed the reward is not also taken as a tap on the

@@ -89,15 +89,15 @@ public class UIPanelPartner : MonoBehaviour {
 	/// </summary>
 	IEnumerator ReturnBack(){
 		// canClick is a shared lock: while false, other clicks on this panel are ignored.
-		if(MainUI.ins.canClick){
-			SoundManager.ins.PlaySound(SoundType.ButtonNormal, 1f);
-			MainUI.ins.canClick = false;
+		if(MainUI.Instance.canClick){
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
+			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
-			SoundManager.ins.PlaySound(SoundType.UIChange, 1f);
+			SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1f);
 			ui_PlayerSelect.SetActive(true);
-			MainUI.ins.curPanel = ui_PlayerSelect;
-			MainUI.ins.prePanel = ui_PlayerSelect;
-			MainUI.ins.canClick = true;
+			MainUI.Instance.curPanel = ui_PlayerSelect;
+			MainUI.Instance.panelForBack = ui_PlayerSelect;
+			MainUI.Instance.canClick = true;
 			gameObject.SetActive(false);
 		}
 	}
@@ -107,9 +107,9 @@ public class UIPanelPartner : MonoBehaviour {
 	/// records.
 	/// </summary>
 	void OnEnable(){
-		UIMainManager.ins.showType = ShowType.Partner;
+		UIMainManager.Instance.showType = ShowType.Partner;
 		SelectPartner();
-		switch(MainUI.ins.curState){
+		switch(MainUI.Instance.curState){
 			case FuncState.GuideTap:
 				StartCoroutine("GuidePartnerActive");
 				break;
@@ -152,20 +152,20 @@ public class UIPanelPartner : MonoBehaviour {
 		// 更新五个阵型的描述
 		l_Frame.SetActive(true);
 		r_Frame.SetActive(true);
-		FormationDesc[] fds = MainUI.ins.GetFormationDescs();
-		bool[] states = MainUI.ins.GetAllPartnerStatus();
+		FormationDesc[] fds = MainUI.Instance.GetFormationDescs();
+		bool[] states = MainUI.Instance.GetAllPartnerStatus();
 		Formation formation;
 		// Assumes exactly five formations, with formations and fds holding at least five entries.
 		for(int i = 0; i < 5; ++i){
 			formation = formations[i].GetComponent<Formation>();
-			formation.tFormation = fds[i].tFormat;
+			formation.tFormation = fds[i].Content;
 			formation.tStatuses = states;
 			formation.isActive = !fds[i].isLock;
 			formation.InitFormation();
 		}
 		// 更新当前阵型描述
 		formation = formations[curFormat].GetComponent<Formation>();
-		formationDescs[0].text = fds[curFormat].nameFormat;
+		formationDescs[0].text = fds[curFormat].Name;
 		formationDescs[1].text = fds[curFormat].toughness;
 		if(fds[curFormat].isLock){
 			formationDescs[1].color = Color.gray;
@@ -175,25 +175,25 @@ public class UIPanelPartner : MonoBehaviour {
 		formationDescs[2].text = fds[curFormat].attack;
 		// Each bonus line is lit only when the formation is unlocked and the seat's DragPartner is
 		// activated; seats 0..3 map to formationDescs 2..5.
-		if(!fds[curFormat].isLock && formation.seats[0].GetComponentInChildren<DragPartner>().isActived){
+		if(!fds[curFormat].isLock && formation.seats[0].GetComponentInChildren<DragPartner>().isUseableCheck){
 			formationDescs[2].color = new Color(0.576f, 1f, 0.976f);
 		}else{
 			formationDescs[2].color = Color.gray;
 		}
 		formationDescs[3].text = fds[curFormat].damage;
-		if(!fds[curFormat].isLock && formation.seats[1].GetComponentInChildren<DragPartner>().isActived){
+		if(!fds[curFormat].isLock && formation.seats[1].GetComponentInChildren<DragPartner>().isUseableCheck){
 			formationDescs[3].color = new Color(0.576f, 1f, 0.976f);
 		}else{
 			formationDescs[3].color = Color.gray;
 		}
 		formationDescs[4].text = fds[curFormat].hp;
-		if(!fds[curFormat].isLock && formation.seats[2].GetComponentInChildren<DragPartner>().isActived){
+		if(!fds[curFormat].isLock && formation.seats[2].GetComponentInChildren<DragPartner>().isUseableCheck){
 			formationDescs[4].color = new Color(0.576f, 1f, 0.976f);
 		}else{
 			formationDescs[4].color = Color.gray;
 		}
 		formationDescs[5].text = fds[curFormat].speed;
-		if(!fds[curFormat].isLock && formation.seats[3].GetComponentInChildren<DragPartner>().isActived){
+		if(!fds[curFormat].isLock && formation.seats[3].GetComponentInChildren<DragPartner>().isUseableCheck){
 			formationDescs[5].color = new Color(0.576f, 1f, 0.976f);
 		}else{
 			formationDescs[5].color = Color.gray;
@@ -206,15 +206,15 @@ public class UIPanelPartner : MonoBehaviour {
 			buttonUnlock.SetActive(true);
 			buttonActive.SetActive(false);
 			buttonIsActived.SetActive(false);
-			if(fds[curFormat].moneyType == 0){
+			if(fds[curFormat].tMoneyType == 0){
 				fMoneyType.SetSprite("Gold");
 			}else{
 				fMoneyType.SetSprite("Rmb");
 			}
-			goldFormat.text = fds[curFormat].cost;
+			goldFormat.text = fds[curFormat].Price;
 		}else{
 			buttonUnlock.SetActive(false);
-			if(!fds[curFormat].isActived){
+			if(!fds[curFormat].isActive){
 				buttonActive.SetActive(true);
 				buttonIsActived.SetActive(false);
 			}else{
@@ -247,27 +247,27 @@ public class UIPanelPartner : MonoBehaviour {
 	}
 
 	private void UpdatePartnerInfo () {
-		PartnerInfor partnerInfo = MainUI.ins.GetPartnerStatus(curPartner);
-		if(partnerInfo.isActived){
+		PartnerInfor partnerInfo = MainUI.Instance.GetPartnerStatus(curPartner);
+		if(partnerInfo.isUnlock){
 			buttonChange.SetActive(false);
 		}else{
 			buttonChange.SetActive(true);
 		}
-		partnerName.text = partnerInfo.namePartner;
-		partnerDesc1.text = partnerInfo.descs[0];
-		partnerDesc2.text = partnerInfo.descs[1];
-		partnerDesc3.text = partnerInfo.descs[2];
-		if(partnerInfo.moneyType == 0){
+		partnerName.text = partnerInfo.partnerName;
+		partnerDesc1.text = partnerInfo.talkContext[0];
+		partnerDesc2.text = partnerInfo.talkContext[1];
+		partnerDesc3.text = partnerInfo.talkContext[2];
+		if(partnerInfo.buyType == 0){
 			pMoneyType.SetSprite("Gold");
 		}else{
 			pMoneyType.SetSprite("Rmb");
 		}
-		goldCount.text = partnerInfo.price.ToString();
+		goldCount.text = partnerInfo.partnerCost.ToString();
 		t_Hp.text = partnerInfo.hp;
 		t_Attack.text = partnerInfo.attack;
 		t_Speed.text = partnerInfo.speed;
 		infoFrame.SetActive(true);
-		bool[] actives = MainUI.ins.GetAllPartnerActive();
+		bool[] actives = MainUI.Instance.GetAllPartnerActive();
 		// Assumes four partners; partners and the array from GetAllPartnerActive must both hold at
 		// least four entries.
 		for(int i = 0; i < 4; i++){
@@ -283,9 +283,9 @@ public class UIPanelPartner : MonoBehaviour {
 	/// MainUI.ins.Activate* calls are expected to send back their finish message.
 	/// </summary>
 	IEnumerator BeActivate(){
-		if(MainUI.ins.canClick){
-			SoundManager.ins.PlaySound(SoundType.ButtonBuy, 1f);
-			MainUI.ins.canClick = false;
+		if(MainUI.Instance.canClick){
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
+			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
 			Activating();
 		}
@@ -294,10 +294,10 @@ public class UIPanelPartner : MonoBehaviour {
 	private void Activating(){
 		switch(showType){
 			case PartnerPanelType.Partner:
-				MainUI.ins.ActivatePartner(curPartner, gameObject, "ActivatePartnerFinish");
+				MainUI.Instance.ActivatePartner(curPartner, gameObject, "ActivatePartnerFinish");
 				break;
 			case PartnerPanelType.Formation:
-				MainUI.ins.ActivateFormation(curFormat, gameObject, "ActivateFormationFinish");
+				MainUI.Instance.ActivateFormation(curFormat, gameObject, "ActivateFormationFinish");
 				break;
 			default:
 				break;
@@ -309,30 +309,30 @@ public class UIPanelPartner : MonoBehaviour {
 	/// callback.
 	/// </summary>
 	private void ActivatePartnerFinish(bool b){
-		MainUI.ins.canClick = true;
+		MainUI.Instance.canClick = true;
 		if(b){
-			MainUI.ins.ActivatePartnerChange(curPartner);
+			MainUI.Instance.ActivatePartnerChange(curPartner);
 			UpdatePartnerInfo();
 		}
 	}
 
 	private void ActivateFormationFinish(bool b){
-		MainUI.ins.canClick = true;
+		MainUI.Instance.canClick = true;
 		if(b){
-			MainUI.ins.ActivateFormationChange(curFormat);
+			MainUI.Instance.ActivateFormationChange(curFormat);
 			UpdateFormatDesc();
 		}
 	}
 
 	IEnumerator ChooseFormation(){
-		if(MainUI.ins.canClick){
-			MainUI.ins.canClick = false;
-			SoundManager.ins.PlaySound(SoundType.ButtonNormal, 1f);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 			yield return new WaitForSeconds(0.1f);
-			MainUI.ins.SelectFormation(curFormat);
+			MainUI.Instance.SelectFormation(curFormat);
 			buttonActive.SetActive(false);
 			buttonIsActived.SetActive(true);
-			MainUI.ins.canClick = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
@@ -355,8 +355,8 @@ public class UIPanelPartner : MonoBehaviour {
 
 	public void ButtonLeft(){
 		// 点击左侧滑块回调滚动列表
-		if(MainUI.ins.canClick){
-			MainUI.ins.canClick = false;
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
 			if(showType == PartnerPanelType.Partner){
 				selectPartner.GetComponent<UISelectPartner>().RotateNext(1);
 			}else{
@@ -367,8 +367,8 @@ public class UIPanelPartner : MonoBehaviour {
 	
 	public void ButtonRight(){
 		// 点击右侧滑块回调滚动列表
-		if(MainUI.ins.canClick){
-			MainUI.ins.canClick = false;
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
 			if(showType == PartnerPanelType.Partner){
 				selectPartner.GetComponent<UISelectPartner>().RotateNext(-1);
 			}else{
@@ -422,7 +422,7 @@ public class UIPanelPartner : MonoBehaviour {
 			UpdateFormatDesc();
 			isRotating = false;
 		}
-		MainUI.ins.canClick = true;
+		MainUI.Instance.canClick = true;
 		yield break;
 	}
 	
@@ -461,7 +461,7 @@ public class UIPanelPartner : MonoBehaviour {
 			UpdateFormatDesc();
 			isRotating = false;
 		}
-		MainUI.ins.canClick = true;
+		MainUI.Instance.canClick = true;
 		yield break;
 	}
 
@@ -471,7 +471,7 @@ public class UIPanelPartner : MonoBehaviour {
 	/// </summary>
 	private void InitFormat(){
 		// 阵型界面开始时调用
-		curFormat = MainUI.ins.GetCurFormat();
+		curFormat = MainUI.Instance.GetCurFormat();
 		ts = new Transform[3];
 		// 重置数组
 		formatsTran[curFormat].localPosition = middlePos;
@@ -522,10 +522,10 @@ public class UIPanelPartner : MonoBehaviour {
 		guideHand.StopGuide();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
-		SoundManager.ins.PlaySound(SoundType.UpgradeSuccess, 1f);
+		SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess, 1f);
 		// Activating runs with the partner tab showing, so it activates curPartner.
 		Activating();
-		MainUI.ins.FinishUIGuideStep();
+		MainUI.Instance.FinishUIGuideStep();
 
 		// The partner step chains straight into the formation step without going back through
 		// OnEnable.
@@ -555,7 +555,7 @@ public class UIPanelPartner : MonoBehaviour {
 		guideHand.StopGuide();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
-		SoundManager.ins.PlaySound(SoundType.ButtonNormal, 1f);
+		SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 		SelectFormation();
 	
 		StartCoroutine("GuideFormatProperty");
@@ -566,11 +566,11 @@ public class UIPanelPartner : MonoBehaviour {
 		guideFrame.SetActive(true);
 		
 		b_Guide.SetActive(false);
-		UIMainManager.ins.guideLili.gameObject.SetActive(true);
+		UIMainManager.Instance.guideLili.gameObject.SetActive(true);
 		guideStr = "将军，阵型全系训练场已向您开放。柔柔好想看将军您练兵呢~~好威武~~";
-		UIMainManager.ins.guideLili.BeginGuide(guideStr);
+		UIMainManager.Instance.guideLili.BeginGuide(guideStr);
 
-		while(!UIMainManager.ins.guideLili.isFinish)yield return 0;
+		while(!UIMainManager.Instance.guideLili.isFinish)yield return 0;
 
 		b_Guide.SetActive(true);
 
@@ -587,11 +587,11 @@ public class UIPanelPartner : MonoBehaviour {
 		yield return new WaitForSeconds(3f);
 
 		b_Guide.SetActive(false);
-		UIMainManager.ins.guideLili.gameObject.SetActive(true);
+		UIMainManager.Instance.guideLili.gameObject.SetActive(true);
 		guideStr = "偏将放在不同的位置，会有不同的属性加成。不过柔柔在将军身边的位置，可不能让他们占了哦~~";
-		UIMainManager.ins.guideLili.BeginGuide(guideStr);
+		UIMainManager.Instance.guideLili.BeginGuide(guideStr);
 
-		while(!UIMainManager.ins.guideLili.isFinish)yield return 0;
+		while(!UIMainManager.Instance.guideLili.isFinish)yield return 0;
 
 		b_Guide.SetActive(true);
 		curPos = new Vector3(0f, 1.6f, 0f);
@@ -631,11 +631,11 @@ public class UIPanelPartner : MonoBehaviour {
 
 		yield return new WaitForSeconds(3f);
 
-		b_Guide.transform.localPosition = new Vector3(UIMainManager.ins.b_Return.position.x - 20f, UIMainManager.ins.b_Return.position.y, 0f);
+		b_Guide.transform.localPosition = new Vector3(UIMainManager.Instance.b_Return.position.x - 20f, UIMainManager.Instance.b_Return.position.y, 0f);
 		b_Guide.transform.localScale = new Vector3(2.5f, 1f, 1f);
 		guideHand.gameObject.SetActive(true);
 		guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 180));
-		tPos = new Vector3(UIMainManager.ins.b_Return.position.x - 20f, UIMainManager.ins.b_Return.position.y, guideHand.transform.localPosition.z);
+		tPos = new Vector3(UIMainManager.Instance.b_Return.position.x - 20f, UIMainManager.Instance.b_Return.position.y, guideHand.transform.localPosition.z);
 		guideHand.transform.localPosition = tPos;
 		guideHand.Guide();
 		b_Guide.GetComponent<tk2dButton>().targetObject = gameObject;
@@ -650,7 +650,7 @@ public class UIPanelPartner : MonoBehaviour {
 		guideHand.StopGuide();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
-		MainUI.ins.FinishUIGuideStep();
+		MainUI.Instance.FinishUIGuideStep();
 		StartCoroutine("ReturnBack");
 	}
 }

@@ -21,17 +21,17 @@ public class UIPanelScoreShop : MonoBehaviour {
 	IEnumerator ReturnBack(){
 		// ptc is a shared input lock; it stays false during the 0.1 s wait so a second tap cannot
 		// start another return.
-		if(MainUI.MySingleton.ptc){
-			MainUI.MySingleton.ptc = false;  //按钮变成不可用
-			SoundManager.MySingleton.PlaySound(SoundType.ButtonNormal, 1); 
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;  //按钮变成不可用
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1); 
 			yield return new WaitForSeconds(0.1f);
-			SoundManager.MySingleton.PlaySound(SoundType.UIChange, 1); 
+			SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1); 
 			uiPanel_Charts.SetActive(true);
 			
-			MainUI.MySingleton.uiActive = uiPanel_Charts;
-			MainUI.MySingleton.nextUiActive = uiPanel_Charts;
+			MainUI.Instance.curPanel = uiPanel_Charts;
+			MainUI.Instance.panelForBack = uiPanel_Charts;
 			
-			MainUI.MySingleton.ptc = true;  //打开图表的时候按钮变成可用
+			MainUI.Instance.canClick = true;  //打开图表的时候按钮变成可用
 			this.gameObject.SetActive(false);
 		}
 	}

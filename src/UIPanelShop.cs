@@ -20,17 +20,17 @@ public class UIPanelShop : MonoBehaviour {
 	IEnumerator ReturnBack(){
 		// Return is ignored while another action holds the ptc lock; the lock is released before
 		// this panel is disabled.
-		if(MainUI.MySingleton.ptc){
-			MainUI.MySingleton.ptc = false;  //按钮变成不可用
-			SoundManager.MySingleton.PlaySound(SoundType.ButtonNormal, 1); 
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;  //按钮变成不可用
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1); 
 			yield return new WaitForSeconds(0.1f);
-			SoundManager.MySingleton.PlaySound(SoundType.UIChange, 1);  
+			SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);  
 			ui_PlayerSelect.SetActive(true);
 
-			MainUI.MySingleton.uiActive = ui_PlayerSelect;
-			MainUI.MySingleton.nextUiActive = ui_PlayerSelect;
+			MainUI.Instance.curPanel = ui_PlayerSelect;
+			MainUI.Instance.panelForBack = ui_PlayerSelect;
 
-			MainUI.MySingleton.ptc = true;
+			MainUI.Instance.canClick = true;
 			this.gameObject.SetActive(false);
 		}
 	}

@@ -45,7 +45,7 @@ public class UIPanelSkill : MonoBehaviour {
 		InitPanel();
 		// uiGuideFinish 3 starts the tutorial at skill selection, and 4 resumes at the return step
 		// if the upgrade step was already done.
-		switch(MainUI.MySingleton.uiGuideFinish){
+		switch(MainUI.Instance.uiGuideFinish){
 		case 3:
 			StartCoroutine("GuideSelectSkill");
 			break;
@@ -58,7 +58,7 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 	
 	void InitPanel(){
-		SkillProp[] skillProps = MainUI.MySingleton.GetSkillPoints();
+		SkillProp[] skillProps = MainUI.Instance.GetSkillPoints();
 		// Expects at least 10 entries in skillProps and skillsIcon.
 		for(int i=0;i<10;i++){
 			if(i<4){
@@ -120,7 +120,7 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 
 	void RedPointStatus(){
-		bool[] b = MainUI.MySingleton.GetAllSkillGold();  //获取技能是否能升级
+		bool[] b = MainUI.Instance.GetAllSkillGold();  //获取技能是否能升级
 		int len = b.Length;
 		// redPoints needs at least as many entries as GetAllSkillGold returns.
 		for(int i=0;i<len;i++){
@@ -129,24 +129,24 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 	
 	IEnumerator ReturnBack(){   //返回之前的UI
-		if(MainUI.MySingleton.ptc){
-			MainUI.MySingleton.ptc = false;
-			SoundManager.MySingleton.PlaySound(SoundType.ButtonNormal, 1); 
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1); 
 			yield return new WaitForSeconds(0.1f);
-			SoundManager.MySingleton.PlaySound(SoundType.UIChange, 1);  
+			SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);  
 			ui_PlayerSelect.SetActive(true);
 
-			MainUI.MySingleton.uiActive = ui_PlayerSelect;
-			MainUI.MySingleton.nextUiActive = ui_PlayerSelect;
+			MainUI.Instance.curPanel = ui_PlayerSelect;
+			MainUI.Instance.panelForBack = ui_PlayerSelect;
 
-			MainUI.MySingleton.ptc = true;
+			MainUI.Instance.canClick = true;
 			this.gameObject.SetActive(false);
 		}
 	}
 	
 	public void SelectSkill(int id, SkillButton sb){
-		if(MainUI.MySingleton.ptc){
-			MainUI.MySingleton.ptc = false;
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
 			
 			// Turns the old button's collider back on so it can be picked again; the new button
 			// handles its own highlight.
@@ -155,17 +155,17 @@ public class UIPanelSkill : MonoBehaviour {
 				currentSkillButton.collider.enabled = true;
 			}
 			currentSkillButton = sb;
-			SoundManager.MySingleton.PlaySound(SoundType.SelectSkill, 1);
+			SoundManager._SoundManager.PlaySound(SoundType.SelectSkill, 1);
 			
 			DisPlaySkill(id);
 			
-			MainUI.MySingleton.ptc = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
 	void DisPlaySkill(int id){
 		currentClickSkillId = id;
-		string[] skillDescription = MainUI.MySingleton.GetSkillDesc(id);
+		string[] skillDescription = MainUI.Instance.GetSkillDesc(id);
 		skillTitle.text = skillDescription[0];
 		// Index 2 is the upgrade price, and "-1" means no more upgrades, so both buttons are
 		// hidden. Index 3 set to "-1" hides only the one-time button.
@@ -186,12 +186,12 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 
 	public void UpgradeSkill(){
-		if(MainUI.MySingleton.ptc){
-			MainUI.MySingleton.ptc = false;
-			SoundManager.MySingleton.PlaySound(SoundType.UpgradeSuccess, 1);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess, 1);
 			// The price is read back from the label text set by DisPlaySkill, so the label must
 			// hold only an integer.
-			bool isOk = MainUI.MySingleton.UseGold(int.Parse(goldCount.text));
+			bool isOk = MainUI.Instance.UseGold(int.Parse(goldCount.text));
 			if(isOk){
 				// Turning the effect off first makes it restart when the previous run is still
 				// active.
@@ -200,9 +200,9 @@ public class UIPanelSkill : MonoBehaviour {
 				}
 				effect_Upgrade.SetActive(true);
 				effect_Upgrade.transform.position = new Vector3(skillsIcon[currentClickSkillId - 1001].transform.position.x, skillsIcon[currentClickSkillId - 1001].transform.position.y, effect_Upgrade.transform.position.z);
-				MainUI.MySingleton.ChangeSkillXml(currentClickSkillId);
+				MainUI.Instance.ChangeSkillXml(currentClickSkillId);
 
-				SkillProp sk = MainUI.MySingleton.GetSkillLevel(currentClickSkillId);
+				SkillProp sk = MainUI.Instance.GetSkillLevel(currentClickSkillId);
 
 				if(sk.degree > DegreeType.Easy && sk.lv >= 10){
 					// Reaching exactly 10 or 5 starts a new tier, so the frame changes and all
@@ -237,9 +237,9 @@ public class UIPanelSkill : MonoBehaviour {
 			}
 			else{
 				// Failed purchases still play the success sound because it plays before UseGold.
-				UIMainManager.MySingleton.t_False.SetActive(true);
+				UIMainManager.Instance.t_False.SetActive(true);
 			}
-			MainUI.MySingleton.ptc = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
@@ -249,14 +249,14 @@ public class UIPanelSkill : MonoBehaviour {
 	/// 2-4.
 	/// </summary>
 	public void UpgradeSkillOnce(){
-		SoundManager.MySingleton.PlaySound(SoundType.UpgradeSuccess, 1);
+		SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess, 1);
 		if(effect_Upgrade.activeSelf){
 			effect_Upgrade.SetActive(false);
 		}
 		effect_Upgrade.SetActive(true);
 		effect_Upgrade.transform.position = new Vector3(skillsIcon[currentClickSkillId - 1001].transform.position.x, skillsIcon[currentClickSkillId - 1001].transform.position.y, effect_Upgrade.transform.position.z);
-		MainUI.MySingleton.ChangeSkillXmlOnce(currentClickSkillId);
-		SkillProp sk = MainUI.MySingleton.GetSkillLevel(currentClickSkillId);
+		MainUI.Instance.ChangeSkillXmlOnce(currentClickSkillId);
+		SkillProp sk = MainUI.Instance.GetSkillLevel(currentClickSkillId);
 		if(sk.degree > DegreeType.Easy && sk.lv >= 10){
 			skillsIcon[currentClickSkillId - 1001].GetComponent<tk2dSprite>().SetSprite("S_SkillFrame_Hard");
 			for(int p=0;p<(sk.lv - 10);p++){
@@ -338,7 +338,7 @@ public class UIPanelSkill : MonoBehaviour {
 		guideHand.gameObject.SetActive(false);
 		// The step is marked finished right after the upgrade, so reopening the panel resumes at
 		// GuideAchieve (case 4).
-		MainUI.MySingleton.FinishUIGuideStep();
+		MainUI.Instance.FinishUIGuideStep();
 		StartCoroutine("GuideAchieve");
 	}
 	
@@ -346,12 +346,12 @@ public class UIPanelSkill : MonoBehaviour {
 		guideFrame.SetActive(true);
 		b_Guide.SetActive(true);
 		// Points the hand at the shared return button, reached through UIMainManager.
-		b_Guide.transform.localPosition = new Vector3(UIMainManager.MySingleton.b_Return.position.x - 20f, UIMainManager.MySingleton.b_Return.position.y, 0f);
+		b_Guide.transform.localPosition = new Vector3(UIMainManager.Instance.b_Return.position.x - 20f, UIMainManager.Instance.b_Return.position.y, 0f);
 		b_Guide.transform.localScale = new Vector3(2.5f, 1f, 1f);
 		b_Guide.GetComponent<tk2dButton>().enabled = false;
 		guideHand.gameObject.SetActive(true);
 		guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 180f));
-		Vector3 handPos = new Vector3(UIMainManager.MySingleton.b_Return.position.x - 20f, UIMainManager.MySingleton.b_Return.position.y, guideHand.transform.localPosition.z);
+		Vector3 handPos = new Vector3(UIMainManager.Instance.b_Return.position.x - 20f, UIMainManager.Instance.b_Return.position.y, guideHand.transform.localPosition.z);
 		guideHand.transform.localPosition = handPos;
 		guideHand.Guide();
 		yield return 0;
@@ -371,16 +371,16 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 
 	void ButtonOnce(){
-		if(MainUI.MySingleton.ptc){
-			MainUI.MySingleton.ptc = false;
-			SoundManager.MySingleton.PlaySound(SoundType.ButtonNormal, 1);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1);
 			GameObject o = Instantiate(Resources.Load("UI/Tips_Once", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 			o.transform.parent = this.transform;
 			o.transform.localPosition = new Vector3(0f, 0f, -5f);
 			// Resources path "UI/Tips_Once" must exist and hold a Tips_Once component, or o or the
 			// component lookup is null.
-			o.GetComponent<Tips_Once>().t_Count.text = MainUI.MySingleton.GetSkillPrice(currentClickSkillId);
-			MainUI.MySingleton.ptc = true;
+			o.GetComponent<Tips_Once>().t_Count.text = MainUI.Instance.GetSkillPrice(currentClickSkillId);
+			MainUI.Instance.canClick = true;
 		}
 	}
 }

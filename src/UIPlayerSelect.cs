@@ -118,7 +118,7 @@ public class UIPlayerSelect : MonoBehaviour
     IEnumerator Init()
     {
         //判断等级，是否开放免费抽卡和技能点升级,绘制开场动画
-        UIMainManager.bgg.showType = ShowType.Player;
+        UIMainManager.Instance.showType = ShowType.Player;
 
         UpdateAchievement();
 
@@ -136,7 +136,7 @@ public class UIPlayerSelect : MonoBehaviour
         RankPoint();
 
         //按钮指引OR文字指引
-        switch (MainUI.ࠌ.ࣂ)
+        switch (MainUI.Instance.uiGuideFinish)
         {
             case 0:
                 StartCoroutine("TextDisPlay");
@@ -152,14 +152,14 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         // On this channel, the offer appears only half the time and only when
                         // CanShellFrame allows it. On every other channel it always appears.
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     // The tutorial step starts only after the offer popup is
@@ -186,12 +186,12 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     while (speDiscountTips.gameObject.activeSelf)
@@ -216,12 +216,12 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     while (speDiscountTips.gameObject.activeSelf)
@@ -248,12 +248,12 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     while (speDiscountTips.gameObject.activeSelf)
@@ -278,12 +278,12 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     while (speDiscountTips.gameObject.activeSelf)
@@ -308,12 +308,12 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     while (speDiscountTips.gameObject.activeSelf)
@@ -338,12 +338,12 @@ public class UIPlayerSelect : MonoBehaviour
                     yield return 0;
 
                 {
-                    ChannelType channel = MainUI.ࠌ.tChannelType;
+                    ChannelType channel = MainUI.Instance.tChannelType;
                     switch (channel)
                     {
                         case ChannelType.Lanretix:
                             {
-                                if (Random.Range(0f, 1f) > 0.5f && MainUI.ࠌ.CanShellFrame())
+                                if (Random.Range(0f, 1f) > 0.5f && MainUI.Instance.CanShellFrame())
                                 {
                                     speDiscountTips.gameObject.SetActive(true);
                                     while (speDiscountTips.gameObject.activeSelf)
@@ -375,20 +375,20 @@ public class UIPlayerSelect : MonoBehaviour
 
     public void SkillPoint()
     {
-        bool status=MainUI.ࠌ.GetSkillGoldStatus();
+        bool status=MainUI.Instance.GetSkillGoldStatus();
 
         skillRedPoint.SetActive(status);
     }
 
     public void DrawPoint()
     {
-        bool status = MainUI.ࠌ.GetFreeDraw();
+        bool status = MainUI.Instance.GetFreeDraw();
         drawRedPoint.SetActive(status);
     }
 
     public void RankPoint()
     {
-        bool status = MainUI.ࠌ.GetRankStatus();
+        bool status = MainUI.Instance.GetRankStatus();
         rankRedPoint.SetActive(status);
     }
 
@@ -398,7 +398,7 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     void UpdateKidPackage()
     {
-        kidPackageIndex = MainUI.ࠌ.GetKidpackageIndex();
+        kidPackageIndex = MainUI.Instance.GetKidpackageIndex();
         if (kidPackageIndex == -1)
         {
             kidPackage.SetActive(false);
@@ -425,7 +425,7 @@ public class UIPlayerSelect : MonoBehaviour
 
     public void UpdateAchievement()
     {
-        int count = MainUI.ࠌ.GetAchieveChange();
+        int count = MainUI.Instance.GetAchieveChange();
         AchievementChange(count);
     }
 
@@ -447,7 +447,7 @@ public class UIPlayerSelect : MonoBehaviour
 
     public void ChangeSelect()
     {
-        MainUI.ࠌ.ChangeCurPlayer(curPlayerIndex);
+        MainUI.Instance.ChangeCurPlayer(curPlayerIndex);
     }
 
     /// <summary>
@@ -458,22 +458,22 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator GotoSelectParter()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            SoundManager.ࡅ.PlaySound(SoundType.UIChange, 1);
+            SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);
 
             panel_Partner.SetActive(true);
 
-            MainUI.ࠌ.ࡻ = panel_Partner;
-            MainUI.ࠌ.axt = panel_Partner;
+            MainUI.Instance.curPanel = panel_Partner;
+            MainUI.Instance.panelForBack = panel_Partner;
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
             gameObject.SetActive(false);
 
@@ -481,22 +481,22 @@ public class UIPlayerSelect : MonoBehaviour
     }
     IEnumerator GotoSelectLevel()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            SoundManager.ࡅ.PlaySound(SoundType.UIChange, 1);
+            SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);
 
             panel_SelectLevel.SetActive(true);
 
-            MainUI.ࠌ.ࡻ = panel_SelectLevel;
-            MainUI.ࠌ.axt = panel_SelectLevel;
+            MainUI.Instance.curPanel = panel_SelectLevel;
+            MainUI.Instance.panelForBack = panel_SelectLevel;
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
             gameObject.SetActive(false);
 
@@ -505,24 +505,24 @@ public class UIPlayerSelect : MonoBehaviour
 
     IEnumerator GotoUpgradeSkill()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            SoundManager.ࡅ.PlaySound(SoundType.UIChange, 1);
+            SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);
 
 
             panel_Skill.SetActive(true);
 
-            MainUI.ࠌ.ࡻ = panel_Skill;
+            MainUI.Instance.curPanel = panel_Skill;
 
-            MainUI.ࠌ.axt = panel_Skill;
+            MainUI.Instance.panelForBack = panel_Skill;
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
             gameObject.SetActive(false);
 
@@ -531,23 +531,23 @@ public class UIPlayerSelect : MonoBehaviour
 
     IEnumerator GotoShop()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            SoundManager.ࡅ.PlaySound(SoundType.UIChange, 1);
+            SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);
 
 
             panel_Shop.SetActive(true);
 
-            MainUI.ࠌ.ࡻ = panel_Shop;
-            MainUI.ࠌ.axt = panel_Shop;
+            MainUI.Instance.curPanel = panel_Shop;
+            MainUI.Instance.panelForBack = panel_Shop;
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
             gameObject.SetActive(false);
 
@@ -559,20 +559,20 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator ReturnBack()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            SoundManager.ࡅ.PlaySound(SoundType.UIChange, 1);
+            SoundManager._SoundManager.PlaySound(SoundType.UIChange, 1);
 
             panel_Landing.SetActive(true);
 
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
             
 
             gameObject.SetActive(false);
@@ -584,11 +584,11 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator GotoSetting()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
@@ -596,23 +596,23 @@ public class UIPlayerSelect : MonoBehaviour
 
             panel_Setting.GetComponent<UISetting>().DisplaySetting();
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
         }
     }
 
     IEnumerator GotoEndLess()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
             panel_EndLess.SetActive(true);
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
         }
     }
 
@@ -622,7 +622,7 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     void DayRewardDisplay()
     {
-        int day = MainUI.ࠌ.GetDay();
+        int day = MainUI.Instance.GetDay();
 
         if (day != 0)
         {
@@ -634,17 +634,17 @@ public class UIPlayerSelect : MonoBehaviour
     IEnumerator Draw()
     {
         //抽将
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            UIMainManager.bgg.panel_Draw.SetActive(true);
+            UIMainManager.Instance.panel_Draw.SetActive(true);
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
         }
     }
@@ -652,11 +652,11 @@ public class UIPlayerSelect : MonoBehaviour
     //显示武将的界面
     public void ButtonLeft()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
             StartCoroutine("GetLeftPlayer");
         }
     }
@@ -713,7 +713,7 @@ public class UIPlayerSelect : MonoBehaviour
 
         // The input flag is released only after the slide and slot shift finish, so a second press
         // cannot start an overlapping slide.
-        MainUI.ࠌ.ࡽ = true;
+        MainUI.Instance.canClick = true;
     }
 
     IEnumerator GetRightPlayer()
@@ -764,16 +764,16 @@ public class UIPlayerSelect : MonoBehaviour
         shownPlayers[2].localPosition = rightPos;
         UpdateLedInside();
 
-        MainUI.ࠌ.ࡽ = true;
+        MainUI.Instance.canClick = true;
     }
 
     public void ButtonRight()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
             StartCoroutine("GetRightPlayer");
         }
     }
@@ -808,7 +808,7 @@ public class UIPlayerSelect : MonoBehaviour
     {
         // The value from GetCurPlayer is used directly as an index into players and
         // attackShowPlayers, so it has to be in 0..4.
-        curPlayerIndex = MainUI.ࠌ.GetCurPlayer();
+        curPlayerIndex = MainUI.Instance.GetCurPlayer();
 
         shownPlayers = new Transform[3];
 
@@ -845,7 +845,7 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     void UpdatePlayerPrice()
     {
-        bool[] status = MainUI.ࠌ.GetAllPlayerStatus();
+        bool[] status = MainUI.Instance.GetAllPlayerStatus();
         for (int i = 0; i < 4; i++)
         {
             player_Price[i].SetActive(status[i]);
@@ -901,7 +901,7 @@ public class UIPlayerSelect : MonoBehaviour
         }
 
         yield return new WaitForSeconds(2f);
-        MainUI.ࠌ.FinishUIGuideStep();
+        MainUI.Instance.FinishUIGuideStep();
         StartCoroutine("ZFAppear");
     }
 
@@ -913,7 +913,7 @@ public class UIPlayerSelect : MonoBehaviour
     {
         StopCoroutine("TextDisPlay");
 
-        MainUI.ࠌ.FinishUIGuideStep();
+        MainUI.Instance.FinishUIGuideStep();
 
         StartCoroutine("ZFAppear");
     }
@@ -950,30 +950,30 @@ public class UIPlayerSelect : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
 
         // Waits until the first-game tips object is gone, so the guide does not open over it.
-        while (Tips_FirstGame.bdx!= null)
+        while (Tips_FirstGame._Instance!= null)
         {
             yield return 0;
         }
 
         b_Guide.SetActive(false);
-        UIMainManager.bgg.guideLili.gameObject.SetActive(true);
+        UIMainManager.Instance.guideLili.gameObject.SetActive(true);
         guideText = "欢迎您进入机将三国的世界，我是引导员雨柔~~";
-        UIMainManager.bgg.guideLili.BeginGuide(guideText);
-        while (!UIMainManager.bgg.guideLili.isFinish)
+        UIMainManager.Instance.guideLili.BeginGuide(guideText);
+        while (!UIMainManager.Instance.guideLili.isFinish)
         {
             yield return 0;
         }
-        UIMainManager.bgg.guideLili.gameObject.SetActive(true);
+        UIMainManager.Instance.guideLili.gameObject.SetActive(true);
         guideText = "将军，我们先来为您取一个霸气侧露的名字吧~~";
-        UIMainManager.bgg.guideLili.BeginGuide(guideText);
-        while (!UIMainManager.bgg.guideLili.isFinish)
+        UIMainManager.Instance.guideLili.BeginGuide(guideText);
+        while (!UIMainManager.Instance.guideLili.isFinish)
         {
             yield return 0;
         }       
         randomName.gameObject.SetActive(true);
 
-        // The naming dialog is hidden only after randomName.ࢾ becomes true.
-        while (!randomName.ࢾ)
+        // The naming dialog is hidden only after randomName._CreatOK becomes true.
+        while (!randomName._CreatOK)
         {
             yield return 0;
         }
@@ -1099,11 +1099,11 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator GotoAchieve()
     {
-        if (MainUI.ࠌ.ࡽ&&(MainUI.ࠌ.ࡻ!= UIMainManager.bgg.uIPanelAchieve.gameObject))
+        if (MainUI.Instance.canClick&&(MainUI.Instance.curPanel!= UIMainManager.Instance.uIPanelAchieve.gameObject))
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             t_Achi.localPosition += new Vector3(0, -0.01f, 0);
 
@@ -1113,12 +1113,12 @@ public class UIPlayerSelect : MonoBehaviour
 
             yield return new WaitForSeconds(0.15f);
 
-            UIMainManager.bgg.uIPanelAchieve.gameObject.SetActive(true);
+            UIMainManager.Instance.uIPanelAchieve.gameObject.SetActive(true);
 
-            MainUI.ࠌ.ࡻ = UIMainManager.bgg.uIPanelAchieve.gameObject;
-            MainUI.ࠌ.axt = UIMainManager.bgg.uIPanelAchieve.gameObject;
+            MainUI.Instance.curPanel = UIMainManager.Instance.uIPanelAchieve.gameObject;
+            MainUI.Instance.panelForBack = UIMainManager.Instance.uIPanelAchieve.gameObject;
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
             gameObject.SetActive(false);
         }
@@ -1126,11 +1126,11 @@ public class UIPlayerSelect : MonoBehaviour
 
     IEnumerator GotoCharts()//排行榜
     {
-        if (MainUI.ࠌ.ࡽ && (MainUI.ࠌ.ࡻ != UIMainManager.bgg.uiCharts.gameObject))
+        if (MainUI.Instance.canClick && (MainUI.Instance.curPanel != UIMainManager.Instance.uiCharts.gameObject))
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             t_Rank.localPosition += new Vector3(0, -0.01f, 0);
 
@@ -1140,12 +1140,12 @@ public class UIPlayerSelect : MonoBehaviour
 
             yield return new WaitForSeconds(0.15f);
 
-            UIMainManager.bgg.uiCharts.gameObject.SetActive(true);
+            UIMainManager.Instance.uiCharts.gameObject.SetActive(true);
 
-            MainUI.ࠌ.ࡻ = UIMainManager.bgg.uiCharts.gameObject;
-            MainUI.ࠌ.axt = UIMainManager.bgg.uiCharts.gameObject;
+            MainUI.Instance.curPanel = UIMainManager.Instance.uiCharts.gameObject;
+            MainUI.Instance.panelForBack = UIMainManager.Instance.uiCharts.gameObject;
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
 
             gameObject.SetActive(false);
         }
@@ -1163,11 +1163,11 @@ public class UIPlayerSelect : MonoBehaviour
 
         b_Guide.GetComponent<tk2dButton>().enabled = false;
 
-        SoundManager.ࡅ.PlaySound(SoundType.UpgradeSuccess, 1f);
+        SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess, 1f);
 
         LedChange();
 
-        MainUI.ࠌ.FinishUIGuideStep();
+        MainUI.Instance.FinishUIGuideStep();
 
         yield return new WaitForSeconds(2f);
 
@@ -1262,11 +1262,11 @@ public class UIPlayerSelect : MonoBehaviour
 
         b_Guide.SetActive(false);
 
-        UIMainManager.bgg.guideLili.gameObject.SetActive(true);
+        UIMainManager.Instance.guideLili.gameObject.SetActive(true);
         guideText = "老夫子说过，拿根烧火棍是摆不平董卓那个大淫贼的。将军，让我们武装到牙齿吧！";
-        UIMainManager.bgg.guideLili.BeginGuide(guideText);
+        UIMainManager.Instance.guideLili.BeginGuide(guideText);
 
-        while (!UIMainManager.bgg.guideLili.isFinish)
+        while (!UIMainManager.Instance.guideLili.isFinish)
         {
             yield return 0;
         }
@@ -1343,7 +1343,7 @@ public class UIPlayerSelect : MonoBehaviour
     {
         ButtonRight();
 
-        MainUI.ࠌ.FinishUIGuideStep();
+        MainUI.Instance.FinishUIGuideStep();
 
         yield return 0;
     }
@@ -1367,11 +1367,11 @@ public class UIPlayerSelect : MonoBehaviour
 
         b_Guide.SetActive(false);
 
-        UIMainManager.bgg.guideLili.gameObject.SetActive(true);
+        UIMainManager.Instance.guideLili.gameObject.SetActive(true);
         guideText = "将军~~成就系统矩阵已开启，奴家带您去看看吧！来嘛~~";
-        UIMainManager.bgg.guideLili.BeginGuide(guideText);
+        UIMainManager.Instance.guideLili.BeginGuide(guideText);
 
-        while (!UIMainManager.bgg.guideLili.isFinish)
+        while (!UIMainManager.Instance.guideLili.isFinish)
         {
             yield return 0;
         }
@@ -1402,7 +1402,7 @@ public class UIPlayerSelect : MonoBehaviour
 
     public void GuideToAchi()
     {
-        SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+        SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
         guideFrame.SetActive(false);
 
@@ -1421,11 +1421,11 @@ public class UIPlayerSelect : MonoBehaviour
 
         b_Guide.SetActive(false);
 
-        UIMainManager.bgg.guideLili.gameObject.SetActive(true);
+        UIMainManager.Instance.guideLili.gameObject.SetActive(true);
         guideText = "将军您武德崇高，战功显赫，各路豪杰都前来投奔了，快去招募他们吧！";
-        UIMainManager.bgg.guideLili.BeginGuide(guideText);
+        UIMainManager.Instance.guideLili.BeginGuide(guideText);
 
-        while (!UIMainManager.bgg.guideLili.isFinish)
+        while (!UIMainManager.Instance.guideLili.isFinish)
         {
             yield return 0;
         }
@@ -1456,7 +1456,7 @@ public class UIPlayerSelect : MonoBehaviour
 
     public void GuideToPartner()
     {
-        SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal, 1f);
+        SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
         guideFrame.SetActive(false);
 
@@ -1473,7 +1473,7 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     public void LedChange()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
             switch (ledType)
             {
@@ -1551,11 +1551,11 @@ public class UIPlayerSelect : MonoBehaviour
 
     IEnumerator BuyKidPackage()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonBuy, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
@@ -1563,11 +1563,11 @@ public class UIPlayerSelect : MonoBehaviour
 
             // The index is read again here because it may have changed since OnEnable.
             // ConfirmBuyKidPackage relies on this stored value.
-            kidPackageIndex = MainUI.ࠌ.GetKidpackageIndex();
+            kidPackageIndex = MainUI.Instance.GetKidpackageIndex();
 
             kidPackage_Tips.Display(kidPackageIndex);
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
         }
     }
 
@@ -1577,24 +1577,24 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator ConfirmBuyKidPackage()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonBuy, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
             switch (kidPackageIndex)
             {
                 case 0:
-                    MainUI.ࠌ.Pay(ToolType.TOOL12, gameObject, "BuyKidPackageFinish");
+                    MainUI.Instance.Pay(ToolType.TOOL12, gameObject, "BuyKidPackageFinish");
                     break;
                 case 1:
-                    MainUI.ࠌ.Pay(ToolType.TOOL13, gameObject, "BuyKidPackageFinish");
+                    MainUI.Instance.Pay(ToolType.TOOL13, gameObject, "BuyKidPackageFinish");
                     break;
                 case 2:
-                    MainUI.ࠌ.Pay(ToolType.TOOL14, gameObject, "BuyKidPackageFinish");
+                    MainUI.Instance.Pay(ToolType.TOOL14, gameObject, "BuyKidPackageFinish");
                     break;
                 default:
                     break;
@@ -1608,19 +1608,19 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator BuyKidPackageFinish(bool success)
     {
-        MainUI.ࠌ.ࡽ = true;
+        MainUI.Instance.canClick = true;
         if (success)
         {
             switch (kidPackageIndex)
             {
                 case 0:
-                    MainUI.ࠌ.BuyThings(ShopItemType.PackageKid_1);
+                    MainUI.Instance.BuyThings(ShopItemType.PackageKid_1);
                     break;
                 case 1:
-                    MainUI.ࠌ.BuyThings(ShopItemType.PackageKid_2);
+                    MainUI.Instance.BuyThings(ShopItemType.PackageKid_2);
                     break;
                 case 2:
-                    MainUI.ࠌ.BuyThings(ShopItemType.PackageKid_3);
+                    MainUI.Instance.BuyThings(ShopItemType.PackageKid_3);
                     break;
                 default:
                     break;
@@ -1652,34 +1652,34 @@ public class UIPlayerSelect : MonoBehaviour
 
     IEnumerator BuyDisCountPackage()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonBuy, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
             // The discount pack only opens t_False and does not take a payment.
-            UIMainManager.bgg.t_False.SetActive(true);
+            UIMainManager.Instance.t_False.SetActive(true);
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
         }
     }
 
     IEnumerator BuySpeDisCountPackage()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonBuy, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
             speDiscountTips.gameObject.SetActive(true);
 
-            MainUI.ࠌ.ࡽ = true;
+            MainUI.Instance.canClick = true;
         }
     }
 
@@ -1688,26 +1688,26 @@ public class UIPlayerSelect : MonoBehaviour
     /// </summary>
     IEnumerator ConfirmBuySpeDisCountPackage()
     {
-        if (MainUI.ࠌ.ࡽ)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.ࠌ.ࡽ = false;
+            MainUI.Instance.canClick = false;
 
-            SoundManager.ࡅ.PlaySound(SoundType.ButtonBuy, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 
             yield return new WaitForSeconds(0.1f);
 
-            MainUI.ࠌ.Pay(ToolType.TOOL11, gameObject, "BuySpeDisCountPackageFinish");
+            MainUI.Instance.Pay(ToolType.TOOL11, gameObject, "BuySpeDisCountPackageFinish");
         }
 
     }
 
     IEnumerator BuySpeDisCountPackageFinish(bool success)
     {
-        MainUI.ࠌ.ࡽ = true;
+        MainUI.Instance.canClick = true;
 
         if (success)
         {
-            MainUI.ࠌ.BuyThings(ShopItemType.PackageFour);
+            MainUI.Instance.BuyThings(ShopItemType.PackageFour);
 
             //显示炫耀
             UpdatePlayerPrice();

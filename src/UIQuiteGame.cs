@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class UIQuiteGame : MonoBehaviour
 {
@@ -10,7 +9,7 @@ public class UIQuiteGame : MonoBehaviour
         if (MainUI.Instance.canClick)
         {
             MainUI.Instance.canClick = false;
-            SoundManager.Instance.PlaySound(SoundType.ButtonNormal);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
             // yield return 0 waits one frame, so this gives the click sound five frames to start
             // before quitting.
             for (var i = 0; i < 5; i++)
@@ -29,7 +28,7 @@ public class UIQuiteGame : MonoBehaviour
         if (MainUI.Instance.canClick)
         {
             MainUI.Instance.canClick = false;
-            SoundManager.Instance.PlaySound(SoundType.ButtonNormal);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
             for (var i = 0; i < 5; i++)
             {
                 yield return 0;

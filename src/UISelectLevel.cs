@@ -52,7 +52,7 @@ public class UISelectLevel : MonoBehaviour
 		if(!isMoving&&curChapter%5>0){
 			isMoving = true;
 			curChapter--;
-			MainUI.ࠌ.SaveLastChapter(curChapter);
+			MainUI.Instance.SaveLastChapter(curChapter);
 
 			Vector3 pos1 = degreeses[(int)curDegree].localPosition;
 			Vector3 pos2 = new Vector3(-5-curChapter%5*10,degreeses[(int)curDegree].localPosition.y,degreeses[(int)curDegree].localPosition.z);
@@ -75,7 +75,7 @@ public class UISelectLevel : MonoBehaviour
 		if(!isMoving&&curChapter<maxChapter&&curChapter%5<4){
 			isMoving = true;
 			curChapter++;
-			MainUI.ࠌ.SaveLastChapter(curChapter);
+			MainUI.Instance.SaveLastChapter(curChapter);
 
 			Vector3 pos1 = degreeses[(int)curDegree].localPosition;
 			Vector3 pos2 = new Vector3(-5-curChapter%5*10,degreeses[(int)curDegree].localPosition.y,degreeses[(int)curDegree].localPosition.z);
@@ -140,8 +140,8 @@ public class UISelectLevel : MonoBehaviour
 			}
 			StartCoroutine("ChangeDegree",DegreeType.Normal);
 		}else{
-			UIMainManager.bgg.tips_General.gameObject.SetActive(true);
-			UIMainManager.bgg.tips_General.t_General.text = "简单难度全通后开放";
+			UIMainManager.Instance.tips_General.gameObject.SetActive(true);
+			UIMainManager.Instance.tips_General.t_General.text = "简单难度全通后开放";
 		}
 
 	}
@@ -166,8 +166,8 @@ public class UISelectLevel : MonoBehaviour
 			}
 			StartCoroutine("ChangeDegree",DegreeType.Hard);
 		}else{
-			UIMainManager.bgg.tips_General.gameObject.SetActive(true);
-			UIMainManager.bgg.tips_General.t_General.text = "普通难度全通后开放";
+			UIMainManager.Instance.tips_General.gameObject.SetActive(true);
+			UIMainManager.Instance.tips_General.t_General.text = "普通难度全通后开放";
 		}
 	}
 	/// <summary>
@@ -193,7 +193,7 @@ public class UISelectLevel : MonoBehaviour
 		// Entering a difficulty always lands on its first chapter, for example 5 for the second
 		// one.
 		curChapter = 5*(int)curDegree;
-		MainUI.ࠌ.SaveLastChapter(curChapter);
+		MainUI.Instance.SaveLastChapter(curChapter);
 		// Stopped first so a display still running for the old chapter does not keep driving the
 		// new one.
 		StopCoroutine("DisplayLevels");
@@ -201,30 +201,30 @@ public class UISelectLevel : MonoBehaviour
 	}
 
 	public void LoadLevel(){
-		SoundManager.ࡅ.PlaySound(SoundType.BattleBegin);
-		MainUI.ࠌ.LoadBattle();
+		SoundManager._SoundManager.PlaySound(SoundType.BattleBegin);
+		MainUI.Instance.LoadBattle();
 	}
 
 	IEnumerator ReturnBack(){
-		if(MainUI.ࠌ.ࡽ){
-			MainUI.ࠌ.ࡽ = false;
-			SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
 			yield return new WaitForSeconds(0.1f);
-			SoundManager.ࡅ.PlaySound(SoundType.UIChange);
+			SoundManager._SoundManager.PlaySound(SoundType.UIChange);
 			ui_PlayerSelect.SetActive(true);
-			MainUI.ࠌ.ࡻ = ui_PlayerSelect;
-			MainUI.ࠌ.axt = ui_PlayerSelect;
-			MainUI.ࠌ.ࡽ = true;
+			MainUI.Instance.curPanel = ui_PlayerSelect;
+			MainUI.Instance.panelForBack = ui_PlayerSelect;
+			MainUI.Instance.canClick = true;
 			gameObject.SetActive(false);
 		}
 	}
 
 	void OnEnable(){
-		curLevel = MainUI.ࠌ.GetCurLevel();
+		curLevel = MainUI.Instance.GetCurLevel();
 		// Six levels per chapter, so the chapter holding the current level is (curLevel-1)/6;
 		// level 13 gives chapter 2.
 		maxChapter = (curLevel-1)/6;
-		curChapter = MainUI.ࠌ.GetLastChapter();
+		curChapter = MainUI.Instance.GetLastChapter();
 		// The difficulty is derived from the saved chapter, so the saved chapter must already lie
 		// within the block of an opened difficulty.
 		curDegree = (DegreeType)(curChapter/5);
@@ -239,7 +239,7 @@ public class UISelectLevel : MonoBehaviour
 		StartCoroutine("DisplayLevels");
 		// The step number of the tutorial picks which guide to run; steps 9 and 10 also need their
 		// own flag on MainUI.
-		switch(MainUI.ࠌ.ࣂ){
+		switch(MainUI.Instance.uiGuideFinish){
 		case 2:
 			StartCoroutine("GuideBattleOne");
 			break;
@@ -253,12 +253,12 @@ public class UISelectLevel : MonoBehaviour
 			StartCoroutine("GuideUpgradeSkill");
 			break;
 		case 9:
-			if(MainUI.ࠌ.ࢃ){
+			if(MainUI.Instance.isChaTwoGuide){
 				StartCoroutine("GuideChaTwo");
 			}
 			break;
 		case 10:
-			if(MainUI.ࠌ.ࡦ){
+			if(MainUI.Instance.isDegreeNormalGuide){
 				StartCoroutine("GuideDegreeNormal");
 			}
 			break;
@@ -271,7 +271,7 @@ public class UISelectLevel : MonoBehaviour
 	/// Locked buttons stay enabled so a press can show the unlock hint.
 	/// </summary>
 	private void UpdateDegree(){
-		degreeStatus = MainUI.ࠌ.GetDegreeStatus();
+		degreeStatus = MainUI.Instance.GetDegreeStatus();
 		switch(curDegree){
 		case DegreeType.Easy:
 			buttons[0].GetComponent<tk2dSprite>().SetSprite("B_Simple_2");
@@ -328,7 +328,7 @@ public class UISelectLevel : MonoBehaviour
 		buttonLeft.SetActive(false);
 		// The chapter status call takes a 1-based chapter number, hence the +1; 0 means the
 		// chapter is open.
-		needStars = MainUI.ࠌ.GetChapterStatus(curChapter+1);
+		needStars = MainUI.Instance.GetChapterStatus(curChapter+1);
 		if(needStars==0){
 
 			GameObject[] _lvItems = chapters[(int)curDegree].chapters[curChapter%5].items;
@@ -338,7 +338,7 @@ public class UISelectLevel : MonoBehaviour
 
 			chapters[(int)curDegree].chapters[curChapter%5].GetComponent<tk2dUIScrollableArea>().contentLength = baseLength;
 
-			levelStars = MainUI.ࠌ.GetLevelStars(curChapter);
+			levelStars = MainUI.Instance.GetLevelStars(curChapter);
 			if(curChapter==maxChapter){
 				// Index of the current level inside the furthest chapter; level 15 in chapter 2
 				// gives 15 - 12 - 1 = 2.
@@ -418,18 +418,18 @@ public class UISelectLevel : MonoBehaviour
 	IEnumerator UnLockChapter(){
 		// The MainUI flag acts as a global input lock; every handler clears it while working and
 		// sets it back afterwards.
-		if(MainUI.ࠌ.ࡽ){
-			MainUI.ࠌ.ࡽ = false;
-			SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
 			yield return new WaitForSeconds(0.1f);
 			B_UnLockChapter();
-			MainUI.ࠌ.ࡽ = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
 	public void B_UnLockChapter(){
 		// UseStars is checked for success; on failure the second tip offers paying instead.
-		if(MainUI.ࠌ.UseStars(curChapter+1)){
+		if(MainUI.Instance.UseStars(curChapter+1)){
 			tips.SetActive(false);
 			StartCoroutine("DisplayLevels");
 		}else{
@@ -439,29 +439,29 @@ public class UISelectLevel : MonoBehaviour
 	}
 
 	IEnumerator MoneyUnLockChapter(){
-		if(MainUI.ࠌ.ࡽ){
-			MainUI.ࠌ.ࡽ = false;
-			SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
 			yield return new WaitForSeconds(0.1f);
 			// The input lock stays cleared until UnLockChapterFinish runs, which sets it back
 			// whatever the payment result.
-			MainUI.ࠌ.Pay(ToolType.TOOL20,gameObject,"UnLockChapterFinish");
+			MainUI.Instance.Pay(ToolType.TOOL20,gameObject,"UnLockChapterFinish");
 		}
 	}
 
 	public void UnLockChapterFinish(bool success){
-		MainUI.ࠌ.ࡽ = true;
+		MainUI.Instance.canClick = true;
 		if(success){
-			MainUI.ࠌ.UnLockChapter(curChapter+1);
+			MainUI.Instance.UnLockChapter(curChapter+1);
 			tips_False.SetActive(false);
 			StartCoroutine("DisplayLevels");
 		}
 	}
 
 	IEnumerator CloseTips(){
-		if(MainUI.ࠌ.ࡽ){
-			MainUI.ࠌ.ࡽ = false;
-			SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
 			yield return new WaitForSeconds(0.1f);
 			tips.SetActive(false);
 			// Chapters 5 and 10 are the first of the second and third difficulties, so backing out
@@ -477,17 +477,17 @@ public class UISelectLevel : MonoBehaviour
 				StartCoroutine("GetLeftChapter");
 				break;
 			}
-			MainUI.ࠌ.ࡽ = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
 	IEnumerator ChapterReturn(){
-		if(MainUI.ࠌ.ࡽ){
-			MainUI.ࠌ.ࡽ = false;
-			SoundManager.ࡅ.PlaySound(SoundType.ButtonNormal);
+		if(MainUI.Instance.canClick){
+			MainUI.Instance.canClick = false;
+			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal);
 			yield return new WaitForSeconds(0.1f);
 			B_ChapterReturn();
-			MainUI.ࠌ.ࡽ = true;
+			MainUI.Instance.canClick = true;
 		}
 	}
 
@@ -591,9 +591,9 @@ public class UISelectLevel : MonoBehaviour
 			yield return 0;
 		}
 		yield return new WaitForSeconds(0.5f);
-		UIMainManager.bgg.guideLili.gameObject.SetActive(true);
+		UIMainManager.Instance.guideLili.gameObject.SetActive(true);
 		string _message = "将军将军！新的一章剧情开放啦！点击左右按钮可以切换章节剧情哦！";
-		UIMainManager.bgg.guideLili.BeginGuide(_message);
+		UIMainManager.Instance.guideLili.BeginGuide(_message);
 		b_Guide.SetActive(true);
 		b_Guide.transform.localPosition = new Vector3(buttonRight.transform.localPosition.x,buttonRight.transform.localPosition.y,0);
 		b_Guide.transform.localScale = new Vector3(1.5f,1.5f,1);
@@ -613,8 +613,8 @@ public class UISelectLevel : MonoBehaviour
 		guideHand.StopGuide();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
-		MainUI.ࠌ.FinishUIGuideStep();
-		MainUI.ࠌ.FinishChaTwo();
+		MainUI.Instance.FinishUIGuideStep();
+		MainUI.Instance.FinishChaTwo();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
 		StartCoroutine("GetRightChapter");
@@ -653,8 +653,8 @@ public class UISelectLevel : MonoBehaviour
 		guideHand.StopGuide();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
-		MainUI.ࠌ.FinishDegreeNormal();
-		MainUI.ࠌ.FinishUIGuideStep();
+		MainUI.Instance.FinishDegreeNormal();
+		MainUI.Instance.FinishUIGuideStep();
 		GotoNormalDegree();
 	}
 
@@ -673,13 +673,13 @@ public class UISelectLevel : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		guideHand.gameObject.SetActive(true);
 		b_Guide.SetActive(true);
-		b_Guide.transform.localPosition = new Vector3(UIMainManager.bgg.b_Return.position.x-20,UIMainManager.bgg.b_Return.position.y,0);
+		b_Guide.transform.localPosition = new Vector3(UIMainManager.Instance.b_Return.position.x-20,UIMainManager.Instance.b_Return.position.y,0);
 		b_Guide.transform.localScale = new Vector3(2.5f,1,1);
 		b_Guide.GetComponent<tk2dButton>().enabled = false;
 
 		guideHand.gameObject.SetActive(true);
 		guideHand.transform.localRotation = Quaternion.Euler(new Vector3(0,0,180));
-		Vector3 _pos = new Vector3(UIMainManager.bgg.b_Return.position.x-20,UIMainManager.bgg.b_Return.position.y,guideHand.transform.localPosition.z);
+		Vector3 _pos = new Vector3(UIMainManager.Instance.b_Return.position.x-20,UIMainManager.Instance.b_Return.position.y,guideHand.transform.localPosition.z);
 		guideHand.transform.localPosition = _pos;
 		guideHand.Guide();
 		b_Guide.GetComponent<tk2dButton>().targetObject = gameObject;

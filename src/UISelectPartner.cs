@@ -14,12 +14,12 @@ public class UISelectPartner : MonoBehaviour
 
 	IEnumerator AutoRotate(float autoAngle)
 	{
-		MainUI.Instance.aa = false;
+		MainUI.Instance.canClick = false;
 	
     	float rotateTimer = 0;
 		Vector3 start = partners.transform.localRotation.eulerAngles;
 		
-		UIPanelPartner.Instance.DisableActivate();
+		UIPanelPartner.ins.DisableActivate();
 		
 		while(shooting == true)
 		{
@@ -34,8 +34,8 @@ public class UISelectPartner : MonoBehaviour
 			yield return 0;
 		}
 		
-		UIPanelPartner.Instance.GetCurPartner();
-		MainUI.Instance.aa = true;
+		UIPanelPartner.ins.GetCurPartner();
+		MainUI.Instance.canClick = true;
 		
 	}
 

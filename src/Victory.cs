@@ -43,15 +43,15 @@ public class Victory : MonoBehaviour
         Time.timeScale = 0f;
         RoleDialogue[] roleDialogues = new RoleDialogue[1];
         RoleDialogue roleDialogue = new RoleDialogue();
-        roleDialogue.m_Role = Role.YuRou;
-        roleDialogue.Name = "雨柔";
-        roleDialogue.m_Dialogue = "将军,成功清理吕布爪牙。据说技能商店开放了，我们快去看看吧！";
+        roleDialogue.role = Role.YuRou;
+        roleDialogue.speaker = "雨柔";
+        roleDialogue.content = "将军,成功清理吕布爪牙。据说技能商店开放了，我们快去看看吧！";
         roleDialogues[0] = roleDialogue;
-        SceneManager.Instance.plot.gameObject.SetActive(true);
-        SceneManager.Instance.plot.GuideWin(roleDialogues);
+        SceneManager.instance.plot.gameObject.SetActive(true);
+        SceneManager.instance.plot.GuideWin(roleDialogues);
         while (true)
         {
-            if (SceneManager.Instance.plot.IsDialogueOver)
+            if (SceneManager.instance.plot.isEnd)
             {
                 MainUI.Instance.FinishWinGuide();
                 // BattleReturn is started by name, so it can be stopped by name, and the name must
@@ -67,15 +67,15 @@ public class Victory : MonoBehaviour
         Time.timeScale = 0f;
         RoleDialogue[] roleDialogues = new RoleDialogue[1];
         RoleDialogue roleDialogue = new RoleDialogue();
-        roleDialogue.m_Role = Role.YuRou;
-        roleDialogue.Name = "雨柔";
-        roleDialogue.m_Dialogue = "将军将军！子龙将军前来助阵了，咱们快去迎接他吧！";
+        roleDialogue.role = Role.YuRou;
+        roleDialogue.speaker = "雨柔";
+        roleDialogue.content = "将军将军！子龙将军前来助阵了，咱们快去迎接他吧！";
         roleDialogues[0] = roleDialogue;
-        SceneManager.Instance.plot.gameObject.SetActive(true);
-        SceneManager.Instance.plot.GuideSecondWin(roleDialogues);
+        SceneManager.instance.plot.gameObject.SetActive(true);
+        SceneManager.instance.plot.GuideSecondWin(roleDialogues);
         while (true)
         {
-            if (SceneManager.Instance.plot.IsDialogueOver)
+            if (SceneManager.instance.plot.isEnd)
             {
                 MainUI.Instance.FinishSecondWinGuide();
                 MainUI.Instance.FinishUIGuideStep();
@@ -89,11 +89,11 @@ public class Victory : MonoBehaviour
     {
         Time.timeScale = 0f;
         MainUI.Instance.ActiveChaTwo();
-        SceneManager.Instance.plot.gameObject.SetActive(true);
-        SceneManager.Instance.plot.GuideChaTwo();
+        SceneManager.instance.plot.gameObject.SetActive(true);
+        SceneManager.instance.plot.GuideChaTwo();
         while (true)
         {
-            if (SceneManager.Instance.plot.IsDialogueOver)
+            if (SceneManager.instance.plot.isEnd)
             {
                 StartCoroutine("BattleReturn");
                 break;
@@ -106,18 +106,18 @@ public class Victory : MonoBehaviour
         Time.timeScale = 0f;
         RoleDialogue[] roleDialogues = new RoleDialogue[1];
         RoleDialogue roleDialogue = new RoleDialogue();
-        roleDialogue.m_Role = Role.YuRou;
-        roleDialogue.Name = "雨柔";
-        roleDialogue.m_Dialogue = "将军，普通模式开启啦，让我们迎接更加疯狂的挑战吧！";
+        roleDialogue.role = Role.YuRou;
+        roleDialogue.speaker = "雨柔";
+        roleDialogue.content = "将军，普通模式开启啦，让我们迎接更加疯狂的挑战吧！";
         roleDialogues[0] = roleDialogue;
-        SceneManager.Instance.plot.gameObject.SetActive(true);
+        SceneManager.instance.plot.gameObject.SetActive(true);
         // This reuses the second-win dialogue routine. Only the dialogue text differs from
         // SecondWin.
-        SceneManager.Instance.plot.GuideSecondWin(roleDialogues);
+        SceneManager.instance.plot.GuideSecondWin(roleDialogues);
         MainUI.Instance.ActiveDegreeNormal();
         while (true)
         {
-            if (SceneManager.Instance.plot.IsDialogueOver)
+            if (SceneManager.instance.plot.isEnd)
             {
                 StartCoroutine("BattleReturn");
                 break;
@@ -136,17 +136,17 @@ public class Victory : MonoBehaviour
     /// </summary>
     private IEnumerator BattleReturn()
     {
-        if (MainUI.Instance.CanPlay)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.Instance.CanPlay = false;
-            SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
+            MainUI.Instance.canClick = false;
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
             // WaitForSeconds uses scaled time. When called from the guide coroutines, timeScale is
             // still 0, so this wait does not end until timeScale is raised again.
             yield return new WaitForSeconds(0.1f);
 
-            MainUI.Instance.CanPlay = true;
-            SceneManager.Instance.ExitBattle();
+            MainUI.Instance.canClick = true;
+            SceneManager.instance.ExitBattle();
         }
     }
     public void BattleNext()
@@ -158,15 +158,15 @@ public class Victory : MonoBehaviour
     }
     private IEnumerator GoToSkill()
     {
-        if (MainUI.Instance.CanPlay)
+        if (MainUI.Instance.canClick)
         {
-            MainUI.Instance.CanPlay = false;
+            MainUI.Instance.canClick = false;
             // timeScale is restored before the wait, so the 0.1 s delay can elapse even if a guide
             // paused the game.
             Time.timeScale = 1f;
-            SoundManager.Instance.PlaySound(SoundType.ButtonNormal, 1f);
+            SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
             yield return new WaitForSeconds(0.1f);
-            MainUI.Instance.CanPlay = true;
+            MainUI.Instance.canClick = true;
             MainUI.Instance.SendMessage("BattleToSkill", SendMessageOptions.DontRequireReceiver);
         }
     }
@@ -175,11 +175,11 @@ public class Victory : MonoBehaviour
         textResult.SetActive(false);
         achieveBottom.SetActive(false);
         beginEffect.SetActive(false);
-        if (SceneManager.Instance.audio.isPlaying)
+        if (SceneManager.instance.audio.isPlaying)
         {
-            SceneManager.Instance.audio.Stop();
+            SceneManager.instance.audio.Stop();
         }
-        SoundManager.Instance.PlaySound(SoundType.BattleVictory, 1f);
+        SoundManager._SoundManager.PlaySound(SoundType.BattleVictory, 1f);
         s_Light.SetActive(false);
         // Started by name so that disabling the object stops it, and the next OnEnable restarts it
         // from the beginning.
@@ -188,7 +188,7 @@ public class Victory : MonoBehaviour
         aniVictory.speed = 2f;
         MainUI.Instance.FinishLevelDialogue(MainUI.Instance.StageId);
        
-        Umeng.GA.FinishLevel(SceneManager.Instance.CurLevelID.ToString());
+        Umeng.GA.FinishLevel(SceneManager.instance.iLevel.ToString());
     }
     private IEnumerator Lighting()
     {

@@ -1,0 +1,1 @@
+public enum ArcType{Left,Right}

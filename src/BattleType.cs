@@ -1,0 +1,1 @@
+public enum BattleType{Normal,EndLess}

@@ -1,0 +1,1 @@
+public enum CartEmitParentType{Monster,Boss,Obstacle}

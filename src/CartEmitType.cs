@@ -1,0 +1,1 @@
+public enum CartEmitType{Normal,Grow,StraightUp,ToTarget,RotateZ}

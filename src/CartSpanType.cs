@@ -1,0 +1,1 @@
+public enum CartSpanType{Normal,Quite}

@@ -1,0 +1,1 @@
+public enum ChannelType{Public,Eydvs1,Lanretix}

@@ -1,0 +1,1 @@
+public enum ChartsType{Self,Other}

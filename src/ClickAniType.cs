@@ -1,0 +1,1 @@
+public enum ClickAniType{Time,Frame}

@@ -1,0 +1,1 @@
+public enum DegreeType{Zero = -1,Easy,Normal,Hard}

@@ -1,0 +1,1 @@
+public enum DropPropType{Monster,Boss,Obstacle,Player,beAbsorbedDirectlyType}

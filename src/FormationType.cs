@@ -1,0 +1,1 @@
+public enum FormationType{One,Two,Three,Four,Five}

@@ -1,0 +1,1 @@
+public enum FuncState{None,GuideTap,GuideSex}

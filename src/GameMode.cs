@@ -1,0 +1,1 @@
+public enum GameMode{Campaign,Survival}

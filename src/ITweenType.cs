@@ -1,0 +1,1 @@
+public enum ITweenType{Move,Rotate}

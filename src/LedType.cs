@@ -1,0 +1,1 @@
+public enum LedType{AttackShow,PropertyShow}

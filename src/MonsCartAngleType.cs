@@ -1,0 +1,1 @@
+public enum MonsCartAngleType{Fixed,Change}

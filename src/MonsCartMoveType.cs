@@ -1,0 +1,1 @@
+public enum MonsCartMoveType{Line,Arc,ArcChange,ArcReturn}

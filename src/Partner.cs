@@ -1,0 +1,1 @@
+public enum Partner{One,Two,Three,Four,Meichang}

@@ -1,0 +1,1 @@
+public enum Player{Zhangfei,Zhaoyun,Machao,Guanyu,Huangzhong}

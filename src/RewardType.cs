@@ -1,0 +1,1 @@
+public enum RewardType{Gold,SpeSkill,Drumstick,Shield}

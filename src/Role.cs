@@ -1,0 +1,1 @@
+public enum Role{Player,YuRou}

@@ -1,0 +1,1 @@
+public enum Seat{One,Two,Three,Four}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The menu's top bar.
+/// </summary>
+public class UIUpper : MonoBehaviour
+{
+}
