@@ -28,16 +28,7 @@ public class UISetting : MonoBehaviour
 			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
 			yield return new WaitForSeconds(0.1f);
-			MainUI.Instance.isMusicOn = !MainUI.Instance.isMusicOn;
-			if (MainUI.Instance.isMusicOn)
-			{
-				MainUI.Instance.audio.Play();
-			}
-			else
-			{
-				MainUI.Instance.audio.Stop();
-			}
-			// TODO(lead): save the music switch so that a new start keeps it (no MainUI save member for it is used in src).
+			MainUI.Instance.SetMusic(!MainUI.Instance.isMusicOn);
 			DisplaySetting();
 			MainUI.Instance.canClick = true;
 		}
@@ -50,8 +41,7 @@ public class UISetting : MonoBehaviour
 			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
 			yield return new WaitForSeconds(0.1f);
-			MainUI.Instance._IsOpenSound = !MainUI.Instance._IsOpenSound;
-			// TODO(lead): save the sound switch so that a new start keeps it (no MainUI save member for it is used in src).
+			MainUI.Instance.SetSound(!MainUI.Instance._IsOpenSound);
 			DisplaySetting();
 			MainUI.Instance.canClick = true;
 		}
