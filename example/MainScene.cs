@@ -23,7 +23,9 @@ public static class MainScene
 		// Not in the placeholder pass: its panel and scene fields are the game's own state.
 		MainUI mainUI = hub.AddComponent<MainUI>();
 
-		Camera cam = Obj("UICamera", hub.transform, new Vector3(0, 0, -100f)).AddComponent<Camera>();
+		// Looks at the menu (x = 20) and shows its 18 units of height, so a drag's screen points land on the menu.
+		Camera cam = Obj("UICamera", hub.transform, new Vector3(20f, 0, -100f)).AddComponent<Camera>();
+		cam.orthographicSize = 9f;
 		mainUI.uiCamera = cam.gameObject;
 		mainUI.loadingBattle = Obj("LoadingBattle", hub.transform, new Vector3(0, 0, -90f), false);
 		mainUI.loadingBattle.AddComponent<tk2dSprite>();

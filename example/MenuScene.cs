@@ -61,7 +61,8 @@ public class MenuScene
 		root = manager.transform;
 
 		CartShowManager carts = New<CartShowManager>("CartShowManager", root);
-		carts.cartsPlayer = Obj("CartsPlayer", carts.transform).transform;
+		// The hero preview's bullets fly from the LED (see WireHub) and vanish 1 unit away from it.
+		carts.cartsPlayer = Obj("CartsPlayer", carts.transform, new Vector3(0, -3f, -2f)).transform;
 		carts.cartsPartner = Obj("CartsPartner", carts.transform).transform;
 
 		upper = New<UIUpper>("UIUpper", root);
@@ -180,12 +181,16 @@ public class MenuScene
 		model.uiPlayerSelect = hub;
 		hub.playerContas = model.transform;
 		hub.players = new Transform[5];
-		hub.player_Price = new GameObject[5];
+		// Heroes 1..4 carry a price badge (GetAllPlayerStatus), the first hero is always free.
+		hub.player_Price = new GameObject[4];
 		for (int i = 0; i < 5; i++)
 		{
 			hub.players[i] = Sprite("Player_" + i, model.transform, i == 0).transform;
-			hub.player_Price[i] = Obj("Price_" + i, hub.players[i], false);
-			hub.player_Price[i].AddComponent<tk2dSprite>();
+			if (i > 0)
+			{
+				hub.player_Price[i - 1] = Obj("Price", hub.players[i], false);
+				hub.player_Price[i - 1].AddComponent<tk2dSprite>();
+			}
 		}
 
 		// The bottom and top bars, each anchored to the UI camera.

@@ -6,11 +6,11 @@ using UnityEngine;
 /// The host's scenes and prefabs, and the small helpers the example and the tests share: register
 /// the builders, boot the game to its landing screen, list the active screens, find objects.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	static bool registered;
 
-	/// <summary>Registers the scene builders ("main", "UIMain") and the menu's prefabs. Safe to call again.</summary>
+	/// <summary>Registers the scene builders ("main", "UIMain", "Battle"), the menu's and the battle's prefabs. Safe to call again.</summary>
 	public static void Register()
 	{
 		if (registered)
@@ -21,6 +21,8 @@ public static class Scenes
 		Host.RegisterScene(MainScene.Name, MainScene.Build);
 		Host.RegisterScene(MenuScene.Name, MenuScene.Build);
 		Prefabs.RegisterMenu();
+		Host.RegisterScene(BattleScene.Name, BattleScene.Build);
+		BattlePrefabs.Register();
 	}
 
 	/// <summary>

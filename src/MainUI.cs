@@ -520,6 +520,7 @@ public class MainUI : MonoBehaviour {
 	/// Starts the battle of battleType at level StageId.
 	/// </summary>
 	public void LoadBattle(){
+		RecordKills();
 		Time.timeScale = 1;
 		canClick = true;
 		if (loadingBattle != null) {
@@ -536,11 +537,24 @@ public class MainUI : MonoBehaviour {
 	}
 
 	void EndBattle(){
+		RecordKills();
 		StartCoroutine(ReturnToMenu(false));
 	}
 
 	void BattleToSkill(){
+		RecordKills();
 		StartCoroutine(ReturnToMenu(true));
+	}
+
+	/// <summary>
+	/// When a battle is left (for the menu or the next level), the kills it counted
+	/// (SceneManager.iKillCount) go into the kills record.
+	/// </summary>
+	void RecordKills(){
+		if (SceneManager.instance != null) {
+			AddKills(SceneManager.instance.iKillCount);
+			SceneManager.instance.iKillCount = 0;
+		}
 	}
 
 	/// <summary>
@@ -901,7 +915,8 @@ public class MainUI : MonoBehaviour {
 
 	public SkillProp GetSkillLevel(int id){
 		SkillProp prop = new SkillProp();
-		prop.degree = SkillDegree();
+		// The one-tier skills (1005-1010) have no tiers: Zero keeps their points plain.
+		prop.degree = id <= 1004 ? SkillDegree() : DegreeType.Zero;
 		prop.lv = SkillLevel(id);
 		return prop;
 	}
@@ -1366,6 +1381,7 @@ public class MainUI : MonoBehaviour {
 		tip.InitItem();
 		tip.gameObject.SetActive(false);
 		tip.gameObject.SetActive(true);
+		UIMainManager.Instance.playerSelect.UpdateAchievement();
 	}
 	#endregion
 

@@ -438,6 +438,56 @@ public class SceneManager : MonoBehaviour {
 		sceneInitList = xmlDoc.SelectSingleNode("SceneItemsProperty/Level[Id='"+level.ToString()+"']");
 	}
 	
+	/// <summary>
+	/// Builds each monster type's attack property from the level's scene items and hands it to the
+	/// monster manager, then enters the battle. Endless mode enters once, at its first level; the
+	/// later levels only start their waves.
+	/// </summary>
+	IEnumerator InitSceneItems(){
+		foreach (XmlNode monster in sceneInitList.SelectSingleNode("Monsters").ChildNodes){
+			MonsterAttackProperty mAP = new MonsterAttackProperty();
+			mAP.monsterType=(MonsterType)(int.Parse(monster.SelectSingleNode("Type").InnerText));
+			// Hp is the monster's full health; Attack is the damage of its bullets, RangeDamage of
+			// its body or bomb, MeleeDamage of its hammer or blade.
+			mAP.attackSpace=int.Parse(monster.SelectSingleNode("Hp").InnerText);
+			mAP.attack=int.Parse(monster.SelectSingleNode("Attack").InnerText);
+			mAP.RangeDamage=int.Parse(monster.SelectSingleNode("RangeDamage").InnerText);
+			mAP.MeleeDamage=int.Parse(monster.SelectSingleNode("MeleeDamage").InnerText);
+			foreach (XmlNode prop in monster.SelectSingleNode("Props").ChildNodes){
+				PropProperty pP = new PropProperty();
+				pP.propType=(PropType)(int.Parse(prop.SelectSingleNode("Type").InnerText));
+				pP.count=int.Parse(prop.SelectSingleNode("Count").InnerText);
+				mAP.propPropertys.Add(pP);
+			}
+			// Type indexes the monster cart emitter prefabs. Carts and speed phases are left out,
+			// so each emitter fires its prefab's own single cart.
+			foreach (XmlNode emitter in monster.SelectSingleNode("Emitters").ChildNodes){
+				MonCartEPerproty mCEP = new MonCartEPerproty();
+				mCEP.type=int.Parse(emitter.SelectSingleNode("Type").InnerText);
+				mCEP.delay=float.Parse(emitter.SelectSingleNode("Delay").InnerText);
+				mCEP.speed=float.Parse(emitter.SelectSingleNode("Speed").InnerText);
+				mCEP.roundTimeSpan=float.Parse(emitter.SelectSingleNode("RoundTimeSpan").InnerText);
+				mCEP.cartCountOfRound=int.Parse(emitter.SelectSingleNode("CartCountOfRound").InnerText);
+				mCEP.cartTimeSpan=float.Parse(emitter.SelectSingleNode("CartTimeSpan").InnerText);
+				mAP.emitPeropertys.Add(mCEP);
+			}
+			MonsterManager.instance.ReturMonsterInst(mAP);
+		}
+		yield return 0;
+		switch (MainUI.Instance.battleType) {
+			case  BattleType.Normal : 
+				StartCoroutine("EnterBattle");
+				break;
+			default : 
+				if (iLevel==1) {
+					StartCoroutine("EnterEndLessBattle");
+				}else{
+					StartCoroutine("StartEndLessBattle");
+				}
+				break;
+		}
+	}
+	
 	void InitPlayerInfo(){
 		GetPlayProp();
 		

@@ -1,0 +1,506 @@
+using System;
+using UnityEngine;
+using static SceneKit;
+
+/// <summary>
+/// Builders of the prefabs the battle loads through Resources.Load(path, typeof(GameObject)): maps,
+/// the heroes' weapons (PlayerCartEmitters), bullets (Carts), monsters and bosses, the monsters'
+/// emitters (MonsterCartEmitters), the team, the boss warning, obstacles, props and effects, each
+/// with the components, tags and colliders the code takes from the instance it makes. Art is blank.
+///
+/// World units as the code uses them: the play area is x -0.7..0.7, y -1.1..1.1; everything that
+/// meets sits on the hero's plane, z = -4.5 (bullets start where their emitter is). Colliders are
+/// sized for that scale: a monster 0.1 in radius, a boss 0.25, the hero 0.06, a bullet about 0.04 x 0.1.
+///
+/// Which monster carries which weapon (the event its team fires): Three a hammer (HammerAttack),
+/// Four a crossbow (ArrowAttack), Five is the walking bomb (tag Bomb, no bullets), Six a catapult
+/// (StoneAttack), Seven throws moons (MoonAttack), Eight drills (ZuanAttack), Nine has two poison
+/// jets (PoisonAttack), Twelve a blade (CutAttack); the others only fire their emitters (EmitCartAll).
+/// Monster cart emitters 0..19 are the monsters' (parent type Monster), 20..26 the bosses' (Boss).
+/// </summary>
+public static class BattlePrefabs
+{
+	/// <summary>Monster emitters per prefab index: index 20 and up are the bosses'.</summary>
+	public const int FirstBossEmitter = 20;
+
+	/// <summary>Registers every battle prefab path.</summary>
+	public static void Register()
+	{
+		Keep(typeof(MonsterCartEmitter), "monsterController", "cartsTrans");
+		Keep(typeof(MonsterManager), "targetM");
+		// A team's children are its monsters (the wave ends when none is left), a monster's blade is Twelve's only.
+		Keep(typeof(MonsterTeamContr), "targetGo");
+		Keep(typeof(MonsterController), "cutAttack");
+
+		foreach (MapType map in Enum.GetValues(typeof(MapType)))
+		{
+			string path = "Maps/" + map;
+			Host.RegisterPrefab(path, () => Map(path));
+		}
+
+		PlayerResources heroes = new PlayerResources();
+		CartType[][] heroCarts =
+		{
+			new[] { CartType.P_ZF_1, CartType.P_ZF_2, CartType.P_ZF_3 },
+			new[] { CartType.P_ZY_1, CartType.P_ZY_2, CartType.P_ZY_3 },
+			new[] { CartType.P_MC_1, CartType.P_MC_2, CartType.P_MC_3 },
+			new[] { CartType.P_GY_1, CartType.P_GY_1, CartType.P_GY_1 },
+			new[] { CartType.P_HZ_1, CartType.P_HZ_2, CartType.P_HZ_3 },
+		};
+		for (int hero = 0; hero < 5; hero++)
+		{
+			for (int level = 0; level < 3; level++)
+			{
+				string path = heroes.allPlayerPre[hero].weapons[0].weaponPrefab[level];
+				CartType type = heroCarts[hero][level];
+				int count = level + 1;
+				Host.RegisterPrefab(path, () => PlayerWeapon(path, type, count));
+			}
+		}
+
+		CartsList carts = new CartsList();
+		for (int i = 0; i < carts.cartPaths.Length; i++)
+		{
+			string path = carts.cartPaths[i];
+			if (path == null)
+			{
+				continue;
+			}
+			CartType type = (CartType)Math.Min(i, (int)CartType.P_ZY_4);
+			Host.RegisterPrefab(path, () => Cart(path, type));
+		}
+
+		MonsterPrefab monsters = new MonsterPrefab();
+		for (int i = 0; i < monsters._monstersPath.Length; i++)
+		{
+			string path = monsters._monstersPath[i];
+			if (path == null)
+			{
+				continue;
+			}
+			MonsterType type = (MonsterType)i;
+			Host.RegisterPrefab(path, () => IsBoss(type) ? Boss(path, type) : Monster(path, type));
+		}
+
+		MonsterCartEmitterPrefab emitters = new MonsterCartEmitterPrefab();
+		for (int i = 0; i < emitters.emitterPaths.Length; i++)
+		{
+			string path = emitters.emitterPaths[i];
+			int index = i;
+			Host.RegisterPrefab(path, () => MonsterEmitter(path, index));
+		}
+
+		Host.RegisterPrefab("Other/MonsterTeam", Team);
+		Host.RegisterPrefab("Boss/jinggao", BossWarning);
+
+		ObstaclePrefab obstacles = new ObstaclePrefab();
+		for (int i = 0; i < obstacles.prefabPath.Length; i++)
+		{
+			string path = obstacles.prefabPath[i];
+			int index = i;
+			Host.RegisterPrefab(path, () => Obstacle(path, index));
+		}
+
+		PorpPrefab props = new PorpPrefab();
+		for (int i = 0; i < props.PrefabsName.Length; i++)
+		{
+			string path = props.PrefabsName[i];
+			PropType type = (PropType)i;
+			Host.RegisterPrefab(path, () => Prop(path, type));
+		}
+
+		EffectPrefab effects = new EffectPrefab();
+		for (int i = 0; i < effects.effects.Length; i++)
+		{
+			string path = effects.effects[i];
+			EffectType type = (EffectType)i;
+			Host.RegisterPrefab(path, () => Effect(path, type));
+		}
+		Host.RegisterPrefab("Effect/DeadEffect", () => Blank("DeadEffect"));
+	}
+
+	/// <summary>Whether the monster type is one of the seven bosses (MonsterType Boss*).</summary>
+	public static bool IsBoss(MonsterType type)
+	{
+		return type.ToString().StartsWith("Boss", StringComparison.Ordinal);
+	}
+
+	static string Last(string path)
+	{
+		return path.Substring(path.LastIndexOf('/') + 1);
+	}
+
+	static GameObject Blank(string name)
+	{
+		GameObject go = Obj(name, null);
+		go.AddComponent<tk2dSprite>();
+		return go;
+	}
+
+	static GameObject Map(string path)
+	{
+		return Blank(Last(path));
+	}
+
+	/// <summary>A hero's weapon at one level: CartEmitterManager over count emitters side by side, firing straight up.</summary>
+	static GameObject PlayerWeapon(string path, CartType type, int count)
+	{
+		CartEmitterManager manager = New<CartEmitterManager>(Last(path), null);
+		manager.tCartEmitters = new CartEmitter[count];
+		for (int i = 0; i < count; i++)
+		{
+			float x = (i - (count - 1) / 2f) * 0.06f;
+			CartEmitter e = New<CartEmitter>("Emitter_" + i, manager.transform, new Vector3(x, 0.08f, 0));
+			e.tCartType = type;
+			e.tCartEmitType = CartEmitType.StraightUp;
+			e.cartScal = 1f;
+			manager.tCartEmitters[i] = e;
+		}
+		FillPlaceholders();
+		return manager.gameObject;
+	}
+
+	static bool IsMonsterCart(CartType type)
+	{
+		switch (type)
+		{
+			case CartType.PlayerNormal: // slot 0 is the shared monster bullet (MonsterCartGeneral)
+			case CartType.MonsNormal5:
+			case CartType.MonsNormal6:
+			case CartType.MonsNormal7:
+			case CartType.Moon:
+			case CartType.Arrow:
+			case CartType.Stone:
+			case CartType.DZ_Weapon_L:
+			case CartType.DZ_Weapon_R:
+			case CartType.MonsCartBomb:
+				return true;
+			default:
+				return false;
+		}
+	}
+
+	/// <summary>
+	/// A bullet: a monster's (MonsterCartSimple, tag MonsterCart, re-skinned through cartSprite) or a
+	/// hero's or partner's (CartNormal of its type, tag PlayerCart, spent on its first hit).
+	/// </summary>
+	static GameObject Cart(string path, CartType type)
+	{
+		GameObject go = Obj(Last(path), null);
+		tk2dSprite sprite = go.AddComponent<tk2dSprite>();
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		go.AddComponent<Rigidbody>();
+		if (IsMonsterCart(type))
+		{
+			go.tag = "MonsterCart";
+			box.size = new Vector3(0.04f, 0.06f, 0.2f);
+			MonsterCartSimple cart = Add<MonsterCartSimple>(go);
+			cart.cartSprite = sprite;
+			cart.speed = 0.8f;
+			cart.speedRate = 1f;
+			if (type == CartType.MonsCartBomb)
+			{
+				CartBomb bomb = Add<CartBomb>(go);
+				bomb.sprite1 = Obj("Sprite1", go.transform);
+				bomb.sprite1.AddComponent<tk2dSprite>();
+				bomb.sprite2 = Obj("Sprite2", go.transform, false);
+				bomb.sprite2.AddComponent<tk2dSprite>();
+				bomb.bCollider = box;
+			}
+		}
+		else
+		{
+			go.tag = "PlayerCart";
+			box.size = new Vector3(0.04f, 0.1f, 0.2f);
+			CartNormal cart = Add<CartNormal>(go);
+			Set(cart, "tCartType", type);
+			cart.tCartAttType = CartAttType.BodyHarmOnce;
+		}
+		FillPlaceholders();
+		return go;
+	}
+
+	/// <summary>
+	/// A monster: tag Monster (Bomb for the walking bomb Five), a 0.1 sphere, MonsterController with
+	/// its own blood bar, an animator body whose attack event has fired (MonsterBehavi.isAttack, which
+	/// the clip would set), a plane the emitters hang from, and the weapon its type uses.
+	/// </summary>
+	static GameObject Monster(string path, MonsterType type)
+	{
+		GameObject go = Obj(Last(path), null);
+		go.tag = type == MonsterType.Five ? "Bomb" : "Monster";
+		go.AddComponent<SphereCollider>().radius = 0.1f;
+		MonsterController mc = Add<MonsterController>(go);
+		mc.tMonsterType = type;
+		Body(mc, go.transform);
+		Transform bar = Obj("BloodBar", go.transform, new Vector3(0, 0.13f, -0.01f)).transform;
+		Set(mc, "_BloodBarTransform", Sprite("Bar", bar).transform);
+		mc.planeEmit = Obj("PlaneEmit", go.transform).transform;
+
+		switch (type)
+		{
+			case MonsterType.Three:
+				Hammer hammer = New<Hammer>("Hammer", go.transform, new Vector3(0, -0.1f, 0));
+				hammer.gameObject.tag = "Hammer";
+				hammer.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.12f, 0.08f, 0.2f);
+				hammer.monsterController = mc;
+				break;
+			case MonsterType.Four:
+				Bullista bullista = New<Bullista>("Bullista", go.transform);
+				bullista.body = bullista.gameObject.AddComponent<Uni2DSprite>();
+				bullista.mMonsterController = mc;
+				break;
+			case MonsterType.Six:
+				Catapult catapult = New<Catapult>("Catapult", go.transform);
+				catapult.handle = catapult.gameObject.AddComponent<Uni2DSprite>();
+				catapult.mMonsterController = mc;
+				break;
+			case MonsterType.Seven:
+				Add<MoonAttack>(mc.mController.gameObject).mMonsterController = mc;
+				break;
+			case MonsterType.Eight:
+				ZuanContr zuan = Add<ZuanContr>(mc.mController.gameObject);
+				zuan.hand_L = Obj("Hand_L", zuan.transform, new Vector3(-0.08f, 0, 0)).transform;
+				zuan.hand_R = Obj("Hand_R", zuan.transform, new Vector3(0.08f, 0, 0)).transform;
+				zuan.zuan_L = Sprite("Zuan_L", zuan.hand_L).transform;
+				zuan.zuan_R = Sprite("Zuan_R", zuan.hand_R).transform;
+				break;
+			case MonsterType.Nine:
+				mc.poisonWeapons = new PoisonWeapon[2];
+				for (int i = 0; i < 2; i++)
+				{
+					PoisonWeapon poison = New<PoisonWeapon>("Poison_" + i, go.transform, new Vector3(i == 0 ? -0.1f : 0.1f, -0.3f, 0), false);
+					poison.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.4f, 0.2f);
+					poison.monsterController = mc;
+					mc.poisonWeapons[i] = poison;
+				}
+				break;
+			case MonsterType.Twelve:
+				CutAttack cut = New<CutAttack>("Cut", go.transform, new Vector3(0, -0.12f, 0));
+				cut.gameObject.tag = "Cut";
+				cut.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.15f, 0.06f, 0.2f);
+				cut.mAnimator = cut.gameObject.AddComponent<Animator>();
+				cut.monsterController = mc;
+				mc.cutAttack = cut;
+				break;
+		}
+		FillPlaceholders();
+		return go;
+	}
+
+	static void Body(MonsterController mc, Transform parent)
+	{
+		GameObject body = Obj("Body", parent);
+		body.AddComponent<tk2dSprite>();
+		mc.mController = body.AddComponent<Animator>();
+		mc.monsterBehavi = Add<MonsterBehavi>(body);
+		mc.monsterBehavi.isAttack = true;
+	}
+
+	/// <summary>
+	/// A boss: tag Monster, a 0.25 sphere, MonsterController (its bars are the HUD's), BossControl over
+	/// its two forms (animator_A with BossAttack on form 1, animator_B on form 2) and a plane for the
+	/// emitters. Lv Bu also carries the two emitter sets his EmitCart switches between.
+	/// </summary>
+	static GameObject Boss(string path, MonsterType type)
+	{
+		GameObject go = Obj(Last(path), null);
+		go.tag = "Monster";
+		go.AddComponent<SphereCollider>().radius = 0.25f;
+		MonsterController mc = Add<MonsterController>(go);
+		mc.tMonsterType = type;
+		mc.planeEmit = Obj("PlaneEmit", go.transform).transform;
+
+		BossControl boss = Add<BossControl>(go);
+		boss.boss1 = Obj("Boss1", go.transform);
+		boss.boss1.AddComponent<tk2dSprite>();
+		boss.animator_A = boss.boss1.AddComponent<Animator>();
+		boss.bossAttack = Add<BossAttack>(boss.boss1);
+		boss.boss2 = Obj("Boss2", go.transform, false);
+		boss.boss2.AddComponent<tk2dSprite>();
+		boss.animator_B = boss.boss2.AddComponent<Animator>();
+		boss.bossTrans = Obj("BossTrans", go.transform, false);
+		boss.bossTrans.AddComponent<tk2dSprite>();
+		mc.mController = boss.animator_A;
+		mc.monsterBehavi = Add<MonsterBehavi>(boss.boss1);
+		mc.monsterBehavi.isAttack = true;
+
+		if (type == MonsterType.BossLvBu)
+		{
+			mc.monsterCartEmitters1 = new System.Collections.Generic.List<MonsterCartEmitter>();
+			mc.monsterCartEmitters2 = new System.Collections.Generic.List<MonsterCartEmitter>();
+			for (int set = 1; set <= 2; set++)
+			{
+				Transform root = Obj("Emit" + set, mc.planeEmit).transform;
+				int count = set == 1 ? 3 : 5;
+				for (int i = 0; i < count; i++)
+				{
+					MonsterCartEmitter e = Emitter("Emitter_" + i, root, CartType.MonsNormal3, CartEmitType.Normal, CartEmitParentType.Boss, 180f + (i - (count - 1) / 2f) * 15f);
+					e.cartCountOfRound = set == 1 ? 1 : 2;
+					e.roundTimeSpan = set == 1 ? 1.5f : 1f;
+					e.cartTimeSpan = 0.2f;
+					e.delay = 0.5f;
+					e.speedRate = 1f;
+					(set == 1 ? mc.monsterCartEmitters1 : mc.monsterCartEmitters2).Add(e);
+				}
+			}
+		}
+		FillPlaceholders();
+		return go;
+	}
+
+	static MonsterCartEmitter Emitter(string name, Transform parent, CartType cart, CartEmitType emit, CartEmitParentType owner, float angle)
+	{
+		MonsterCartEmitter e = New<MonsterCartEmitter>(name, parent);
+		e.tCartType = cart;
+		e.tCartEmitType = emit;
+		e.tMonsCartMoveType = MonsCartMoveType.Line;
+		e.tParentType = owner;
+		e.angleType = MonsCartAngleType.Fixed;
+		e.transRot = new Vector3(0, 0, angle);
+		return e;
+	}
+
+	static readonly CartType[] emitterCarts =
+	{
+		CartType.MonsNormal1, CartType.MonsNormal2, CartType.MonsNormal, CartType.MonsNormal3, CartType.MonsNormal4,
+		CartType.MonsterFire, CartType.MonsNewCart_1, CartType.MonsNewCart_2, CartType.MonsNewCart_3, CartType.MonsNewCart_4,
+		CartType.MonsNewCart_5, CartType.MonsNewCart_6, CartType.MonsNewCart_7, CartType.MonsNewCart_8, CartType.MonsNewCart_9,
+	};
+
+	/// <summary>
+	/// A monster's emitter prefab: a root (what ReturMonster destroys) over one or more
+	/// MonsterCartEmitters. Index mod 3 picks the pattern: 0 one bullet straight down, 1 one aimed at
+	/// the hero, 2 a fan of three. Indexes from 20 are the bosses' (parent type Boss): fans of five
+	/// and aimed pairs.
+	/// </summary>
+	static GameObject MonsterEmitter(string path, int index)
+	{
+		GameObject root = Obj(Last(path), null);
+		bool boss = index >= FirstBossEmitter;
+		CartEmitParentType owner = boss ? CartEmitParentType.Boss : CartEmitParentType.Monster;
+		CartType cart = emitterCarts[index % emitterCarts.Length];
+		switch (index % 3)
+		{
+			case 0:
+				if (boss)
+				{
+					for (int i = 0; i < 5; i++)
+					{
+						Emitter("Emitter_" + i, root.transform, cart, CartEmitType.Normal, owner, 150f + 15f * i);
+					}
+				}
+				else
+				{
+					Emitter("Emitter", root.transform, cart, CartEmitType.Normal, owner, 180f);
+				}
+				break;
+			case 1:
+				Emitter("Emitter_L", root.transform, cart, CartEmitType.ToTarget, owner, 180f).transform.localPosition = new Vector3(boss ? -0.1f : 0, 0, 0);
+				if (boss)
+				{
+					Emitter("Emitter_R", root.transform, cart, CartEmitType.ToTarget, owner, 180f).transform.localPosition = new Vector3(0.1f, 0, 0);
+				}
+				break;
+			default:
+				for (int i = 0; i < 3; i++)
+				{
+					Emitter("Emitter_" + i, root.transform, cart, CartEmitType.Normal, owner, 160f + 20f * i);
+				}
+				break;
+		}
+		FillPlaceholders();
+		return root;
+	}
+
+	static GameObject Team()
+	{
+		MonsterTeamContr team = New<MonsterTeamContr>("MonsterTeam", null);
+		FillPlaceholders();
+		return team.gameObject;
+	}
+
+	/// <summary>The boss warning: BossWarn shows the boss bars and destroys itself after 3 s.</summary>
+	static GameObject BossWarning()
+	{
+		BossWarn warn = New<BossWarn>("jinggao", null);
+		warn.gameObject.AddComponent<tk2dSprite>();
+		FillPlaceholders();
+		return warn.gameObject;
+	}
+
+	/// <summary>
+	/// An obstacle: tag Obstacle, a box, Obstacle with its four looks (normal, half broken, broken,
+	/// explosion) and hp bar; the tower also shoots (Tower, with an emitter three levels down).
+	/// </summary>
+	static GameObject Obstacle(string path, int index)
+	{
+		GameObject go = Obj(Last(path), null);
+		go.tag = "Obstacle";
+		go.AddComponent<BoxCollider>().size = new Vector3(0.25f, 0.15f, 0.2f);
+		Obstacle o = Add<Obstacle>(go);
+		Set(o, "type", (ObstacleType)index);
+		Set(o, "sprite", Sprite("HpBar", go.transform).transform);
+		Set(o, "orginWidth", 1f);
+		Set(o, "orginHeight", 1f);
+		o.hp = 1500;
+		o.attack = 200;
+		o.itSelfs = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			o.itSelfs[i] = Obj("Look_" + i, go.transform, i == 0);
+			o.itSelfs[i].AddComponent<tk2dSprite>();
+		}
+		o.itSelfs[3].AddComponent<Uni2DSprite>();
+		o.curItSelf = o.itSelfs[0];
+		if ((ObstacleType)index == ObstacleType.Tower)
+		{
+			Tower tower = Add<Tower>(go);
+			tower.normalStatus = o.itSelfs[0];
+			tower.hurtStatus = o.itSelfs[1];
+			tower.destroyStatus = o.itSelfs[2];
+			tower.attackStatus = Obj("Attack", go.transform, false);
+			tower.attackStatus.AddComponent<tk2dSprite>();
+			Transform turret = Obj("Emit", Obj("Turret", go.transform).transform).transform;
+			MonsterCartEmitter e = Emitter("Emitter", turret, CartType.Tower, CartEmitType.ToTarget, CartEmitParentType.Obstacle, 180f);
+			e.delay = 1f;
+			e.roundTimeSpan = 3f;
+			e.cartCountOfRound = 1;
+			e.cartTimeSpan = 0.2f;
+			e.speedRate = 1f;
+			tower.carts = new[] { e };
+		}
+		FillPlaceholders();
+		return go;
+	}
+
+	/// <summary>A prop: Prop of its type, a small sphere the hero's magnets catch, and a Rigidbody (boss drops remove it).</summary>
+	static GameObject Prop(string path, PropType type)
+	{
+		GameObject go = Obj(Last(path), null);
+		go.AddComponent<tk2dSprite>();
+		go.AddComponent<SphereCollider>().radius = 0.04f;
+		go.AddComponent<Rigidbody>();
+		global::Prop prop = Add<global::Prop>(go);
+		prop.propType = type;
+		prop.count = 1;
+		FillPlaceholders();
+		return go;
+	}
+
+	/// <summary>An effect: Effect of its type (it returns itself to the pool); Ma Chao's blasts hurt monsters (tag MCBomb).</summary>
+	static GameObject Effect(string path, EffectType type)
+	{
+		GameObject go = Obj(Last(path), null);
+		go.AddComponent<tk2dSprite>();
+		global::Effect effect = Add<global::Effect>(go);
+		effect.tEffectType = type;
+		if (type == EffectType.MCBomb_1 || type == EffectType.MCBomb_2)
+		{
+			go.tag = "MCBomb";
+			go.AddComponent<SphereCollider>().radius = 0.12f;
+		}
+		FillPlaceholders();
+		return go;
+	}
+}
