@@ -23,18 +23,27 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// From the hub: taps the battle button (the level select opens) and then the level's item once
-	/// it shows (an open level of the chapter shown). A level whose item does not show gets the calls
-	/// the item makes (LevelItem.EnterLevel: StageId, battleType Normal, LoadBattle). Runs frames until
-	/// the battle scene is up and its loading screen is gone. Returns whether it got there.
+	/// From the hub: taps the battle button (the level select opens) and then the level's item once it
+	/// shows (an open level of the chapter shown). While the hub's bars are hidden (the first start's
+	/// introduction), or for a level whose item does not show, makes the call the item's button makes
+	/// (LevelItem.EnterLevel: StageId, battleType Normal, MainUI.LoadBattle). Runs frames until the
+	/// battle scene is up and its loading screen is gone. Returns whether it got there.
 	/// </summary>
 	public static bool EnterBattle(int level, int maxFrames = 3000)
 	{
-		Tap("PlayerSelect/Bottom_Lower/B_Battle");
 		LevelItem item = LevelItemOf(level);
+		GameObject battle = Menu("PlayerSelect/Bottom_Lower/B_Battle");
+		if (battle != null && battle.activeInHierarchy)
+		{
+			Tap(battle);
+		}
 		if (item != null && Host.RunUntil(() => item.gameObject.activeInHierarchy && MainUI.Instance.canClick, 200))
 		{
 			Host.Tap(item.gameObject);
+		}
+		else if (item != null)
+		{
+			item.EnterLevel();
 		}
 		else
 		{
@@ -47,13 +56,41 @@ public static partial class Scenes
 
 	/// <summary>
 	/// From the hub: taps the endless button, then the endless panel's enter button (it pays 10000
-	/// gold), and runs frames until the endless battle is up and its loading screen is gone.
+	/// gold); while the hub's bars are hidden (the first start's introduction) makes the call that
+	/// button makes (EndlessBattle.Entering). Runs frames until the endless battle is up and its
+	/// loading screen is gone. Returns whether it got there (false without the gold).
 	/// </summary>
 	public static bool EnterEndless(int maxFrames = 3000)
 	{
-		Tap("PlayerSelect/Bottom_Lower/B_EndLess");
-		Tap("EndLess/B_Enter");
+		GameObject button = Menu("PlayerSelect/Bottom_Lower/B_EndLess");
+		if (button != null && button.activeInHierarchy)
+		{
+			Tap(button);
+			Tap("EndLess/B_Enter");
+		}
+		else
+		{
+			UIMainManager.Instance.playerSelect.panel_EndLess.GetComponent<EndlessBattle>().Entering();
+		}
 		return Host.RunUntil(BattleLoaded, maxFrames);
+	}
+
+	/// <summary>
+	/// Turns off the in-battle guides (MainUI's Finish…Guide calls, saved), for tests of the battle
+	/// itself: the first battle's guides pause it, and the move guide also stops the hero's first
+	/// weapon (Plot.DisplayDialogues clears Controller.isActive before CartEmitter first checks it).
+	/// </summary>
+	public static void FinishBattleGuides()
+	{
+		MainUI ui = MainUI.Instance;
+		ui.FinishColliderGuide();
+		ui.FinishMoveGuide();
+		ui.FinishPropGuide();
+		ui.FinishWeaponLevelGuide();
+		ui.FinishHealGuide();
+		ui.FinishBombGuide();
+		ui.FinishMonsterOneGuide();
+		ui.FinishSpeAttackGuide();
 	}
 
 	/// <summary>The battle scene is up and MainUI's loading screen is gone.</summary>

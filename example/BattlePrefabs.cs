@@ -154,6 +154,8 @@ public static class BattlePrefabs
 			e.tCartType = type;
 			e.tCartEmitType = CartEmitType.StraightUp;
 			e.cartScal = 1f;
+			// Guan Yu's blade stops this far above the hero (CartNormal's TopSlime).
+			e.gyLength = 0.9f;
 			manager.tCartEmitters[i] = e;
 		}
 		FillPlaceholders();

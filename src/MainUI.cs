@@ -247,10 +247,6 @@ public class MainUI : MonoBehaviour {
 		return ReadInt("Points", 0);
 	}
 
-	public int GetScoreCount(){
-		return ReadInt("Score", 0);
-	}
-
 	public int GetStarsCount(){
 		return ReadInt("Stars", 0);
 	}
@@ -281,11 +277,6 @@ public class MainUI : MonoBehaviour {
 
 	public void AddPoints(int count){
 		WriteValue("Points", GetPointsCount() + count);
-		SavePlayerInfo();
-	}
-
-	public void AddScore(int count){
-		WriteValue("Score", GetScoreCount() + count);
 		SavePlayerInfo();
 	}
 
@@ -462,10 +453,10 @@ public class MainUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The score shop: every item costs price score; gold comes as 10000.
+	/// The score shop: every item costs price points; gold comes as 10000.
 	/// </summary>
 	public bool ScoreBuyThings(ShopItemType type, int price){
-		if (!Spend("Score", price)) {
+		if (!Spend("Points", price)) {
 			return false;
 		}
 		if (type == ShopItemType.Gold) {
@@ -1577,7 +1568,7 @@ public class MainUI : MonoBehaviour {
 			WriteValue("RankNew", 1);
 			SetRecord("Records/Endless", score);
 		}
-		WriteValue("Score", GetScoreCount() + score);
+		WriteValue("Points", GetPointsCount() + score);
 		SavePlayerInfo();
 	}
 	#endregion

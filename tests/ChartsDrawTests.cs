@@ -23,10 +23,10 @@ public class ChartsDrawTests : GameTest
 	}
 
 	[Fact]
-	public void AScoreShopBuySpendsScoreOrShowsTheTip()
+	public void AScoreShopBuySpendsPointsOrShowsTheTip()
 	{
 		Boot();
-		MenuSetup.Save("Score", "2500");
+		MenuSetup.Save("Points", "2500");
 		MenuSetup.EnterHubPastTutorial();
 		MenuSetup.CloseArrivalPopups();
 		Scenes.Tap("PlayerSelect/UI_Upper/B_Rank");
@@ -34,15 +34,15 @@ public class ChartsDrawTests : GameTest
 		UIPanelScoreShop shop = UIMainManager.Instance.panel_ScoreShop.GetComponent<UIPanelScoreShop>();
 
 		Scenes.Tap("ScoreShop/Shop_Main/Item_Drumstick/B_Buy", 0.2f);
-		Assert.Equal(500, MainUI.Instance.GetScoreCount());
+		Assert.Equal(500, MainUI.Instance.GetPointsCount());
 		Assert.Equal(2, MainUI.Instance.GetPropCount(ShopItemType.Drumstick));
 		Assert.True(shop.shop_Tip.gameObject.activeSelf);
 
-		// 500 left: the next buy only shows the not-enough-score tip.
+		// 500 left: the next buy only shows the not-enough-points tip.
 		Host.RunFor(1f);
 		Scenes.Tap("ScoreShop/Shop_Main/Item_Drumstick/B_Buy", 0.2f);
 		Assert.True(shop.tip_NotScore.activeSelf);
-		Assert.Equal(500, MainUI.Instance.GetScoreCount());
+		Assert.Equal(500, MainUI.Instance.GetPointsCount());
 		Assert.Equal(2, MainUI.Instance.GetPropCount(ShopItemType.Drumstick));
 
 		// Back goes to the leaderboard.
