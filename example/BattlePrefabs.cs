@@ -16,6 +16,7 @@ using static SceneKit;
 /// Four a crossbow (ArrowAttack), Five is the walking bomb (tag Bomb, no bullets), Six a catapult
 /// (StoneAttack), Seven throws moons (MoonAttack), Eight drills (ZuanAttack), Nine has two poison
 /// jets (PoisonAttack), Twelve a blade (CutAttack); the others only fire their emitters (EmitCartAll).
+/// Seven's moons and Eight's drills leave on their attack clip's events, which ClipEvents plays.
 /// Monster cart emitters 0..19 are the monsters' (parent type Monster), 20..26 the bosses' (Boss).
 /// </summary>
 public static class BattlePrefabs
@@ -259,13 +260,15 @@ public static class BattlePrefabs
 				break;
 			case MonsterType.Seven:
 				Add<MoonAttack>(mc.mController.gameObject).mMonsterController = mc;
+				Clip(mc, new[] { "LeftMoon", "RightMoon" }, new[] { 0.2f, 0.4f });
 				break;
 			case MonsterType.Eight:
 				ZuanContr zuan = Add<ZuanContr>(mc.mController.gameObject);
 				zuan.hand_L = Obj("Hand_L", zuan.transform, new Vector3(-0.08f, 0, 0)).transform;
 				zuan.hand_R = Obj("Hand_R", zuan.transform, new Vector3(0.08f, 0, 0)).transform;
-				zuan.zuan_L = Sprite("Zuan_L", zuan.hand_L).transform;
-				zuan.zuan_R = Sprite("Zuan_R", zuan.hand_R).transform;
+				zuan.zuan_L = Drill("Zuan_L", zuan.hand_L, mc);
+				zuan.zuan_R = Drill("Zuan_R", zuan.hand_R, mc);
+				Clip(mc, new[] { "ZuanBeReady", "ZuanAttack" }, new[] { 0f, 0.6f });
 				break;
 			case MonsterType.Nine:
 				mc.poisonWeapons = new PoisonWeapon[2];
@@ -290,6 +293,26 @@ public static class BattlePrefabs
 		return go;
 	}
 
+	/// <summary>The attack clip's events on the body (the animator's object): see <see cref="ClipEvents"/>.</summary>
+	static void Clip(MonsterController mc, string[] events, float[] times)
+	{
+		ClipEvents clip = Add<ClipEvents>(mc.mController.gameObject);
+		clip.animator = mc.mController;
+		clip.events = events;
+		clip.times = times;
+	}
+
+	/// <summary>A drill of Eight: hurts and stuns the hero like a hammer (tag Hammer).</summary>
+	static Transform Drill(string name, Transform hand, MonsterController mc)
+	{
+		Hammer drill = New<Hammer>(name, hand);
+		drill.gameObject.tag = "Hammer";
+		drill.gameObject.AddComponent<tk2dSprite>();
+		drill.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.05f, 0.12f, 0.2f);
+		drill.monsterController = mc;
+		return drill.transform;
+	}
+
 	static void Body(MonsterController mc, Transform parent)
 	{
 		GameObject body = Obj("Body", parent);
@@ -301,8 +324,9 @@ public static class BattlePrefabs
 
 	/// <summary>
 	/// A boss: tag Monster, a 0.25 sphere, MonsterController (its bars are the HUD's), BossControl over
-	/// its two forms (animator_A with BossAttack on form 1, animator_B on form 2) and a plane for the
-	/// emitters. Lv Bu also carries the two emitter sets his EmitCart switches between.
+	/// its two forms (animator_A with BossAttack on form 1, whose attackCount phase one clears;
+	/// animator_B on form 2, which carries the BossAttack that phase two sends its volleys to) and a
+	/// plane for the emitters. Lv Bu also carries the two emitter sets his EmitCart switches between.
 	/// </summary>
 	static GameObject Boss(string path, MonsterType type)
 	{
@@ -317,12 +341,13 @@ public static class BattlePrefabs
 		boss.boss1 = Obj("Boss1", go.transform);
 		boss.boss1.AddComponent<tk2dSprite>();
 		boss.animator_A = boss.boss1.AddComponent<Animator>();
-		boss.bossAttack = Add<BossAttack>(boss.boss1);
+		Add<BossAttack>(boss.boss1);
 		boss.boss2 = Obj("Boss2", go.transform, false);
 		boss.boss2.AddComponent<tk2dSprite>();
 		boss.animator_B = boss.boss2.AddComponent<Animator>();
 		boss.bossTrans = Obj("BossTrans", go.transform, false);
 		boss.bossTrans.AddComponent<tk2dSprite>();
+		boss.bossAttack = BossAttacks(boss.boss2.transform);
 		mc.mController = boss.animator_A;
 		mc.monsterBehavi = Add<MonsterBehavi>(boss.boss1);
 		mc.monsterBehavi.isAttack = true;
@@ -349,6 +374,34 @@ public static class BattlePrefabs
 		}
 		FillPlaceholders();
 		return go;
+	}
+
+	/// <summary>
+	/// The second form's volleys (BossControl.bossAttack; form 2 is the one active in phase two): ZJ
+	/// eight bullets all round, DC a fan of five, YS a fan of six, SSX three aimed at the hero. Boss
+	/// emitters two levels below the form, so three below the boss as InitParent looks.
+	/// </summary>
+	static BossAttack BossAttacks(Transform form)
+	{
+		BossAttack attack = Add<BossAttack>(form.gameObject);
+		attack.zj_Eight = Volley("ZJ_Eight", form, 8, 45f, 0f, CartEmitType.Normal);
+		attack.dc_Five = Volley("DC_Five", form, 5, 15f, 150f, CartEmitType.Normal);
+		attack.ys_Six = Volley("YS_Six", form, 6, 12f, 150f, CartEmitType.Normal);
+		attack.ssx_Three = Volley("SSX_Three", form, 3, 0f, 180f, CartEmitType.ToTarget);
+		return attack;
+	}
+
+	static MonsterCartEmitter[] Volley(string name, Transform form, int count, float step, float first, CartEmitType emit)
+	{
+		Transform root = Obj(name, form).transform;
+		MonsterCartEmitter[] emitters = new MonsterCartEmitter[count];
+		for (int i = 0; i < count; i++)
+		{
+			emitters[i] = Emitter("Emitter_" + i, root, CartType.MonsNormal3, emit, CartEmitParentType.Boss, first + step * i);
+			emitters[i].transform.localPosition = new Vector3((i - (count - 1) / 2f) * 0.08f, 0, 0);
+			emitters[i].speedRate = 1f;
+		}
+		return emitters;
 	}
 
 	static MonsterCartEmitter Emitter(string name, Transform parent, CartType cart, CartEmitType emit, CartEmitParentType owner, float angle)

@@ -126,7 +126,18 @@ public class BattleScene
 		victory.aniVictory = Obj("Ani", v).AddComponent<Animator>();
 		victory.buttonNext = Button("B_Next", v, new Vector3(1.5f, -4f, -1f), victory.gameObject, "BattleNext", false);
 		victory.buttonReturn = Button("B_Return", v, new Vector3(-1.5f, -4f, -1f), victory.gameObject, "BattleReturn", false);
-		Button("B_Skill", v, new Vector3(0, -5.5f, -1f), victory.gameObject, "GoToSkill");
+		// Shows with the return button (ChangeButton), once the result is saved.
+		Button("B_Skill", victory.buttonReturn.transform, new Vector3(1.5f, -1.5f, 0), victory.gameObject, "GoToSkill");
+		// The result: a right or wrong mark a condition, the stars, the gold won in digit sprites.
+		victory.textResult = Obj("TextResult", v, false);
+		victory.victoryTexts = new VictoryText[3];
+		for (int i = 0; i < 3; i++)
+		{
+			victory.victoryTexts[i] = New<VictoryText>("VictoryText_" + i, victory.textResult.transform, new Vector3(0, 1f - i, -1f));
+		}
+		victory.s_Levels = new Transform[3];
+		victory.t_Gold = Obj("GoldWon", v, false);
+		victory.t_GoldCount = Sprites("Num_", victory.t_Gold.transform, 6);
 	}
 
 	/// <summary>
@@ -230,7 +241,8 @@ public class BattleScene
 		propMagnet.tag = "PorpAbsorb";
 		propMagnet.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 		SphereCollider pm = propMagnet.AddComponent<SphereCollider>();
-		pm.radius = 0.6f;
+		// Drops sit at z -4.8, 0.3 behind the hero: the reach (0.45) covers that gap and about 0.35 across.
+		pm.radius = 1.5f;
 		pm.enabled = false;
 		hero.propMagnet = pm;
 
@@ -247,6 +259,10 @@ public class BattleScene
 		attack.light3 = Line("Light3", attack.transform, -0.2f);
 		spe.speAttack = attack;
 		hero.speAttackManager = spe;
+		// The restart button (ScreenAdaption.ReStartGame), hidden: nothing in the game shows it.
+		GameObject restart = Button("B_ReStart", hud.transform, new Vector3(0, 5f, -1f), null, "ReStartGame", false);
+		restart.GetComponent<tk2dButton>().targetObject = Add<ScreenAdaption>(restart).gameObject;
+		hero.ButtonReStart = restart;
 
 		// The HUD's prop buttons call the hero.
 		Transform bottom = hud.transform.Find("Bottom");
@@ -261,7 +277,8 @@ public class BattleScene
 		GameObject line = Obj(name, parent, new Vector3(0, y, 0), false);
 		line.tag = "SpeAttack";
 		line.AddComponent<tk2dSprite>();
-		line.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.08f, 0.5f);
+		// The sweep runs at z -5 (SpeAttack.BeAttacking), 0.5 in front of the field: the depth reaches it.
+		line.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.08f, 1.2f);
 		Add<SpeAttackLine>(line);
 		return line;
 	}

@@ -166,6 +166,12 @@ public class Controller : MonoBehaviour {
 		}
 		StartCoroutine ("MoveControl");
 		ChangeCartEmitter (1);
+		for (int i = 0; i < partners.Length; i++) {
+			if (partnerActive [i]) {
+				partners [i].SetActive (true);
+				partners [i].GetComponent<PartnerController> ().InitPartner ();
+			}
+		}
 		magnet.enabled = true;
 		propMagnet.enabled = true;
 		effectFight.SetActive (true);

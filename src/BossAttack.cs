@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The elite bosses' extra attacks. BossControl sends each handler by name; every call fires one
-/// volley from that attack's emitters and counts it in attackCount, which BossControl clears
-/// before the long attacks.
+/// volley from that attack's emitters (Boss emitters three levels below the boss, which ShowCarts
+/// joins to its MonsterController) and counts it in attackCount, which BossControl clears before
+/// the long attacks.
 /// </summary>
 public class BossAttack : MonoBehaviour
 {
@@ -39,6 +40,7 @@ public class BossAttack : MonoBehaviour
 		attackCount++;
 		foreach (MonsterCartEmitter emitter in emitters)
 		{
+			emitter.ShowCarts();
 			emitter.StartCoroutine("EmitCartOnce");
 		}
 	}

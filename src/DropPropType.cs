@@ -1,1 +1,1 @@
-public enum DropPropType{Monster,Boss,Obstacle,Player,beAbsorbedDirectlyType}
+public enum DropPropType{Monster,Boss,Obstacle,Player,beAbsorbedDirectlyType = Monster}

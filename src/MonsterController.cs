@@ -205,7 +205,7 @@ public class MonsterController : MonoBehaviour
 				// within one frame.
 				isTransing = true;
 				// 吕布 1 2
-				transform.parent.GetComponent<MonsterTeamContr> ().isBossTransing = true;
+				transform.parent.GetComponent<MonsterTeamContr> ().ishaveboss = true;
 				BossControl.ads.animatorManager = BossControl.ads.animator_B;
 				BossControl.ads.boss1.SetActive (false);
 				BossControl.ads.boss2.SetActive (true);

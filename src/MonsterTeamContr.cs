@@ -8,7 +8,6 @@ public class MonsterTeamContr : MonoBehaviour
     public MonsterTeam monsterTeam;
 
     public bool ishaveboss;
-	public bool isBossTransing;
 	public List<MonsterController> monsterControllers = new List<MonsterController>();
 	public List<MonsterMovingProperty> monsterMovingPropertys = new List<MonsterMovingProperty>();
 
@@ -16,7 +15,7 @@ public class MonsterTeamContr : MonoBehaviour
 	{
 		StopMove();
 		i = 0;
-		isBossTransing = false;
+		ishaveboss = false;
 		monsterControllers.Clear();
 		monsterMovingPropertys.Clear();
 		monsterTeam = new MonsterTeam();
@@ -139,7 +138,7 @@ public class MonsterTeamContr : MonoBehaviour
 			{
 				SceneManager.instance.bossFoul = false;
 			}
-			SceneManager.instance.iKillCount ++;
+			SceneManager.instance.deadMonsterNum ++;
 			yield return 0;
 			
 		}

@@ -146,7 +146,7 @@ public class ObstaclesManager : MonoBehaviour
         // isActive must be set before StartMoving, because Moving exits at once while it is false.
         o.isActive = true;
         o.isDead = false;
-        o.StartMoving();
+        o.InitObstacle();
     }
 
 

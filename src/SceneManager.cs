@@ -31,8 +31,8 @@ public class SceneManager : MonoBehaviour {
 	
 	public int iLevel,iKillCount,iUseReborn,iGoldCount;
 	public int iGameScore;
-	public int lostGold,tCanTimes=1;
-	public bool isBossLevel,isHitBoss,bossFoul;
+	public int lostGold,tCanTimes=1,deadMonsterNum;
+	public bool isBossLevel=true,isHitBoss=true,bossFoul=true;
 	public GameObject tCamera;
 	private Vector3 vCameraOldPos = new Vector3(0,0,-10); //震动时镜头的原始坐标
 	private float fShockRange = 0.02f;  //震动范围值

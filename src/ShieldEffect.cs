@@ -35,6 +35,7 @@ public class ShieldEffect : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		
 		Controller.Instance.isInvincible = false;
+		Controller.Instance.hasShield = false;
 		
 		SoundManager._SoundManager.PlaySound(SoundType.ShieldDisable);
 		

@@ -156,6 +156,7 @@ public class UIBattleManager : MonoBehaviour {
 	public void EndLessVictory(){
 		Controller.Instance.isInvincible = true;
 		endLessVictory.SetActive(true);
+		SaveEndLess();
 	}
 	
 	/// <summary>
@@ -167,6 +168,7 @@ public class UIBattleManager : MonoBehaviour {
 			Time.timeScale = 0;
 			revive.SetActive(true);
 		} else {
+			SaveEndLess();
 			SceneManager.instance.ExitBattle();
 		}
 	}
@@ -183,6 +185,16 @@ public class UIBattleManager : MonoBehaviour {
 	//放弃复活按钮
 	void GiveUp(){
 		revive.SetActive(false);
+		SaveEndLess();
 		SceneManager.instance.ExitBattle();
+	}
+	
+	/// <summary>
+	/// An endless run's score and the levels it cleared go into the endless record.
+	/// </summary>
+	void SaveEndLess(){
+		if (MainUI.Instance.battleType == BattleType.EndLess) {
+			MainUI.Instance.SaveEndLessResult(Controller.Instance.totalScore, SceneManager.instance.iLevel - 1);
+		}
 	}
 }

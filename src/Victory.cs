@@ -125,6 +125,35 @@ public class Victory : MonoBehaviour
             yield return 0;
         }
     }
+    /// <summary>
+    /// The end of the result display: the win a tutorial step waits for shows its guide line (the
+    /// first win, the second level at step 7, the last level of chapter one at step 9 and of the
+    /// easy degree at step 10), which returns to the menu; any other win shows the buttons.
+    /// </summary>
+    private void ShowButtonsOrGuide()
+    {
+        MainUI ui = MainUI.Instance;
+        if (ui.isWinGuide)
+        {
+            StartCoroutine("FirstWin");
+        }
+        else if (ui.isSecondWinGuide && ui.uiGuideFinish == 7 && ui.StageId == 2)
+        {
+            StartCoroutine("SecondWin");
+        }
+        else if (ui.uiGuideFinish == 9 && ui.StageId == 6)
+        {
+            StartCoroutine("GuideChaTwo");
+        }
+        else if (ui.uiGuideFinish == 10 && ui.StageId == 30)
+        {
+            StartCoroutine("GuideDegreeNormal");
+        }
+        else
+        {
+            ChangeButton();
+        }
+    }
     public void ChangeButton()
     {
         buttonNext.SetActive(true);
@@ -221,5 +250,51 @@ public class Victory : MonoBehaviour
             s_Light.transform.Rotate(0, 0, -0.5f);
             yield return 0;
         }
+    }
+    /// <summary>
+    /// One victory text a condition of the battle: no gold lost, no monster let through, no revive
+    /// used. Each one met is a star, and a won level has at least one. The result is saved first,
+    /// then the texts, the stars and the gold won show, and the buttons last.
+    /// </summary>
+    private IEnumerator BeVictoryDisplay()
+    {
+        bool[] results = new bool[] { SceneManager.instance.lostGold == 0, SceneManager.instance.isHitBoss, SceneManager.instance.iUseReborn == 0 };
+        int stars = 0;
+        for (int i = 0; i < results.Length; i++)
+        {
+            if (results[i])
+            {
+                stars++;
+            }
+        }
+        stars = Mathf.Clamp(stars, 1, 3);
+        int gold = Controller.Instance.totalGold;
+        MainUI.Instance.SaveLevelResult(MainUI.Instance.StageId, stars, gold);
+        t_Level.text = MainUI.Instance.StageId.ToString();
+        textGold.text = MainUI.Instance.GetGoldCount().ToString();
+        textResult.SetActive(true);
+        for (int i = 0; i < victoryTexts.Length; i++)
+        {
+            victoryTexts[i].s_Right.SetActive(results[i]);
+            victoryTexts[i].s_Wrong_R.SetActive(!results[i]);
+            victoryTexts[i].s_Wrong_L.SetActive(!results[i]);
+            yield return new WaitForSeconds(0.3f);
+        }
+        for (int i = 0; i < s_Levels.Length; i++)
+        {
+            s_Levels[i].gameObject.SetActive(i < stars);
+            yield return new WaitForSeconds(0.2f);
+        }
+        string count = gold.ToString();
+        for (int i = 0; i < t_GoldCount.Length; i++)
+        {
+            t_GoldCount[i].gameObject.SetActive(i < count.Length);
+            if (i < count.Length)
+            {
+                t_GoldCount[i].SetSprite("Num" + count[i]);
+            }
+        }
+        t_Gold.SetActive(true);
+        ChangeButton();
     }
 }
