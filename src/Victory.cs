@@ -295,6 +295,6 @@ public class Victory : MonoBehaviour
             }
         }
         t_Gold.SetActive(true);
-        ChangeButton();
+        ShowButtonsOrGuide();
     }
 }

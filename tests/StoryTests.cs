@@ -1,0 +1,104 @@
+using UnityEngine;
+using Xunit;
+
+public class StoryTests : GameTest
+{
+	static bool HubShown()
+	{
+		return UIMainManager.Instance != null && UIMainManager.Instance.playerSelect.gameObject.activeInHierarchy && MainUI.Instance.canClick;
+	}
+
+	/// <summary>Runs frames until the panel's guide button waits for the message, then taps it.</summary>
+	static void TapGuide(GameObject button, string message)
+	{
+		tk2dButton b = button.GetComponent<tk2dButton>();
+		Assert.True(Host.RunUntil(() => button.activeInHierarchy && b.enabled && b.messageName == message, 600), "no guide to " + message);
+		Scenes.Tap(button);
+	}
+
+	[Fact]
+	public void TheFirstLevelsStoryPlaysBeforeTheBattleAndNotOnASecondPlay()
+	{
+		Boot();
+		MenuSetup.EnterHubPastTutorial();
+		MenuSetup.CloseArrivalPopups();
+		Assert.True(Scenes.EnterBattle(1), "the battle did not load");
+		Controller.Instance.isInvincible = true;
+		Dialogue yuRou = SceneManager.instance.plot.arrDialogue[1];
+		// The free prop first, then YuRou's line types out while the game waits.
+		Assert.True(Scenes.RunBattleUntil(() => yuRou.s_Click.activeSelf), "no story");
+		Assert.Equal("将军，黄巾贼来袭！", yuRou.text.text);
+		Assert.Equal(yuRou.text.text.Length, yuRou.text.TextLength);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Empty(Scenes.LiveMonsters());
+		Assert.True(Scenes.RunBattleUntil(Scenes.BattleStarted), "the battle did not start");
+		// The win (its first-win guide line leads back to the hub) saves the story as told.
+		Assert.True(Scenes.RunBattleUntil(HubShown, 30 * 150), "no win");
+
+		bool told = false;
+		Assert.True(Scenes.EnterBattle(1), "the battle did not load again");
+		yuRou = SceneManager.instance.plot.arrDialogue[1];
+		Assert.True(Scenes.RunBattleUntil(() => (told |= yuRou.gameObject.activeSelf) || Scenes.BattleStarted()), "the second battle did not start");
+		Assert.False(told);
+	}
+
+	[Fact]
+	public void AGuideShowsOnce()
+	{
+		BootToHub();
+		Assert.True(Scenes.StartBattle(1), "the battle did not start");
+		Controller hero = Controller.Instance;
+		hero.isInvincible = true;
+		Plot plot = SceneManager.instance.plot;
+		Assert.True(Scenes.RunBattleUntil(() => !plot.gameObject.activeSelf), "the start's guides did not end");
+
+		// The first hit pauses the game and points at the drum; its tap uses one and ends the guide.
+		hero.BeAttacked(10);
+		Assert.True(Host.RunUntil(() => plot.arrDialogue[1].s_Click.activeSelf, 100), "no heal guide");
+		Assert.Equal("呀！！将军您受伤了，快使用充能池回复血量！", plot.arrDialogue[1].text.text);
+		Assert.Equal(0f, Time.timeScale);
+		Scenes.Tap(plot.mash);
+		Assert.False(MainUI.Instance.isHealGuide);
+		Assert.Equal(0, SceneManager.instance.tPlayerInfo.freeDrumstickNum);
+
+		hero.BeAttacked(10);
+		Host.Frames(10);
+		Assert.False(plot.gameObject.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Boot();
+		Assert.False(MainUI.Instance.isHealGuide);
+	}
+
+	[Fact]
+	public void TheTutorialStepMovesOnAndANewStartResumesIt()
+	{
+		// As a session left it after the partner guide: step 7, the first win done, level 2 open.
+		Boot();
+		MenuSetup.Save("Guide/Step", "7");
+		MenuSetup.Save("Guide/FristWin", "0");
+		MenuSetup.Save("Guide/Win", "0");
+		MenuSetup.Save("OpenLevel", "2");
+		Assert.True(Scenes.EnterHub(), "the hub did not open");
+		MenuSetup.CloseArrivalPopups();
+		TapGuide(UIMainManager.Instance.playerSelect.b_Guide, "GuideToSelectLevel");
+		TapGuide(UIMainManager.Instance.uiSelectLevel.b_Guide, "GuideAttackTwo");
+		Assert.True(Host.RunUntil(Scenes.BattleLoaded, 3000), "the battle did not load");
+		Assert.Equal(2, SceneManager.instance.iLevel);
+		Controller.Instance.isInvincible = true;
+
+		// The second win: YuRou announces Zhao Yun, her mask leads back to the hub, step 8.
+		Dialogue yuRou = SceneManager.instance.plot.arrDialogue[1];
+		Assert.True(Scenes.RunBattleUntil(() => UIBattleManager.instance.victory.activeSelf && yuRou.gameObject.activeInHierarchy, 30 * 150), "no second-win guide");
+		Assert.Equal("将军将军！子龙将军前来助阵了，咱们快去迎接他吧！", yuRou.text.text);
+		Assert.True(Scenes.RunBattleUntil(HubShown, 300), "the hub did not come back");
+		Assert.Equal(8, MainUI.Instance.uiGuideFinish);
+		Assert.False(MainUI.Instance.GetAllPlayerStatus()[(int)Player.Zhaoyun - 1]);
+
+		// A new start goes on at step 8: the hand points at the arrow to Zhao Yun.
+		Boot();
+		Assert.True(Scenes.EnterHub(), "the hub did not open");
+		MenuSetup.CloseArrivalPopups();
+		TapGuide(UIMainManager.Instance.playerSelect.b_Guide, "GuideToZY");
+		Assert.Equal(9, MainUI.Instance.uiGuideFinish);
+	}
+}
