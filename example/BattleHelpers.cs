@@ -10,7 +10,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>The level select's item (LevelItem) of a campaign level, or null (built for all 90, shown per chapter).</summary>
-	public static LevelItem LevelItemOf(int level)
+	static LevelItem LevelItemOf(int level)
 	{
 		UIMainManager m = UIMainManager.Instance;
 		if (m == null || level < 1 || level > 90)
@@ -24,20 +24,22 @@ public static partial class Scenes
 
 	/// <summary>
 	/// From the hub: taps the battle button (the level select opens) and then the level's item once it
-	/// shows (an open level of the chapter shown). While the hub's bars are hidden (the first start's
-	/// introduction), or for a level whose item does not show, makes the call the item's button makes
-	/// (LevelItem.EnterLevel: StageId, battleType Normal, MainUI.LoadBattle). Runs frames until the
-	/// battle scene is up and its loading screen is gone. Returns whether it got there.
+	/// shows (an open level of the chapter shown). While the hub's battle button is not shown (the first
+	/// start's introduction, or another panel is open), or for a level whose item does not show, makes
+	/// the call the item's button makes (LevelItem.EnterLevel: StageId, battleType Normal,
+	/// MainUI.LoadBattle). Runs frames until the battle scene is up and its loading screen is gone.
+	/// Returns whether it got there.
 	/// </summary>
 	public static bool EnterBattle(int level, int maxFrames = 3000)
 	{
 		LevelItem item = LevelItemOf(level);
 		GameObject battle = Menu("PlayerSelect/Bottom_Lower/B_Battle");
-		if (battle != null && battle.activeInHierarchy)
+		bool open = battle != null && battle.activeInHierarchy;
+		if (open)
 		{
 			Tap(battle);
 		}
-		if (item != null && Host.RunUntil(() => item.gameObject.activeInHierarchy && MainUI.Instance.canClick, 200))
+		if (item != null && open && Host.RunUntil(() => item.gameObject.activeInHierarchy && MainUI.Instance.canClick, 200))
 		{
 			Host.Tap(item.gameObject);
 		}

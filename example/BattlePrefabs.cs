@@ -22,7 +22,7 @@ using static SceneKit;
 public static class BattlePrefabs
 {
 	/// <summary>Monster emitters per prefab index: index 20 and up are the bosses'.</summary>
-	public const int FirstBossEmitter = 20;
+	const int FirstBossEmitter = 20;
 
 	/// <summary>Registers every battle prefab path.</summary>
 	public static void Register()
@@ -36,7 +36,7 @@ public static class BattlePrefabs
 		foreach (MapType map in Enum.GetValues(typeof(MapType)))
 		{
 			string path = "Maps/" + map;
-			Host.RegisterPrefab(path, () => Map(path));
+			Host.RegisterPrefab(path, () => Sprite(Last(path), null).gameObject);
 		}
 
 		PlayerResources heroes = new PlayerResources();
@@ -59,69 +59,35 @@ public static class BattlePrefabs
 			}
 		}
 
-		CartsList carts = new CartsList();
-		for (int i = 0; i < carts.cartPaths.Length; i++)
-		{
-			string path = carts.cartPaths[i];
-			if (path == null)
-			{
-				continue;
-			}
-			CartType type = (CartType)Math.Min(i, (int)CartType.P_ZY_4);
-			Host.RegisterPrefab(path, () => Cart(path, type));
-		}
-
-		MonsterPrefab monsters = new MonsterPrefab();
-		for (int i = 0; i < monsters._monstersPath.Length; i++)
-		{
-			string path = monsters._monstersPath[i];
-			if (path == null)
-			{
-				continue;
-			}
-			MonsterType type = (MonsterType)i;
-			Host.RegisterPrefab(path, () => IsBoss(type) ? Boss(path, type) : Monster(path, type));
-		}
-
-		MonsterCartEmitterPrefab emitters = new MonsterCartEmitterPrefab();
-		for (int i = 0; i < emitters.emitterPaths.Length; i++)
-		{
-			string path = emitters.emitterPaths[i];
-			int index = i;
-			Host.RegisterPrefab(path, () => MonsterEmitter(path, index));
-		}
+		// The game's path tables: a prefab's index in its table is its type.
+		RegisterEach(new CartsList().cartPaths, (path, i) => Cart(path, (CartType)Math.Min(i, (int)CartType.P_ZY_4)));
+		RegisterEach(new MonsterPrefab()._monstersPath, (path, i) => IsBoss((MonsterType)i) ? Boss(path, (MonsterType)i) : Monster(path, (MonsterType)i));
+		RegisterEach(new MonsterCartEmitterPrefab().emitterPaths, MonsterEmitter);
+		RegisterEach(new ObstaclePrefab().prefabPath, Obstacle);
+		RegisterEach(new PorpPrefab().PrefabsName, (path, i) => Prop(path, (PropType)i));
+		RegisterEach(new EffectPrefab().effects, (path, i) => Effect(path, (EffectType)i));
 
 		Host.RegisterPrefab("Other/MonsterTeam", Team);
 		Host.RegisterPrefab("Boss/jinggao", BossWarning);
+		Host.RegisterPrefab("Effect/DeadEffect", () => Sprite("DeadEffect", null).gameObject);
+	}
 
-		ObstaclePrefab obstacles = new ObstaclePrefab();
-		for (int i = 0; i < obstacles.prefabPath.Length; i++)
+	/// <summary>Registers build(path, index) for each path of a table (empty slots left out).</summary>
+	static void RegisterEach(string[] paths, Func<string, int, GameObject> build)
+	{
+		for (int i = 0; i < paths.Length; i++)
 		{
-			string path = obstacles.prefabPath[i];
+			string path = paths[i];
 			int index = i;
-			Host.RegisterPrefab(path, () => Obstacle(path, index));
+			if (path != null)
+			{
+				Host.RegisterPrefab(path, () => build(path, index));
+			}
 		}
-
-		PorpPrefab props = new PorpPrefab();
-		for (int i = 0; i < props.PrefabsName.Length; i++)
-		{
-			string path = props.PrefabsName[i];
-			PropType type = (PropType)i;
-			Host.RegisterPrefab(path, () => Prop(path, type));
-		}
-
-		EffectPrefab effects = new EffectPrefab();
-		for (int i = 0; i < effects.effects.Length; i++)
-		{
-			string path = effects.effects[i];
-			EffectType type = (EffectType)i;
-			Host.RegisterPrefab(path, () => Effect(path, type));
-		}
-		Host.RegisterPrefab("Effect/DeadEffect", () => Blank("DeadEffect"));
 	}
 
 	/// <summary>Whether the monster type is one of the seven bosses (MonsterType Boss*).</summary>
-	public static bool IsBoss(MonsterType type)
+	static bool IsBoss(MonsterType type)
 	{
 		return type.ToString().StartsWith("Boss", StringComparison.Ordinal);
 	}
@@ -129,18 +95,6 @@ public static class BattlePrefabs
 	static string Last(string path)
 	{
 		return path.Substring(path.LastIndexOf('/') + 1);
-	}
-
-	static GameObject Blank(string name)
-	{
-		GameObject go = Obj(name, null);
-		go.AddComponent<tk2dSprite>();
-		return go;
-	}
-
-	static GameObject Map(string path)
-	{
-		return Blank(Last(path));
 	}
 
 	/// <summary>A hero's weapon at one level: CartEmitterManager over count emitters side by side, firing straight up.</summary>
@@ -204,10 +158,8 @@ public static class BattlePrefabs
 			if (type == CartType.MonsCartBomb)
 			{
 				CartBomb bomb = Add<CartBomb>(go);
-				bomb.sprite1 = Obj("Sprite1", go.transform);
-				bomb.sprite1.AddComponent<tk2dSprite>();
-				bomb.sprite2 = Obj("Sprite2", go.transform, false);
-				bomb.sprite2.AddComponent<tk2dSprite>();
+				bomb.sprite1 = Sprite("Sprite1", go.transform).gameObject;
+				bomb.sprite2 = Sprite("Sprite2", go.transform, false).gameObject;
 				bomb.bCollider = box;
 			}
 		}
@@ -315,8 +267,7 @@ public static class BattlePrefabs
 
 	static void Body(MonsterController mc, Transform parent)
 	{
-		GameObject body = Obj("Body", parent);
-		body.AddComponent<tk2dSprite>();
+		GameObject body = Sprite("Body", parent).gameObject;
 		mc.mController = body.AddComponent<Animator>();
 		mc.monsterBehavi = Add<MonsterBehavi>(body);
 		mc.monsterBehavi.isAttack = true;
@@ -338,15 +289,12 @@ public static class BattlePrefabs
 		mc.planeEmit = Obj("PlaneEmit", go.transform).transform;
 
 		BossControl boss = Add<BossControl>(go);
-		boss.boss1 = Obj("Boss1", go.transform);
-		boss.boss1.AddComponent<tk2dSprite>();
+		boss.boss1 = Sprite("Boss1", go.transform).gameObject;
 		boss.animator_A = boss.boss1.AddComponent<Animator>();
 		Add<BossAttack>(boss.boss1);
-		boss.boss2 = Obj("Boss2", go.transform, false);
-		boss.boss2.AddComponent<tk2dSprite>();
+		boss.boss2 = Sprite("Boss2", go.transform, false).gameObject;
 		boss.animator_B = boss.boss2.AddComponent<Animator>();
-		boss.bossTrans = Obj("BossTrans", go.transform, false);
-		boss.bossTrans.AddComponent<tk2dSprite>();
+		boss.bossTrans = Sprite("BossTrans", go.transform, false).gameObject;
 		boss.bossAttack = BossAttacks(boss.boss2.transform);
 		mc.mController = boss.animator_A;
 		mc.monsterBehavi = Add<MonsterBehavi>(boss.boss1);
@@ -503,8 +451,7 @@ public static class BattlePrefabs
 		o.itSelfs = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			o.itSelfs[i] = Obj("Look_" + i, go.transform, i == 0);
-			o.itSelfs[i].AddComponent<tk2dSprite>();
+			o.itSelfs[i] = Sprite("Look_" + i, go.transform, i == 0).gameObject;
 		}
 		o.itSelfs[3].AddComponent<Uni2DSprite>();
 		o.curItSelf = o.itSelfs[0];
@@ -514,8 +461,7 @@ public static class BattlePrefabs
 			tower.normalStatus = o.itSelfs[0];
 			tower.hurtStatus = o.itSelfs[1];
 			tower.destroyStatus = o.itSelfs[2];
-			tower.attackStatus = Obj("Attack", go.transform, false);
-			tower.attackStatus.AddComponent<tk2dSprite>();
+			tower.attackStatus = Sprite("Attack", go.transform, false).gameObject;
 			Transform turret = Obj("Emit", Obj("Turret", go.transform).transform).transform;
 			MonsterCartEmitter e = Emitter("Emitter", turret, CartType.Tower, CartEmitType.ToTarget, CartEmitParentType.Obstacle, 180f);
 			e.delay = 1f;
@@ -532,8 +478,7 @@ public static class BattlePrefabs
 	/// <summary>A prop: Prop of its type, a small sphere the hero's magnets catch, and a Rigidbody (boss drops remove it).</summary>
 	static GameObject Prop(string path, PropType type)
 	{
-		GameObject go = Obj(Last(path), null);
-		go.AddComponent<tk2dSprite>();
+		GameObject go = Sprite(Last(path), null).gameObject;
 		go.AddComponent<SphereCollider>().radius = 0.04f;
 		go.AddComponent<Rigidbody>();
 		global::Prop prop = Add<global::Prop>(go);
@@ -546,8 +491,7 @@ public static class BattlePrefabs
 	/// <summary>An effect: Effect of its type (it returns itself to the pool); Ma Chao's blasts hurt monsters (tag MCBomb).</summary>
 	static GameObject Effect(string path, EffectType type)
 	{
-		GameObject go = Obj(Last(path), null);
-		go.AddComponent<tk2dSprite>();
+		GameObject go = Sprite(Last(path), null).gameObject;
 		global::Effect effect = Add<global::Effect>(go);
 		effect.tEffectType = type;
 		if (type == EffectType.MCBomb_1 || type == EffectType.MCBomb_2)

@@ -16,7 +16,7 @@ public class BattleScene
 	public const string Name = "Battle";
 
 	/// <summary>Where the HUD root is in the world.</summary>
-	public static readonly Vector3 HudPosition = new Vector3(100f, 0, 0);
+	static readonly Vector3 HudPosition = new Vector3(100f, 0, 0);
 
 	SceneManager scene;
 	Controller hero;
@@ -102,8 +102,7 @@ public class BattleScene
 
 		hud.bossBloodBar = Obj("BossBloodBar", top.transform, new Vector3(0, -1.2f, 0), false);
 		hud.bossName = Label("BossName", hud.bossBloodBar.transform);
-		hud.bossBloodBar_1 = Obj("Bar_1", hud.bossBloodBar.transform);
-		hud.bossBloodBar_1.AddComponent<tk2dSprite>();
+		hud.bossBloodBar_1 = Sprite("Bar_1", hud.bossBloodBar.transform).gameObject;
 		hud.bossBloodBar_2 = Obj("Bar_2", hud.bossBloodBar.transform, new Vector3(0, 0, -0.01f));
 		hud.bossBloodBar_2.AddComponent<tk2dSprite>();
 
@@ -159,8 +158,7 @@ public class BattleScene
 			d.icon = Sprite("Icon", d.transform);
 			d.name = Label("Name", d.transform);
 			d.text = Label("Text", d.transform);
-			d.s_Click = Obj("S_Click", d.transform, false);
-			d.s_Click.AddComponent<tk2dSprite>();
+			d.s_Click = Sprite("S_Click", d.transform, false).gameObject;
 			plot.arrDialogue[i] = d;
 		}
 		// The whole screen: a tap shows the next line once the line is typed out.
@@ -175,8 +173,7 @@ public class BattleScene
 		GuideHand hand = New<GuideHand>("Finger", t, new Vector3(0, 0, -4f), false);
 		hand.s_Hand = Sprite("S_Hand", hand.transform).transform;
 		plot.finger = hand.transform;
-		plot.s_Move = Obj("S_Move", t, false);
-		plot.s_Move.AddComponent<tk2dSprite>();
+		plot.s_Move = Sprite("S_Move", t, false).gameObject;
 
 		PropFrame frame = New<PropFrame>("PropFrame", t, false);
 		frame.items = Objs("Item_", frame.transform, 3);
@@ -217,14 +214,11 @@ public class BattleScene
 		hero.crazyAnis = new Animator[5];
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject model = Obj("Model_" + (Player)i, t, false);
-			model.AddComponent<tk2dSprite>();
+			GameObject model = Sprite("Model_" + (Player)i, t, false).gameObject;
 			hero.playerModels[i] = model;
 			hero.playerWeapons[i] = Obj("Weapon", model.transform).AddComponent<Animator>();
-			hero.weaponNormal[i] = Obj("WeaponNormal", model.transform);
-			hero.weaponNormal[i].AddComponent<tk2dSprite>();
-			hero.weaponCrazy[i] = Obj("WeaponCrazy", model.transform, false);
-			hero.weaponCrazy[i].AddComponent<tk2dSprite>();
+			hero.weaponNormal[i] = Sprite("WeaponNormal", model.transform).gameObject;
+			hero.weaponCrazy[i] = Sprite("WeaponCrazy", model.transform, false).gameObject;
 			hero.effectCrazys[i] = Obj("EffectCrazy", model.transform, false);
 			hero.crazyAnis[i] = hero.effectCrazys[i].AddComponent<Animator>();
 		}

@@ -13,7 +13,7 @@ public static class MainScene
 	public const string Name = "main";
 
 	/// <summary>Number of AudioSources under SoundManager (sounds played at once).</summary>
-	public const int SoundChannels = 6;
+	const int SoundChannels = 6;
 
 	/// <summary>The scene builder registered under <see cref="Name"/>.</summary>
 	public static void Build()
@@ -48,12 +48,9 @@ public static class MainScene
 
 		UILoadGame load = New<UILoadGame>("UILoadGame", null, new Vector3(0, 0, -50f));
 		Transform t = load.transform;
-		load.logo_Egame = Obj("Logo_Egame", t);
-		load.logo_Egame.AddComponent<tk2dSprite>();
-		load.logo_FH = Obj("Logo_FH", t);
-		load.logo_FH.AddComponent<tk2dSprite>();
-		load.logo_SOLTEDEX = Obj("Logo_SOLTEDEX", t);
-		load.logo_SOLTEDEX.AddComponent<tk2dSprite>();
+		load.logo_Egame = Sprite("Logo_Egame", t).gameObject;
+		load.logo_FH = Sprite("Logo_FH", t).gameObject;
+		load.logo_SOLTEDEX = Sprite("Logo_SOLTEDEX", t).gameObject;
 		// The white mask fading over the logos.
 		load.s_Logo = Sprite("S_Logo", t);
 		load.s_Logo.transform.localPosition = new Vector3(0, 0, -1f);

@@ -188,8 +188,7 @@ public class MenuScene
 			hub.players[i] = Sprite("Player_" + i, model.transform, i == 0).transform;
 			if (i > 0)
 			{
-				hub.player_Price[i - 1] = Obj("Price", hub.players[i], false);
-				hub.player_Price[i - 1].AddComponent<tk2dSprite>();
+				hub.player_Price[i - 1] = Sprite("Price", hub.players[i], false).gameObject;
 			}
 		}
 
@@ -269,7 +268,7 @@ public class MenuScene
 		hub.kidPackage_Tips = BuildKidPackageTips(t);
 		hub.packageTips = Obj("PackageTips", t, new Vector3(0, 0, -12f), false);
 		hub.buyPackage_Tips = Objs("BuyPackage_Tips_", hub.packageTips.transform, 3);
-		hub.speDiscountTips = BuildDiscountTip("SpeDiscountTips", t, h, "ConfirmBuySpeDisCountPackage");
+		hub.speDiscountTips = WireDiscountTip(New<Discount_Tip>("SpeDiscountTips", t, new Vector3(0, 0, -12f), false), h, "ConfirmBuySpeDisCountPackage");
 		hub.speDiscountShow = Obj("SpeDiscountShow", t, new Vector3(0, 0, -13f), false);
 
 		// The tutorial's mask, guide button and hand.
@@ -384,9 +383,8 @@ public class MenuScene
 	}
 
 	/// <summary>A package offer popup: buy button to its handler, close button to Discount_Tip.Close.</summary>
-	static GameObject BuildDiscountTip(string name, Transform parent, GameObject buyTarget, string buyMessage)
+	static GameObject WireDiscountTip(Discount_Tip tip, GameObject buyTarget, string buyMessage)
 	{
-		Discount_Tip tip = New<Discount_Tip>(name, parent, new Vector3(0, 0, -12f), false);
 		tip.s_Sprite = Sprite("S_Sprite", tip.transform).transform;
 		tip.light = Sprite("Light", tip.transform).transform;
 		Button("B_Buy", tip.transform, new Vector3(0, -3f, -1f), buyTarget, buyMessage);
@@ -723,9 +721,8 @@ public class MenuScene
 		Transform t = a.transform;
 		a.achieve_Main = Obj("Achieve_Main", t, new Vector3(-5f, 0, -5f));
 		a.achieve_Main.AddComponent<tk2dUIScrollableArea>();
-		int count = AchievementRows;
-		a.items = new AchieveItem[count];
-		for (int i = 0; i < count; i++)
+		a.items = new AchieveItem[AchievementRows];
+		for (int i = 0; i < AchievementRows; i++)
 		{
 			AchieveItem item = New<AchieveItem>("Item_" + i, a.achieve_Main.transform, new Vector3(0, -2.5f * i, 0));
 			item.desc = Label("Desc", item.transform);
@@ -746,7 +743,7 @@ public class MenuScene
 	}
 
 	/// <summary>Rows of the achievement list: as many as MainUI.GetAchievements returns (12).</summary>
-	public static int AchievementRows = 12;
+	const int AchievementRows = 12;
 
 	void WireDraw()
 	{
@@ -814,11 +811,7 @@ public class MenuScene
 	void WireOverlays()
 	{
 		// Not enough gold: the discount package offer (bought through UIMainManager).
-		Discount_Tip tip = Add<Discount_Tip>(tFalse);
-		tip.s_Sprite = Sprite("S_Sprite", tFalse.transform).transform;
-		tip.light = Sprite("Light", tFalse.transform).transform;
-		Button("B_Buy", tFalse.transform, new Vector3(0, -3f, -1f), manager.gameObject, "ConfirmBuyDisCountPackage");
-		Button("B_Close", tFalse.transform, new Vector3(3f, 3f, -1f), tFalse, "Close");
+		WireDiscountTip(Add<Discount_Tip>(tFalse), manager.gameObject, "ConfirmBuyDisCountPackage");
 
 		// Help and about close themselves.
 		Button("B_Close", help.transform, new Vector3(3f, 5f, -1f), help.gameObject, "ButtonClose");
@@ -826,9 +819,40 @@ public class MenuScene
 		about.text_Tilte = Obj("Text_Title", about.transform, false);
 		about.text_Egame = Obj("Text_Egame", about.transform, false);
 
-		MenuWiring.Setting(setting, help, about);
-		MenuWiring.TipsFrame(tipsGeneral, false);
-		MenuWiring.TipsFrame(tipsUnlock, true);
+		WireSetting();
+		WireTipsFrame(tipsGeneral, false);
+		WireTipsFrame(tipsUnlock, true);
+	}
+
+	/// <summary>The settings panel: music and sound switches, help, about and close; help and about open from it.</summary>
+	void WireSetting()
+	{
+		Transform t = setting.transform;
+		GameObject go = setting.gameObject;
+		GameObject music = Button("B_Music", t, new Vector3(-2f, 2f, -1f), go, "ButtonMusic");
+		setting.musicOff = Sprite("MusicOff", music.transform, false).gameObject;
+		GameObject sound = Button("B_Sound", t, new Vector3(2f, 2f, -1f), go, "ButtonSound");
+		setting.soundOff = Sprite("SoundOff", sound.transform, false).gameObject;
+		Button("B_Help", t, new Vector3(-2f, -1f, -1f), go, "ButtonHelp");
+		Button("B_About", t, new Vector3(2f, -1f, -1f), go, "ButtonAbout");
+		Button("B_Close", t, new Vector3(3f, 4f, -1f), go, "ButtonClose");
+		setting.panel_Help = help.gameObject;
+		setting.panel_About = about.gameObject;
+	}
+
+	/// <summary>
+	/// A tip popup: its text and close button; the unlock tip (a locked hero was picked) also has the
+	/// button that pays for the heroes.
+	/// </summary>
+	static void WireTipsFrame(UITipsFrame tips, bool unlock)
+	{
+		Transform t = tips.transform;
+		tips.t_General = Label("T_General", t);
+		Button("B_Close", t, new Vector3(3f, 3f, -1f), tips.gameObject, "Close");
+		if (unlock)
+		{
+			Button("B_Unlock", t, new Vector3(0, -2f, -1f), tips.gameObject, "ConfirmUnlock");
+		}
 	}
 
 	void WireGuideLili()

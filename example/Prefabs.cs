@@ -14,7 +14,7 @@ public static class Prefabs
 		Host.RegisterPrefab("UI/Tips_Once", TipsOnce);
 		Host.RegisterPrefab("UI/Tips_FirstGame", TipsFirstGame);
 		Host.RegisterPrefab("UI/S_Gold", Gold);
-		Host.RegisterPrefab(QuitPromptPath, QuitPrompt);
+		Host.RegisterPrefab("UI/QuiteGame", QuitPrompt); // MainUI.quitPromptPath
 
 		// The display-only bullets of the hero and partner previews (CartShowManager.GetCart).
 		RegisterCart("Carts/Cart_PlayerZFShow", CartShowType.PlayerZF);
@@ -31,9 +31,6 @@ public static class Prefabs
 		}
 	}
 
-	/// <summary>Resources path of the quit prompt that MainUI.QuitGame opens.</summary>
-	public const string QuitPromptPath = MenuWiring.QuitPromptPath;
-
 	static void RegisterCart(string path, CartShowType type)
 	{
 		Host.RegisterPrefab(path, () => Cart(path, type));
@@ -41,8 +38,7 @@ public static class Prefabs
 
 	static GameObject Cart(string path, CartShowType type)
 	{
-		GameObject go = Obj(path.Substring(path.LastIndexOf('/') + 1), null);
-		go.AddComponent<tk2dSprite>();
+		GameObject go = Sprite(path.Substring(path.LastIndexOf('/') + 1), null).gameObject;
 		CartShowNormal cart = Add<CartShowNormal>(go);
 		Set(cart, "tCartShowType", type);
 		cart.isCanMove = true;
@@ -74,8 +70,7 @@ public static class Prefabs
 	/// <summary>A gold coin of the discount offers' shower (Discount_Tip.GoldDrop).</summary>
 	static GameObject Gold()
 	{
-		GameObject go = Obj("S_Gold", null);
-		go.AddComponent<tk2dSprite>();
+		GameObject go = Sprite("S_Gold", null).gameObject;
 		Add<GoldDrop>(go);
 		FillPlaceholders();
 		return go;

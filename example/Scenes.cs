@@ -44,7 +44,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>The landing screen is active and its tap-to-start collider is on (the logo animation ended).</summary>
-	public static bool LandingReady()
+	static bool LandingReady()
 	{
 		UIMainManager m = UIMainManager.Instance;
 		if (m == null || m.uiLanding == null || !m.uiLanding.gameObject.activeInHierarchy)
@@ -67,11 +67,18 @@ public static partial class Scenes
 			return false;
 		}
 		Host.Tap(m.uiLanding.gameObject);
-		return Host.RunUntil(() => m.playerSelect.gameObject.activeInHierarchy && MainUI.Instance.canClick, maxFrames);
+		return Host.RunUntil(HubShown, maxFrames);
+	}
+
+	/// <summary>The menu scene is up, the hub (UIPlayerSelect) is active and the input lock is free.</summary>
+	public static bool HubShown()
+	{
+		UIMainManager m = UIMainManager.Instance;
+		return m != null && m.playerSelect.gameObject.activeInHierarchy && MainUI.Instance.canClick;
 	}
 
 	/// <summary>The menu's screens (panels and overlays), by name, in a fixed order.</summary>
-	public static List<KeyValuePair<string, GameObject>> Screens()
+	static List<KeyValuePair<string, GameObject>> Screens()
 	{
 		List<KeyValuePair<string, GameObject>> list = new List<KeyValuePair<string, GameObject>>();
 		UIMainManager m = UIMainManager.Instance;

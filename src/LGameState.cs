@@ -1,6 +1,5 @@
 /// <summary>
-/// The mode of the running battle, read from the battle type chosen in the menu: a level picked
-/// from the level list is the story mode, every other battle the endless mode.
+/// The mode of the running battle, the story or endless twin of MainUI.gameModel.
 /// </summary>
 public static class LGameState
 {
@@ -8,11 +7,7 @@ public static class LGameState
 	{
 		get
 		{
-			if (MainUI.Instance.battleType == BattleType.Normal)
-			{
-				return GameState.StoryMode;
-			}
-			return GameState.EndlessMode;
+			return MainUI.Instance.gameModel == GameMode.Campaign ? GameState.StoryMode : GameState.EndlessMode;
 		}
 	}
 }

@@ -68,7 +68,6 @@ public class MainUI : MonoBehaviour {
 	GameObject quitPrompt;
 
 	public const int LevelCount = 90;
-	public const int ChapterCount = 15;
 	public const int ChapterStars = 10;
 	public const int DrawFreePerDay = 1;
 
@@ -210,13 +209,20 @@ public class MainUI : MonoBehaviour {
 	XmlNode PlayerNode(string path){
 		XmlNode node = playerDoc.SelectSingleNode("PlayerInfo");
 		foreach (string name in path.Split('/')) {
-			XmlNode child = node.SelectSingleNode(name);
-			if (child == null) {
-				child = node.AppendChild(playerDoc.CreateElement(name));
-			}
-			node = child;
+			node = ChildNode(node, name);
 		}
 		return node;
+	}
+
+	/// <summary>
+	/// The child element name of parent, appended empty when missing.
+	/// </summary>
+	XmlNode ChildNode(XmlNode parent, string name){
+		XmlNode child = parent.SelectSingleNode(name);
+		if (child == null) {
+			child = parent.AppendChild(parent.OwnerDocument.CreateElement(name));
+		}
+		return child;
 	}
 
 	int ReadInt(string path, int defaultValue){
@@ -272,11 +278,6 @@ public class MainUI : MonoBehaviour {
 	public void AddGold(int count){
 		WriteValue("Gold", GetGoldCount() + count);
 		AddRecord("Records/Gold", count);
-		SavePlayerInfo();
-	}
-
-	public void AddPoints(int count){
-		WriteValue("Points", GetPointsCount() + count);
 		SavePlayerInfo();
 	}
 
@@ -379,23 +380,19 @@ public class MainUI : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The catalogue entry of type: AllTools keeps TOOLn at index n-1.
+	/// </summary>
 	ToolInfo GetTool(ToolType type){
-		foreach (ToolInfo tool in new AllTools().tools) {
-			if (tool != null && tool.ayr == type) {
-				return tool;
-			}
-		}
-		return null;
+		return new AllTools().tools[(int)type];
 	}
 
 	int ToolGold(ToolType type){
-		ToolInfo tool = GetTool(type);
-		return tool == null ? 0 : (int)tool.ayx;
+		return (int)GetTool(type).ayx;
 	}
 
-	string ToolPrice(ToolType type){
-		ToolInfo tool = GetTool(type);
-		return tool == null ? "0" : tool.ayw.ToString(System.Globalization.CultureInfo.InvariantCulture);
+	public string ToolPrice(ToolType type){
+		return GetTool(type).ayw.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
@@ -471,21 +468,13 @@ public class MainUI : MonoBehaviour {
 	/// Asks the payment service for the catalogue item and sends callback(bool paid) to target.
 	/// </summary>
 	public void Pay(ToolType type, GameObject target, string callback){
-		PayTool(type, delegate(bool paid) {
+		ToolInfo tool = GetTool(type);
+		string productCode = tool.ayv != null ? tool.ayv : tool.ays;
+		PaymentService.Pay(productCode, (float)tool.ayw, delegate(bool paid) {
 			if (target != null) {
 				target.SendMessage(callback, paid, SendMessageOptions.DontRequireReceiver);
 			}
 		});
-	}
-
-	void PayTool(ToolType type, System.Action<bool> answer){
-		ToolInfo tool = GetTool(type);
-		if (tool == null) {
-			answer(false);
-			return;
-		}
-		string productCode = tool.ayv != null ? tool.ayv : tool.ays;
-		PaymentService.Pay(productCode, (float)tool.ayw, answer);
 	}
 
 	public int GetKidpackageIndex(){
@@ -645,7 +634,13 @@ public class MainUI : MonoBehaviour {
 	}
 
 	bool IsPlayerUnlocked(int index){
-		XmlNode node = PlayerInfoNode(index);
+		return IsOpen(PlayerInfoNode(index));
+	}
+
+	/// <summary>
+	/// A hero or formation entry is open unless its Lock is "1".
+	/// </summary>
+	bool IsOpen(XmlNode node){
 		return node != null && (node.SelectSingleNode("Lock") == null || node.SelectSingleNode("Lock").InnerText != "1");
 	}
 
@@ -654,11 +649,7 @@ public class MainUI : MonoBehaviour {
 		if (node == null) {
 			return;
 		}
-		XmlNode lockNode = node.SelectSingleNode("Lock");
-		if (lockNode == null) {
-			lockNode = node.AppendChild(playerDoc.CreateElement("Lock"));
-		}
-		lockNode.InnerText = locked ? "1" : "0";
+		ChildNode(node, "Lock").InnerText = locked ? "1" : "0";
 		SavePlayerInfo();
 	}
 
@@ -681,27 +672,37 @@ public class MainUI : MonoBehaviour {
 	}
 
 	public bool IsAllPlayerUnlock(){
-		for (int i = 0; i < 5; i++) {
-			if (!IsPlayerUnlocked(i)) {
-				return false;
-			}
-		}
-		return true;
+		return LockedIndices(5, IsPlayerUnlocked).Count == 0;
 	}
 
 	public string UnLockPlayerRandom(){
+		int index = RandomLocked(5, IsPlayerUnlocked);
+		if (index < 0) {
+			return string.Empty;
+		}
+		SetPlayerLock(index, false);
+		return playerNames[index];
+	}
+
+	/// <summary>
+	/// The indices 0..count-1 that are not unlocked.
+	/// </summary>
+	List<int> LockedIndices(int count, System.Predicate<int> unlocked){
 		List<int> locked = new List<int>();
-		for (int i = 0; i < 5; i++) {
-			if (!IsPlayerUnlocked(i)) {
+		for (int i = 0; i < count; i++) {
+			if (!unlocked(i)) {
 				locked.Add(i);
 			}
 		}
-		if (locked.Count == 0) {
-			return string.Empty;
-		}
-		int index = locked[Random.Range(0, locked.Count)];
-		SetPlayerLock(index, false);
-		return playerNames[index];
+		return locked;
+	}
+
+	/// <summary>
+	/// One of the locked indices at random, -1 when none is left.
+	/// </summary>
+	int RandomLocked(int count, System.Predicate<int> unlocked){
+		List<int> locked = LockedIndices(count, unlocked);
+		return locked.Count == 0 ? -1 : locked[Random.Range(0, locked.Count)];
 	}
 
 	/// <summary>
@@ -825,11 +826,7 @@ public class MainUI : MonoBehaviour {
 		stars = Mathf.Clamp(stars, 1, 3);
 		int old = LevelStars(level);
 		if (stars > old) {
-			XmlNode starsNode = node.SelectSingleNode("Stars");
-			if (starsNode == null) {
-				starsNode = node.AppendChild(playerDoc.CreateElement("Stars"));
-			}
-			starsNode.InnerText = stars.ToString();
+			ChildNode(node, "Stars").InnerText = stars.ToString();
 			WriteValue("Stars", GetStarsCount() + stars - old);
 		}
 		if (old == 0) {
@@ -841,7 +838,6 @@ public class MainUI : MonoBehaviour {
 		}
 		WriteValue("Points", GetPointsCount() + stars);
 		AddGold(gold);
-		SavePlayerInfo();
 	}
 
 	int TotalLevelStars(){
@@ -1041,12 +1037,7 @@ public class MainUI : MonoBehaviour {
 	}
 
 	public bool IsAllPartnerUnlock(){
-		for (int i = 0; i < 4; i++) {
-			if (!IsPartnerActive(i)) {
-				return false;
-			}
-		}
-		return true;
+		return LockedIndices(4, IsPartnerActive).Count == 0;
 	}
 
 	public PartnerInfor GetPartnerStatus(int index){
@@ -1070,30 +1061,33 @@ public class MainUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pays for partner index in gold (not enough gold shows t_False) or through the payment
-	/// service, then sends callback(bool) to target; the target saves it with ActivatePartnerChange.
+	/// Pays for partner index (see Buy); the target saves it with ActivatePartnerChange.
 	/// </summary>
 	public void ActivatePartner(int index, GameObject target, string callback){
-		if (IsPartnerActive(index)) {
+		Buy(IsPartnerActive(index), partnerMoney[index], partnerGold[index], partnerTools[index], target, callback);
+	}
+
+	/// <summary>
+	/// Pays for an item in gold (not enough gold shows t_False) or through the payment service,
+	/// then sends callback(bool paid) to target; an item owned already answers false.
+	/// </summary>
+	void Buy(bool owned, MoneyType money, int gold, ToolType tool, GameObject target, string callback){
+		if (owned) {
 			target.SendMessage(callback, false, SendMessageOptions.DontRequireReceiver);
 			return;
 		}
-		if (partnerMoney[index] == MoneyType.Gold) {
-			bool paid = UseGold(partnerGold[index]);
+		if (money == MoneyType.Gold) {
+			bool paid = UseGold(gold);
 			if (!paid) {
 				ShowNotEnoughGold();
 			}
 			target.SendMessage(callback, paid, SendMessageOptions.DontRequireReceiver);
 		} else {
-			Pay(partnerTools[index], target, callback);
+			Pay(tool, target, callback);
 		}
 	}
 
 	public void ActivatePartnerChange(int index){
-		SetPartnerActive(index);
-	}
-
-	void SetPartnerActive(int index){
 		XmlNode node = PartnerNode(index);
 		if (node != null) {
 			node.SelectSingleNode("Status").InnerText = "0";
@@ -1102,17 +1096,11 @@ public class MainUI : MonoBehaviour {
 	}
 
 	public string UnLockPartnerRandom(){
-		List<int> locked = new List<int>();
-		for (int i = 0; i < 4; i++) {
-			if (!IsPartnerActive(i)) {
-				locked.Add(i);
-			}
-		}
-		if (locked.Count == 0) {
+		int index = RandomLocked(4, IsPartnerActive);
+		if (index < 0) {
 			return string.Empty;
 		}
-		int index = locked[Random.Range(0, locked.Count)];
-		SetPartnerActive(index);
+		ActivatePartnerChange(index);
 		return partnerNames[index];
 	}
 
@@ -1121,21 +1109,7 @@ public class MainUI : MonoBehaviour {
 	}
 
 	bool IsFormationUnlocked(int index){
-		XmlNode node = FormationNode(index);
-		return node != null && (node.SelectSingleNode("Lock") == null || node.SelectSingleNode("Lock").InnerText != "1");
-	}
-
-	void SetFormationUnlocked(int index){
-		XmlNode node = FormationNode(index);
-		if (node == null) {
-			return;
-		}
-		XmlNode lockNode = node.SelectSingleNode("Lock");
-		if (lockNode == null) {
-			lockNode = node.AppendChild(formationsDoc.CreateElement("Lock"));
-		}
-		lockNode.InnerText = "0";
-		SaveFormations();
+		return IsOpen(FormationNode(index));
 	}
 
 	public int GetCurFormat(){
@@ -1151,12 +1125,7 @@ public class MainUI : MonoBehaviour {
 	}
 
 	public bool IsAllFormatUnlock(){
-		for (int i = 0; i < 5; i++) {
-			if (!IsFormationUnlocked(i)) {
-				return false;
-			}
-		}
-		return true;
+		return LockedIndices(5, IsFormationUnlocked).Count == 0;
 	}
 
 	string DescribeValues(XmlNode values){
@@ -1217,48 +1186,34 @@ public class MainUI : MonoBehaviour {
 			desc.damage = lines[1];
 			desc.hp = lines[2];
 			desc.speed = lines[3];
-			desc.Description = desc.toughness;
 			descs[i] = desc;
 		}
 		return descs;
 	}
 
 	/// <summary>
-	/// Pays for formation index like ActivatePartner; the target saves it with
+	/// Pays for formation index (see Buy); the target saves it with
 	/// ActivateFormationChange.
 	/// </summary>
 	public void ActivateFormation(int index, GameObject target, string callback){
-		if (IsFormationUnlocked(index)) {
-			target.SendMessage(callback, false, SendMessageOptions.DontRequireReceiver);
-			return;
-		}
-		if (formationMoney[index] == MoneyType.Gold) {
-			bool paid = UseGold(formationGold[index]);
-			if (!paid) {
-				ShowNotEnoughGold();
-			}
-			target.SendMessage(callback, paid, SendMessageOptions.DontRequireReceiver);
-		} else {
-			Pay(formationTools[index], target, callback);
-		}
+		Buy(IsFormationUnlocked(index), formationMoney[index], formationGold[index], formationTools[index], target, callback);
 	}
 
 	public void ActivateFormationChange(int index){
-		SetFormationUnlocked(index);
+		XmlNode node = FormationNode(index);
+		if (node == null) {
+			return;
+		}
+		ChildNode(node, "Lock").InnerText = "0";
+		SaveFormations();
 	}
 
 	public string UnLockFormatRandom(){
-		List<int> locked = new List<int>();
-		for (int i = 0; i < 5; i++) {
-			if (!IsFormationUnlocked(i)) {
-				locked.Add(i);
-			}
-		}
-		if (locked.Count == 0) {
+		int index = RandomLocked(5, IsFormationUnlocked);
+		if (index < 0) {
 			return string.Empty;
 		}
-		int index = locked[Random.Range(0, locked.Count)];
-		SetFormationUnlocked(index);
+		ActivateFormationChange(index);
 		return formationNames[index];
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Battle HUD: hero head, HP and weapon bars, gold and prop counters, boss name and blood bars, and
@@ -30,6 +31,16 @@ public class UIBattleManager : MonoBehaviour {
 	//一次购买得到的道具数
 	public int buyCount = 5;
 	private ShopItemType buyType;
+	
+	static readonly Dictionary<MonsterType, string> bossNames = new Dictionary<MonsterType, string> {
+		{ MonsterType.BossLvBu, "吕布" },
+		{ MonsterType.BossZhangjiao, "张角" },
+		{ MonsterType.BossDongzhuo, "董卓" },
+		{ MonsterType.BossDiaoChan, "貂蝉" },
+		{ MonsterType.BossCaiWenji, "蔡文姬" },
+		{ MonsterType.BossYuanShao, "袁绍" },
+		{ MonsterType.BossSunShangxiang, "孙尚香" }
+	};
 	
 	void Awake(){
 		instance = this;
@@ -66,33 +77,12 @@ public class UIBattleManager : MonoBehaviour {
 		t_SpeAttack.text = count.ToString();
 	}
 	
+	/// <summary>
+	/// The boss's name over its blood bar; other monsters show none.
+	/// </summary>
 	public void BossNameDisplay(MonsterType type){
-		switch (type) {
-			case MonsterType.BossLvBu:
-				bossName.text = "吕布";
-				break;
-			case MonsterType.BossZhangjiao:
-				bossName.text = "张角";
-				break;
-			case MonsterType.BossDongzhuo:
-				bossName.text = "董卓";
-				break;
-			case MonsterType.BossDiaoChan:
-				bossName.text = "貂蝉";
-				break;
-			case MonsterType.BossCaiWenji:
-				bossName.text = "蔡文姬";
-				break;
-			case MonsterType.BossYuanShao:
-				bossName.text = "袁绍";
-				break;
-			case MonsterType.BossSunShangxiang:
-				bossName.text = "孙尚香";
-				break;
-			default:
-				bossName.text = string.Empty;
-				break;
-		}
+		string name;
+		bossName.text = bossNames.TryGetValue(type, out name) ? name : string.Empty;
 	}
 	
 	/// <summary>

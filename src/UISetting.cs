@@ -23,55 +23,51 @@ public class UISetting : MonoBehaviour
 	/// </summary>
 	IEnumerator ButtonMusic()
 	{
-		if (MainUI.Instance.canClick)
+		return Press(delegate
 		{
-			MainUI.Instance.canClick = false;
-			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
-			yield return new WaitForSeconds(0.1f);
 			MainUI.Instance.SetMusic(!MainUI.Instance.isMusicOn);
 			DisplaySetting();
-			MainUI.Instance.canClick = true;
-		}
+		});
 	}
 
 	IEnumerator ButtonSound()
 	{
-		if (MainUI.Instance.canClick)
+		return Press(delegate
 		{
-			MainUI.Instance.canClick = false;
-			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
-			yield return new WaitForSeconds(0.1f);
 			MainUI.Instance.SetSound(!MainUI.Instance._IsOpenSound);
 			DisplaySetting();
-			MainUI.Instance.canClick = true;
-		}
+		});
 	}
 
 	IEnumerator ButtonHelp()
 	{
-		if (MainUI.Instance.canClick)
+		return Press(delegate
 		{
-			MainUI.Instance.canClick = false;
-			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
-			yield return new WaitForSeconds(0.1f);
 			panel_Help.SetActive(true);
-			MainUI.Instance.canClick = true;
-		}
+		});
 	}
 
 	IEnumerator ButtonAbout()
 	{
-		if (MainUI.Instance.canClick)
+		return Press(delegate
 		{
-			MainUI.Instance.canClick = false;
-			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
-			yield return new WaitForSeconds(0.1f);
 			panel_About.SetActive(true);
-			MainUI.Instance.canClick = true;
-		}
+		});
 	}
 
 	IEnumerator ButtonClose()
+	{
+		return Press(delegate
+		{
+			gameObject.SetActive(false);
+		});
+	}
+
+	/// <summary>
+	/// A button of the panel: while no other click is being handled it plays the click sound,
+	/// waits 0.1 s, frees the click lock and does the button's work.
+	/// </summary>
+	IEnumerator Press(System.Action work)
 	{
 		if (MainUI.Instance.canClick)
 		{
@@ -79,7 +75,7 @@ public class UISetting : MonoBehaviour
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1.0f);
 			yield return new WaitForSeconds(0.1f);
 			MainUI.Instance.canClick = true;
-			gameObject.SetActive(false);
+			work();
 		}
 	}
 }

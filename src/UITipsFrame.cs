@@ -18,7 +18,7 @@ public class UITipsFrame : MonoBehaviour
 	/// </summary>
 	public void InitPlayerTips()
 	{
-		t_General.text = new AllTools().tools[(int)ToolType.TOOL11].ayw.ToString();
+		t_General.text = MainUI.Instance.ToolPrice(ToolType.TOOL11);
 	}
 
 	/// <summary>

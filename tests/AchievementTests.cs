@@ -6,9 +6,7 @@ public class AchievementTests : GameTest
 	[Fact]
 	public void AReadyAchievementShowsItsToastPaysOnceAndThenShowsReceived()
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		UIMainManager menu = UIMainManager.Instance;
 
 		// The first skill upgrade makes achievement 1 ready: its toast shows, the hub badge counts it.

@@ -5,25 +5,18 @@ using Xunit;
 public class BattleEndTests : GameTest
 {
 	/// <summary>The hub past the tutorial (its first two wins done), popups closed, the battle guides off.</summary>
-	void OpenHub()
+	void OpenHubPastGuides()
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		Scenes.FinishBattleGuides();
 		MainUI.Instance.FinishFristWinGuide();
 		MainUI.Instance.FinishWinGuide();
 	}
 
-	static bool HubShown()
-	{
-		return UIMainManager.Instance != null && UIMainManager.Instance.playerSelect.gameObject.activeInHierarchy;
-	}
-
 	[Fact]
 	public void WinningLevel1SavesItsStarsOpensLevel2AddsTheGoldAndReturnBringsTheHubBack()
 	{
-		OpenHub();
+		OpenHubPastGuides();
 		int gold = MainUI.Instance.GetGoldCount();
 		Assert.True(Scenes.StartBattle(1), "the battle did not start");
 		Controller hero = Controller.Instance;
@@ -44,14 +37,17 @@ public class BattleEndTests : GameTest
 		Assert.Contains("FinishLevel:1", Umeng.GA.calls);
 
 		Scenes.Tap(victory.buttonReturn);
-		Assert.True(Host.RunUntil(HubShown, 300), "the hub did not come back");
+		Assert.True(Host.RunUntil(Scenes.HubShown, 300), "the hub did not come back");
+		Assert.Same(UIMainManager.Instance.playerSelect.gameObject, MainUI.Instance.curPanel);
+		Assert.False(MainUI.Instance.loadingBattle.activeSelf);
 		Assert.True(MainUI.Instance.uiCamera.activeSelf);
+		Assert.True(MainUI.Instance.audio.isPlaying);
 	}
 
 	[Fact]
 	public void DefeatRevivesWhileTheSkillsReviveLastsThenEndsTheBattle()
 	{
-		OpenHub();
+		OpenHubPastGuides();
 		MainUI.Instance.ChangeSkillXml(1008);
 		Assert.True(Scenes.StartBattle(1), "the battle did not start");
 		Controller hero = Controller.Instance;
@@ -67,14 +63,14 @@ public class BattleEndTests : GameTest
 		Assert.Equal(hero.playerProperty.tMaxLife + "/" + hero.playerProperty.tMaxLife, hud.t_Hp.text);
 
 		hero.BeAttacked(100000);
-		Assert.True(Host.RunUntil(HubShown, 300), "the battle did not end");
+		Assert.True(Host.RunUntil(Scenes.HubShown, 300), "the battle did not end");
 		Assert.Equal(0, MainUI.Instance.GetLevelStars(0)[0]);
 	}
 
 	[Fact]
 	public void EndlessWithoutTenThousandGoldDoesNotStart()
 	{
-		OpenHub();
+		OpenHubPastGuides();
 		MainUI.Instance.UseGold(MainUI.Instance.GetGoldCount() - 9999);
 		Assert.False(Scenes.EnterEndless(100));
 		Assert.Equal(9999, MainUI.Instance.GetGoldCount());
@@ -83,16 +79,22 @@ public class BattleEndTests : GameTest
 	}
 
 	[Fact]
-	public void AnEndlessRunSavesItsScoreWhenTheHeroFalls()
+	public void AnEndlessRunStartsAtLevel1TakesEachLevelsHpAndSavesItsScoreWhenTheHeroFalls()
 	{
-		OpenHub();
+		OpenHubPastGuides();
+		int gold = MainUI.Instance.GetGoldCount();
 		int points = MainUI.Instance.GetPointsCount();
 		Assert.True(Scenes.StartEndless(), "the endless battle did not start");
+		Assert.Equal(BattleType.EndLess, MainUI.Instance.battleType);
+		Assert.Equal(gold - 10000, MainUI.Instance.GetGoldCount());
+		Assert.Equal(1, SceneManager.instance.iLevel);
+		BattleSetupTests.AssertLevelHp(1, Scenes.LiveMonsters());
 		Controller hero = Controller.Instance;
 		hero.isInvincible = true;
-		Assert.True(Scenes.RunBattleUntil(() => SceneManager.instance.iLevel == 2 && hero.totalScore > 0, 30 * 120), "no score");
+		Assert.True(Scenes.RunBattleUntil(() => SceneManager.instance.iLevel == 2 && hero.totalScore > 0 && Scenes.LiveMonsters().Count > 0, 30 * 120), "no score");
+		BattleSetupTests.AssertLevelHp(2, Scenes.LiveMonsters());
 		hero.BeAttacked(100000);
-		Assert.True(Host.RunUntil(HubShown, 300), "the battle did not end");
+		Assert.True(Host.RunUntil(Scenes.HubShown, 300), "the battle did not end");
 
 		EndlessInfo info = MainUI.Instance.GetEndLessInfo();
 		Assert.Equal(0, hero.totalGold);

@@ -10,17 +10,21 @@ public class BattlePlayTests : GameTest
 		return UIBattleManager.instance.transform.Find("Bottom/" + name).gameObject;
 	}
 
-	/// <summary>Opens campaign level <paramref name="level"/> (one star on the level before it).</summary>
-	static void Open(int level)
+	/// <summary>The hub (a first start), the battle guides off, campaign level <paramref name="level"/> open (one star on the level before it).</summary>
+	void OpenLevel(int level)
 	{
-		MainUI.Instance.SaveLevelResult(level - 1, 1, 0);
+		BootToHub();
+		Scenes.FinishBattleGuides();
+		if (level > 1)
+		{
+			MainUI.Instance.SaveLevelResult(level - 1, 1, 0);
+		}
 	}
 
 	[Fact]
 	public void HeroBulletLowersMonsterHpAndItsDeathCountsAndDrops()
 	{
-		BootToHub();
-		Scenes.FinishBattleGuides();
+		OpenLevel(1);
 		Assert.True(Scenes.StartBattle(1), "the battle did not start");
 		List<MonsterController> wave = Scenes.LiveMonsters();
 		MonsterController monster = wave[0];
@@ -40,33 +44,18 @@ public class BattlePlayTests : GameTest
 	}
 
 	[Fact]
-	public void EnemyBulletLowersTheHerosHpOnTheHud()
+	public void EnemyBulletLowersTheHerosHpAndTheDrumHealsItFromTheSavedStock()
 	{
-		BootToHub();
-		Scenes.FinishBattleGuides();
-		Open(3);
-		Assert.True(Scenes.StartBattle(3), "the battle did not start");
-		UIBattleManager hud = UIBattleManager.instance;
-		int max = Controller.Instance.playerProperty.tMaxLife;
-
-		Assert.True(Scenes.RunBattleUntil(() => hud.t_Hp.text != "", 30 * 20), "the hero was not hit");
-		// Level 3's monsters fire bullets of Attack 36 (SceneItemsProperty_3).
-		Assert.Equal((max - 36) + "/" + max, hud.t_Hp.text);
-		Assert.Equal((max - 36) / (float)max, hud.hpBar.localScale.x, 3);
-	}
-
-	[Fact]
-	public void DrumHealsAndSpendsTheSavedStock()
-	{
-		BootToHub();
-		Scenes.FinishBattleGuides();
-		Open(3);
+		OpenLevel(3);
 		int drums = MainUI.Instance.GetPropCount(ShopItemType.Drumstick);
 		Assert.True(Scenes.StartBattle(3, ShopItemType.Shield), "the battle did not start");
 		UIBattleManager hud = UIBattleManager.instance;
 		int max = Controller.Instance.playerProperty.tMaxLife;
 		Assert.Equal(drums.ToString(), hud.t_Drum.text);
 		Assert.True(Scenes.RunBattleUntil(() => hud.t_Hp.text != "", 30 * 20), "the hero was not hit");
+		// Level 3's monsters fire bullets of Attack 36 (SceneItemsProperty_3).
+		Assert.Equal((max - 36) + "/" + max, hud.t_Hp.text);
+		Assert.Equal((max - 36) / (float)max, hud.hpBar.localScale.x, 3);
 
 		Host.Tap(HudButton("B_Drum"));
 		Assert.Equal(max + "/" + max, hud.t_Hp.text);
@@ -77,22 +66,19 @@ public class BattlePlayTests : GameTest
 	[Fact]
 	public void WaveEndStartsTheNextWave()
 	{
-		BootToHub();
-		Scenes.FinishBattleGuides();
-		Open(3);
+		OpenLevel(3);
 		Assert.True(Scenes.StartBattle(3), "the battle did not start");
 
 		// Level 3: wave 1 is two teams of two (One, Two), wave 2 opens with a team of Three.
 		Assert.True(Scenes.RunBattleUntil(() => Scenes.LiveMonsters().Any(m => m.attackProperty.monsterType == MonsterType.Three), 30 * 60), "wave 2 did not come");
 		Assert.All(Scenes.LiveMonsters(), m => Assert.Equal(MonsterType.Three, m.attackProperty.monsterType));
+		BattleSetupTests.AssertLevelHp(3, Scenes.LiveMonsters());
 	}
 
 	[Fact]
 	public void BossHpReachingZeroMovesItToItsSecondPhase()
 	{
-		BootToHub();
-		Scenes.FinishBattleGuides();
-		Open(6);
+		OpenLevel(6);
 		Assert.True(Scenes.StartBattle(6), "the battle did not start");
 		Assert.True(Scenes.RunBattleUntil(() => Scenes.LiveMonsters().Any(m => m.attackProperty.monsterType == MonsterType.BossZhangjiao), 30 * 120), "the boss did not come");
 		MonsterController boss = Scenes.LiveMonsters().Single();

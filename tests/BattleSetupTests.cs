@@ -18,7 +18,8 @@ public class BattleSetupTests : GameTest
 		return hp;
 	}
 
-	static void AssertLevelHp(int level, List<MonsterController> monsters)
+	/// <summary>Each monster has the Hp the level's data gives its type.</summary>
+	internal static void AssertLevelHp(int level, List<MonsterController> monsters)
 	{
 		Dictionary<MonsterType, int> hp = LevelHp(level);
 		Assert.NotEmpty(monsters);
@@ -31,7 +32,7 @@ public class BattleSetupTests : GameTest
 	}
 
 	[Fact]
-	public void Level1LoadsPlacesTheHeroAndSendsItsWavesWithTheLevelsHp()
+	public void Level1LoadsPlacesTheHeroAndSendsItsFirstWaveWithTheLevelsHp()
 	{
 		BootToHub();
 		MainUI.Instance.AddProps(ShopItemType.Drumstick, 2);
@@ -55,24 +56,5 @@ public class BattleSetupTests : GameTest
 		AssertLevelHp(1, first);
 		// The free drumstick chosen before the battle counts on top of the saved three.
 		Assert.Equal("4", hud.t_Drum.text);
-
-		Assert.True(Scenes.RunBattleUntil(() => Scenes.LiveMonsters().Count == 0, 30 * 30), "the first wave did not end");
-		Assert.True(Scenes.RunBattleUntil(() => Scenes.LiveMonsters().Count > 0, 30 * 30), "the second wave did not come");
-		AssertLevelHp(1, Scenes.LiveMonsters());
-	}
-
-	[Fact]
-	public void EndlessStartsAtLevel1AndItsNextLevelTakesThatLevelsHp()
-	{
-		BootToHub();
-		Scenes.FinishBattleGuides();
-		Assert.True(Scenes.StartEndless(), "the endless battle did not start");
-		Assert.Equal(BattleType.EndLess, MainUI.Instance.battleType);
-		Assert.Equal(10000, MainUI.Instance.GetGoldCount());
-		Assert.Equal(1, SceneManager.instance.iLevel);
-		AssertLevelHp(1, Scenes.LiveMonsters());
-
-		Assert.True(Scenes.RunBattleUntil(() => SceneManager.instance.iLevel == 2 && Scenes.LiveMonsters().Count > 0, 30 * 90), "endless level 2 did not start");
-		AssertLevelHp(2, Scenes.LiveMonsters());
 	}
 }

@@ -54,9 +54,7 @@ public class ChartsDrawTests : GameTest
 	[Fact]
 	public void AFreeDrawSpendsNoGoldAndAddsTheCard()
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		Scenes.Tap("PlayerSelect/Bottom_Right/B_Draw");
 		Panel_Draw draw = UIMainManager.Instance.panel_Draw.GetComponent<Panel_Draw>();
 		Assert.Equal("1", draw.freeCount.text);

@@ -33,6 +33,15 @@ public abstract class GameTest : IDisposable
 		Assert.True(Scenes.EnterHub(), "the hub did not open");
 	}
 
+	/// <summary>Boots, saves the tutorial as done, taps the landing and closes the day's arrival popups: the hub as a returning player sees it.</summary>
+	protected UIPlayerSelect OpenHub()
+	{
+		Boot();
+		MenuSetup.EnterHubPastTutorial();
+		MenuSetup.CloseArrivalPopups();
+		return UIMainManager.Instance.playerSelect;
+	}
+
 	public void Dispose()
 	{
 		PaymentService.answerPaid = false;

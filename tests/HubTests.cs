@@ -6,14 +6,6 @@ public class HubTests : GameTest
 {
 	const string FirstLevel = "SelectLevel/Level_Main/Degrees/Degree_0/Chapter_0/Level_1";
 
-	UIPlayerSelect OpenHub()
-	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
-		return UIMainManager.Instance.playerSelect;
-	}
-
 	[Fact]
 	public void ArrowsAndSwipesBrowseTheHeroesAndTheLedShowsEach()
 	{
@@ -101,9 +93,7 @@ public class HubTests : GameTest
 		Assert.Equal(name, MainUI.Instance.GetPlayerName());
 
 		// The hub slides in and the hand points at the LED's change button.
-		tk2dButton guide = hub.b_Guide.GetComponent<tk2dButton>();
-		Assert.True(Host.RunUntil(() => hub.b_Guide.activeSelf && guide.enabled && guide.messageName == "GuideLedChange", 300));
-		Scenes.Tap(hub.b_Guide);
+		MenuSetup.TapGuide(hub.b_Guide, "GuideLedChange");
 		Assert.True(hub.playersProperty.activeSelf);
 		Assert.Equal(2, MainUI.Instance.uiGuideFinish);
 

@@ -9,9 +9,7 @@ public class LevelSelectTests : GameTest
 	/// </summary>
 	UISelectLevel OpenLevelSelect(params int[] stars)
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		for (int i = 0; i < stars.Length; i++)
 		{
 			MainUI.Instance.SaveLevelResult(i + 1, stars[i], 0);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -20,8 +19,7 @@ public class MainUITests : GameTest
 		}
 
 		// The battle scene reads them through SceneManager's own readers when it starts.
-		MainUI.Instance.LoadBattle();
-		Host.RunFor(0.5f);
+		Assert.True(Scenes.EnterBattle(1), "the battle did not load");
 		SceneManager scene = SceneManager.instance;
 		Assert.Equal(Player.Zhangfei, scene.tPlayerInfo.player);
 		Assert.Equal(100, scene.tPlayerInfo.Attack);
@@ -45,53 +43,5 @@ public class MainUITests : GameTest
 
 		Assert.True(MainUI.Instance.UseGold(gold));
 		Assert.Equal(0, MainUI.Instance.GetGoldCount());
-	}
-
-	[Fact]
-	public void PayAnswersUnpaidByDefaultAndAPaidBuyAddsTheItemToTheSave()
-	{
-		Boot();
-		PayAnswer buyer = new GameObject("Buyer").AddComponent<PayAnswer>();
-		MainUI.Instance.Pay(ToolType.TOOL7, buyer.gameObject, "Paid");
-		PaymentService.answerPaid = true;
-		MainUI.Instance.Pay(ToolType.TOOL7, buyer.gameObject, "Paid");
-		Assert.Equal(new[] { false, true }, buyer.answers);
-		Assert.Equal(new[] { "30000921242007:2", "30000921242007:2" }, PaymentService.requests);
-
-		int gold = MainUI.Instance.GetGoldCount();
-		MainUI.Instance.BuyThings(ShopItemType.Gold);
-		Assert.Contains("<Gold>" + (gold + 20000) + "</Gold>", SavedPlayerInfo());
-	}
-
-	[Fact]
-	public void LoadBattleThenEndBattleBringsTheHubBack()
-	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
-		Scenes.Tap("PlayerSelect/Bottom_Lower/B_Battle");
-		Scenes.Tap("SelectLevel/Level_Main/Degrees/Degree_0/Chapter_0/Level_1", 0.2f);
-		Assert.Equal(1, MainUI.Instance.StageId);
-		Assert.Equal(BattleType.Normal, MainUI.Instance.battleType);
-		Assert.True(UIMainManager.Instance == null, "the menu scene is still loaded");
-
-		MainUI.Instance.SendMessage("EndBattle");
-		Assert.True(Host.RunUntil(() => UIMainManager.Instance != null && UIMainManager.Instance.playerSelect.gameObject.activeSelf, 100));
-		Assert.Same(UIMainManager.Instance.playerSelect.gameObject, MainUI.Instance.curPanel);
-		Assert.False(MainUI.Instance.loadingBattle.activeSelf);
-		Assert.True(MainUI.Instance.uiCamera.activeSelf);
-		Assert.True(MainUI.Instance.audio.isPlaying);
-		Assert.True(MainUI.Instance.canClick);
-	}
-
-	/// <summary>The target of a payment: records each answer sent back.</summary>
-	class PayAnswer : MonoBehaviour
-	{
-		public List<bool> answers = new List<bool>();
-
-		void Paid(bool paid)
-		{
-			answers.Add(paid);
-		}
 	}
 }

@@ -53,4 +53,12 @@ public static class MenuSetup
 		}
 		Scenes.Tap("PlayerSelect/SpeDiscountTips/B_Close", 1f);
 	}
+
+	/// <summary>Runs frames until the panel's guide button waits for the message, then taps it.</summary>
+	public static void TapGuide(GameObject button, string message)
+	{
+		tk2dButton b = button.GetComponent<tk2dButton>();
+		Assert.True(Host.RunUntil(() => button.activeInHierarchy && b.enabled && b.messageName == message, 600), "no guide to " + message);
+		Scenes.Tap(button);
+	}
 }

@@ -8,9 +8,7 @@ public class PartnerTests : GameTest
 	/// <summary>Past the tutorial (22000 gold after the day's reward), the partner panel opened from the hub.</summary>
 	UIPanelPartner OpenPartners()
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		Scenes.Tap("PlayerSelect/Bottom_Lower/B_Partner");
 		return UIPanelPartner.ins;
 	}
@@ -54,7 +52,8 @@ public class PartnerTests : GameTest
 		Assert.False(p.partners[1].GetComponent<PartnerSprite>().s_Lock.activeSelf);
 		Assert.False(p.buttonChange.activeSelf);
 
-		Assert.Equal(new[] { true, true, false, false }, NextBattle.Start().activePartners);
+		Assert.True(Scenes.EnterBattle(1), "the battle did not load");
+		Assert.Equal(new[] { true, true, false, false }, SceneManager.instance.activePartners);
 	}
 
 	[Fact]
@@ -94,7 +93,8 @@ public class PartnerTests : GameTest
 		Assert.Same(f.seats[1].transform, f.partners[0].transform.parent);
 		Assert.Same(f.seats[0].transform, f.partners[1].transform.parent);
 
-		FormatEffect effect = NextBattle.Start().tFormatEffect;
+		Assert.True(Scenes.EnterBattle(1), "the battle did not load");
+		FormatEffect effect = SceneManager.instance.tFormatEffect;
 		Assert.Equal(new[] { 1, 0, 2, 3 }, effect.AttackIndex);
 		Assert.Equal(1.05f, effect.XiaoXiao.ratioForce, 4);
 		Assert.Equal(1.1f, effect.GOODS[1].ratioStrong, 4);

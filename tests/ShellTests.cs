@@ -4,13 +4,6 @@ using Xunit;
 
 public class ShellTests : GameTest
 {
-	void OpenHub()
-	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
-	}
-
 	[Fact]
 	public void TheLandingShowsTheCompanyInfoAndItsQuitPromptClosesOrQuits()
 	{
@@ -49,7 +42,10 @@ public class ShellTests : GameTest
 		Assert.False(MainUI.Instance.audio.isPlaying);
 		Assert.True(setting.musicOff.activeSelf);
 		Assert.True(setting.soundOff.activeSelf);
+		// With the sound off, the button sounds (PlaySound) play nothing.
+		int played = SoundManager._SoundManager.audios.Sum(a => a.playCount);
 		Scenes.Tap("Setting/B_Close");
+		Assert.Equal(played, SoundManager._SoundManager.audios.Sum(a => a.playCount));
 		Assert.False(setting.gameObject.activeSelf);
 		Assert.True(MainUI.Instance.canClick);
 
@@ -113,17 +109,6 @@ public class ShellTests : GameTest
 		Scenes.Tap("B_Return", 1f);
 		Assert.Equal(new[] { "landing" }, Scenes.ActiveScreens());
 		Assert.True(MainUI.Instance.canClick);
-	}
-
-	[Fact]
-	public void WithTheSoundOffPlaySoundPlaysNothing()
-	{
-		OpenHub();
-		MainUI.Instance.SetSound(false);
-		int before = SoundManager._SoundManager.audios.Sum(a => a.playCount);
-		Scenes.Tap("PlayerSelect/Button_R");
-		Scenes.Tap("PlayerSelect/Bottom_Lower/B_Shop");
-		Assert.Equal(before, SoundManager._SoundManager.audios.Sum(a => a.playCount));
 	}
 
 	[Fact]

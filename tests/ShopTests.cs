@@ -6,7 +6,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void UnpaidPurchasesGiveNothingAndFreeTheInput()
 	{
-		BootToHubPastArrival();
+		OpenHub();
 		string before = Goods();
 
 		Scenes.Tap("PlayerSelect/Bottom_Lower/B_Shop");
@@ -30,18 +30,20 @@ public class ShopTests : GameTest
 	[Fact]
 	public void APaidShopItemAddsWhatItHolds()
 	{
-		BootToHubPastArrival();
+		OpenHub();
 		PaymentService.answerPaid = true;
 		Scenes.Tap("PlayerSelect/Bottom_Lower/B_Shop");
 		Scenes.Tap("Shop/Shop_Main/Item_PackageTwo/B_Buy", 0.2f);
 		Assert.True(UIMainManager.Instance.uiPanelShop.shop_Tip.gameObject.activeSelf);
 		Assert.Equal("gold 102000, props 4 4 4, kid pack 0, locked heroes 4", Goods());
+		Scenes.Tap("Shop/Shop_Main/Item_Gold/B_Buy", 0.2f);
+		Assert.Equal("gold 122000, props 4 4 4, kid pack 0, locked heroes 4", Goods());
 	}
 
 	[Fact]
 	public void PaidStarterPacksAddTheirGoodsAndMoveToTheNext()
 	{
-		BootToHubPastArrival();
+		OpenHub();
 		PaymentService.answerPaid = true;
 		UIPlayerSelect hub = UIMainManager.Instance.playerSelect;
 		string[] after = {
@@ -79,7 +81,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ThePaidNotEnoughGoldPackAddsItsGold()
 	{
-		BootToHubPastArrival();
+		OpenHub();
 		PaymentService.answerPaid = true;
 		Scenes.Tap("PlayerSelect/Bottom_Left/B_Package");
 		Assert.True(UIMainManager.Instance.t_False.activeSelf);
@@ -89,13 +91,6 @@ public class ShopTests : GameTest
 		Host.RunFor(1f);
 		Assert.True(MainUI.Instance.canClick);
 		Assert.Equal("gold 422000, props 1 1 1, kid pack 0, locked heroes 4", Goods());
-	}
-
-	void BootToHubPastArrival()
-	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
 	}
 
 	// What the purchases can add, as read back from the save files.

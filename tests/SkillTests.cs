@@ -8,9 +8,7 @@ public class SkillTests : GameTest
 	/// <summary>Past the tutorial, the skills panel opened from the hub, skill id picked.</summary>
 	UIPanelSkill OpenSkill(int id)
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		Scenes.Tap("PlayerSelect/Bottom_Lower/B_Skill");
 		Scenes.Tap("Skill/Skill_Main/Skill_" + id);
 		return UIMainManager.Instance.uiPanelSkill;
@@ -50,9 +48,9 @@ public class SkillTests : GameTest
 		Assert.Equal("Point2", sk.skillsIcon[5].points[4].GetComponent<tk2dSprite>().spriteName);
 		Assert.False(sk.buttonConfirm.activeSelf);
 
-		SceneManager battle = NextBattle.Start();
-		Assert.Equal(1.1f, battle.tPlayerInfo.LifeRate, 4);
-		Assert.Equal(0.1f, battle.tPlayerInfo.fLight, 4);
+		Assert.True(Scenes.EnterBattle(1), "the battle did not load");
+		Assert.Equal(1.1f, SceneManager.instance.tPlayerInfo.LifeRate, 4);
+		Assert.Equal(0.1f, SceneManager.instance.tPlayerInfo.fLight, 4);
 	}
 
 	[Fact]
@@ -82,19 +80,5 @@ public class SkillTests : GameTest
 		Assert.Equal("0 0", Saved(1002));
 		Assert.True(offer != null);
 		Assert.True(MainUI.Instance.canClick);
-	}
-}
-
-/// <summary>The next battle, started the way a level item starts it, once its SceneManager has read the save.</summary>
-public static class NextBattle
-{
-	public static SceneManager Start()
-	{
-		MainUI.Instance.StageId = 1;
-		MainUI.Instance.battleType = BattleType.Normal;
-		MainUI.Instance.LoadBattle();
-		Assert.True(Host.RunUntil(() => SceneManager.instance != null, 3));
-		Host.Frame();
-		return SceneManager.instance;
 	}
 }

@@ -3,25 +3,10 @@ using Xunit;
 
 public class StoryTests : GameTest
 {
-	static bool HubShown()
-	{
-		return UIMainManager.Instance != null && UIMainManager.Instance.playerSelect.gameObject.activeInHierarchy && MainUI.Instance.canClick;
-	}
-
-	/// <summary>Runs frames until the panel's guide button waits for the message, then taps it.</summary>
-	static void TapGuide(GameObject button, string message)
-	{
-		tk2dButton b = button.GetComponent<tk2dButton>();
-		Assert.True(Host.RunUntil(() => button.activeInHierarchy && b.enabled && b.messageName == message, 600), "no guide to " + message);
-		Scenes.Tap(button);
-	}
-
 	[Fact]
 	public void TheFirstLevelsStoryPlaysBeforeTheBattleAndNotOnASecondPlay()
 	{
-		Boot();
-		MenuSetup.EnterHubPastTutorial();
-		MenuSetup.CloseArrivalPopups();
+		OpenHub();
 		Assert.True(Scenes.EnterBattle(1), "the battle did not load");
 		Controller.Instance.isInvincible = true;
 		Dialogue yuRou = SceneManager.instance.plot.arrDialogue[1];
@@ -33,7 +18,7 @@ public class StoryTests : GameTest
 		Assert.Empty(Scenes.LiveMonsters());
 		Assert.True(Scenes.RunBattleUntil(Scenes.BattleStarted), "the battle did not start");
 		// The win (its first-win guide line leads back to the hub) saves the story as told.
-		Assert.True(Scenes.RunBattleUntil(HubShown, 30 * 150), "no win");
+		Assert.True(Scenes.RunBattleUntil(Scenes.HubShown, 30 * 150), "no win");
 
 		bool told = false;
 		Assert.True(Scenes.EnterBattle(1), "the battle did not load again");
@@ -80,8 +65,8 @@ public class StoryTests : GameTest
 		MenuSetup.Save("OpenLevel", "2");
 		Assert.True(Scenes.EnterHub(), "the hub did not open");
 		MenuSetup.CloseArrivalPopups();
-		TapGuide(UIMainManager.Instance.playerSelect.b_Guide, "GuideToSelectLevel");
-		TapGuide(UIMainManager.Instance.uiSelectLevel.b_Guide, "GuideAttackTwo");
+		MenuSetup.TapGuide(UIMainManager.Instance.playerSelect.b_Guide, "GuideToSelectLevel");
+		MenuSetup.TapGuide(UIMainManager.Instance.uiSelectLevel.b_Guide, "GuideAttackTwo");
 		Assert.True(Host.RunUntil(Scenes.BattleLoaded, 3000), "the battle did not load");
 		Assert.Equal(2, SceneManager.instance.iLevel);
 		Controller.Instance.isInvincible = true;
@@ -90,7 +75,7 @@ public class StoryTests : GameTest
 		Dialogue yuRou = SceneManager.instance.plot.arrDialogue[1];
 		Assert.True(Scenes.RunBattleUntil(() => UIBattleManager.instance.victory.activeSelf && yuRou.gameObject.activeInHierarchy, 30 * 150), "no second-win guide");
 		Assert.Equal("将军将军！子龙将军前来助阵了，咱们快去迎接他吧！", yuRou.text.text);
-		Assert.True(Scenes.RunBattleUntil(HubShown, 300), "the hub did not come back");
+		Assert.True(Scenes.RunBattleUntil(Scenes.HubShown, 300), "the hub did not come back");
 		Assert.Equal(8, MainUI.Instance.uiGuideFinish);
 		Assert.False(MainUI.Instance.GetAllPlayerStatus()[(int)Player.Zhaoyun - 1]);
 
@@ -98,7 +83,7 @@ public class StoryTests : GameTest
 		Boot();
 		Assert.True(Scenes.EnterHub(), "the hub did not open");
 		MenuSetup.CloseArrivalPopups();
-		TapGuide(UIMainManager.Instance.playerSelect.b_Guide, "GuideToZY");
+		MenuSetup.TapGuide(UIMainManager.Instance.playerSelect.b_Guide, "GuideToZY");
 		Assert.Equal(9, MainUI.Instance.uiGuideFinish);
 	}
 }

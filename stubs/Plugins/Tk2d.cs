@@ -2,8 +2,8 @@
 // area, with only the members the game calls. Nothing is drawn; each component keeps what the game sets on it.
 using UnityEngine;
 
-/// <summary>Base of tk2d sprites: keeps the sprite name, tint and scale.</summary>
-public class tk2dBaseSprite : MonoBehaviour
+/// <summary>The tk2d sprite component: keeps the sprite name, tint and scale.</summary>
+public class tk2dSprite : MonoBehaviour
 {
 	/// <summary>Name of the sprite last set with SetSprite (the sprite collection itself is not modelled).</summary>
 	public string spriteName = "";
@@ -19,11 +19,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	{
 		spriteName = name;
 	}
-}
-
-/// <summary>The tk2d sprite component.</summary>
-public class tk2dSprite : tk2dBaseSprite
-{
 }
 
 /// <summary>tk2d text mesh: keeps its text, tint and the values that limit what is shown.</summary>

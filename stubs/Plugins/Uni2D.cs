@@ -1,6 +1,5 @@
 // Stand-in for Uni2D: the sprite component keeps its tint and has a sprite animation that can be played.
 // Nothing is drawn or animated.
-using System;
 using UnityEngine;
 
 /// <summary>Uni2D sprite: keeps its tint (under both spellings the game uses) and owns its animation.</summary>
@@ -20,16 +19,11 @@ public class Uni2DSprite : MonoBehaviour
 	public Uni2DSpriteAnimation spriteAnimation = new Uni2DSpriteAnimation();
 }
 
-/// <summary>Uni2D sprite animation player: only counts the plays.</summary>
-[Serializable]
+/// <summary>Uni2D sprite animation player (nothing is animated).</summary>
 public class Uni2DSpriteAnimation
 {
-	/// <summary>How many times Play was called.</summary>
-	public int playCount;
-
 	/// <summary>Plays the animation.</summary>
 	public void Play()
 	{
-		playCount++;
 	}
 }

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
@@ -38,8 +38,7 @@ namespace UnityEngine
 				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
 				if (File.Exists(file)) return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
 			}
-			if (Host.HasPrefab(path)) return Host.GetPrefab(path);
-			return null;
+			return Host.GetPrefab(path);
 		}
 		public static Object Load(string path, Type systemTypeInstance)
 		{

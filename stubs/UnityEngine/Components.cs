@@ -41,16 +41,14 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo { }
 
-	public class TrackedReference { }
-	public sealed class AnimationState : TrackedReference { }
+	public sealed class AnimationState { }
 
 	public sealed class ParticleSystem : Component
 	{
 		bool playing;
-		public float time { get; private set; }
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
-		public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
+		public void Simulate(float t, bool withChildren, bool restart) { }
 	}
 
 	public sealed class AudioClip : Object { }

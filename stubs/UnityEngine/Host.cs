@@ -7,7 +7,6 @@ namespace UnityEngine
 	public static class Host
 	{
 		public static bool quitRequested;
-		public static bool echoLog;
 		public static readonly List<string> log = new List<string>();
 		public static readonly List<Exception> exceptions = new List<Exception>();
 
@@ -47,7 +46,6 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { prefabBuilders[path] = build; prefabs.Remove(path); }
 
-		internal static bool HasPrefab(string path) { return prefabBuilders.ContainsKey(path); }
 		internal static GameObject GetPrefab(string path)
 		{
 			if (prefabs.TryGetValue(path, out GameObject p) && p) return p;
@@ -162,11 +160,7 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && mb.live && !mb.destroyed && go.activeInHierarchy) Messages.Deliver(mb, msg, null, false);
 		}
 
-		internal static void Log(string msg)
-		{
-			log.Add(msg);
-			if (echoLog) Console.WriteLine(msg);
-		}
+		internal static void Log(string msg) { log.Add(msg); }
 		internal static void Report(Exception e)
 		{
 			exceptions.Add(e);

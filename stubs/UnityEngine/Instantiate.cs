@@ -31,8 +31,8 @@ namespace UnityEngine
 				foreach (var p in pairs) CopyFields(p.from, p.to, map);
 			}
 			finally { Host.cloneDepth--; }
-			root.transform.localPos = position;
-			root.transform.localRot = rotation;
+			root.transform.localPosition = position;
+			root.transform.localRotation = rotation;
 			if (Host.buildDepth == 0 && Host.cloneDepth == 0)
 			{
 				foreach (Object o in map.Values) if (o is GameObject g) g.suspended = false;
@@ -50,7 +50,7 @@ namespace UnityEngine
 			map[src] = dst;
 			map[src.transform] = dst.transform;
 			Transform st = src.transform, dt = dst.transform;
-			dt.localPos = st.localPos; dt.localRot = st.localRot; dt.localScl = st.localScl;
+			dt.localPosition = st.localPosition; dt.localRotation = st.localRotation; dt.localScale = st.localScale;
 			if ((object)parent != null) { dt.parentT = parent; parent.children.Add(dt); }
 			foreach (Component c in src.components)
 			{

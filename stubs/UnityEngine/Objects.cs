@@ -44,10 +44,8 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true, isAsset, suspended, dying, dontDestroyOnLoad;
-		string objTag = "Untagged";
-		public Transform transform { get; private set; }
+		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -63,7 +61,7 @@ namespace UnityEngine
 		internal void Attach(Component c) { c.go = this; components.Add(c); }
 
 		public GameObject gameObject { get { return this; } }
-		public string tag { get { return objTag; } set { objTag = value; } }
+		public string tag { get; set; } = "Untagged";
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy
 		{
@@ -104,11 +102,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && c is T t) l.Add(t);
 			return l.ToArray();
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T GetComponentInChildren<T>()
 		{
 			if (!activeInHierarchy) return default(T);
@@ -134,16 +127,9 @@ namespace UnityEngine
 			for (int i = 0; i < r.Length; i++) r[i] = (T)(object)l[i];
 			return r;
 		}
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			List<Component> l = new List<Component>();
-			CollectInChildren(type, l);
-			return l.ToArray();
-		}
 
 		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, false, options); }
-		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true, options); }
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -163,11 +149,15 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
+		public Component[] GetComponentsInChildren(Type type)
+		{
+			List<Component> l = new List<Component>();
+			go.CollectInChildren(type, l);
+			return l.ToArray();
+		}
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }

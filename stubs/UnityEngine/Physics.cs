@@ -17,13 +17,11 @@ namespace UnityEngine
 	public sealed class SphereCollider : Collider
 	{
 		[SerializeField] float sphereRadius = 0.5f;
-		[SerializeField] Vector3 sphereCenter;
 		public float radius { get { return sphereRadius; } set { sphereRadius = value; } }
-		public Vector3 center { get { return sphereCenter; } set { sphereCenter = value; } }
 		internal override bool GetSphere(out Vector3 c, out float r)
 		{
 			Transform t = transform;
-			c = t.TransformPoint(sphereCenter);
+			c = t.position;
 			Vector3 s = t.lossyScale;
 			r = sphereRadius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
 			return true;
@@ -33,9 +31,7 @@ namespace UnityEngine
 	public sealed class BoxCollider : Collider
 	{
 		[SerializeField] Vector3 boxSize = Vector3.one;
-		[SerializeField] Vector3 boxCenter;
 		public Vector3 size { get { return boxSize; } set { boxSize = value; } }
-		public Vector3 center { get { return boxCenter; } set { boxCenter = value; } }
 		internal override void GetBox(out Vector3 min, out Vector3 max)
 		{
 			Transform t = transform;
@@ -43,7 +39,7 @@ namespace UnityEngine
 			max = -min;
 			for (int i = 0; i < 8; i++)
 			{
-				Vector3 corner = boxCenter + Vector3.Scale(boxSize * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+				Vector3 corner = Vector3.Scale(boxSize * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
 				Vector3 p = t.TransformPoint(corner);
 				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
 				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));

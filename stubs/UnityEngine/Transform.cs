@@ -5,40 +5,38 @@ namespace UnityEngine
 {
 	public class Transform : Component
 	{
-		internal Vector3 localPos = Vector3.zero, localScl = Vector3.one;
-		internal Quaternion localRot = Quaternion.identity;
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 
 		internal Transform() { }
 
-		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
-		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
+		public Vector3 localPosition { get; set; }
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Vector3 position
 		{
-			get { return (object)parentT == null ? localPos : parentT.TransformPoint(localPos); }
-			set { localPos = (object)parentT == null ? value : parentT.InverseTransformPoint(value); }
+			get { return (object)parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
+			set { localPosition = (object)parentT == null ? value : parentT.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation
 		{
-			get { return (object)parentT == null ? localRot : parentT.rotation * localRot; }
-			set { localRot = (object)parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			get { return (object)parentT == null ? localRotation : parentT.rotation * localRotation; }
+			set { localRotation = (object)parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		internal Vector3 lossyScale { get { return (object)parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
+		internal Vector3 lossyScale { get { return (object)parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 
 		internal Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 q = localPos + localRot * Vector3.Scale(localScl, p);
+			Vector3 q = localPosition + localRotation * Vector3.Scale(localScale, p);
 			return (object)parentT == null ? q : parentT.TransformPoint(q);
 		}
 		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 q = (object)parentT == null ? p : parentT.InverseTransformPoint(p);
-			q = Quaternion.Inverse(localRot) * (q - localPos);
-			return new Vector3(Div(q.x, localScl.x), Div(q.y, localScl.y), Div(q.z, localScl.z));
+			q = Quaternion.Inverse(localRotation) * (q - localPosition);
+			return new Vector3(Div(q.x, localScale.x), Div(q.y, localScale.y), Div(q.z, localScale.z));
 		}
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
@@ -57,13 +55,13 @@ namespace UnityEngine
 				{
 					value.children.Add(this);
 					Vector3 ps = value.lossyScale;
-					localScl = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
-					localRot = Quaternion.Inverse(value.rotation) * wr;
-					localPos = value.InverseTransformPoint(wp);
+					localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+					localRotation = Quaternion.Inverse(value.rotation) * wr;
+					localPosition = value.InverseTransformPoint(wp);
 				}
 				else
 				{
-					localScl = ws; localRot = wr; localPos = wp;
+					localScale = ws; localRotation = wr; localPosition = wp;
 				}
 				Host.Refresh(go);
 			}
@@ -86,6 +84,6 @@ namespace UnityEngine
 
 		public void Translate(Vector3 v) { position = position + rotation * v; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
+		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 	}
 }
