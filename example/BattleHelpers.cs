@@ -79,8 +79,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// Turns off the in-battle guides (MainUI's Finish…Guide calls, saved), for tests of the battle
-	/// itself: the first battle's guides pause it, and the move guide also stops the hero's first
-	/// weapon (Plot.DisplayDialogues clears Controller.isActive before CartEmitter first checks it).
+	/// itself: the first battle's guides pause it.
 	/// </summary>
 	public static void FinishBattleGuides()
 	{

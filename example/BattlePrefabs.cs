@@ -109,6 +109,8 @@ public static class BattlePrefabs
 			e.tCartType = type;
 			e.tCartEmitType = CartEmitType.StraightUp;
 			e.cartScal = 1f;
+			// The first shot waits a moment, in scaled time, so a guide's pause holds it back.
+			e.timeWait = 0.1f;
 			// Guan Yu's blade stops this far above the hero (CartNormal's TopSlime).
 			e.gyLength = 0.9f;
 			manager.tCartEmitters[i] = e;
@@ -446,8 +448,6 @@ public static class BattlePrefabs
 		Set(o, "sprite", Sprite("HpBar", go.transform).transform);
 		Set(o, "orginWidth", 1f);
 		Set(o, "orginHeight", 1f);
-		o.hp = 1500;
-		o.attack = 200;
 		o.itSelfs = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{

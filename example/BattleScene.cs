@@ -253,8 +253,8 @@ public class BattleScene
 		attack.light3 = Line("Light3", attack.transform, -0.2f);
 		spe.speAttack = attack;
 		hero.speAttackManager = spe;
-		// The restart button (ScreenAdaption.ReStartGame), hidden: nothing in the game shows it.
-		GameObject restart = Button("B_ReStart", hud.transform, new Vector3(0, 5f, -1f), null, "ReStartGame", false);
+		// The restart button (ScreenAdaption.ReStartGame), shown in the HUD.
+		GameObject restart = Button("B_ReStart", hud.transform, new Vector3(0, 5f, -1f), null, "ReStartGame");
 		restart.GetComponent<tk2dButton>().targetObject = Add<ScreenAdaption>(restart).gameObject;
 		hero.ButtonReStart = restart;
 

@@ -725,6 +725,8 @@ public class Controller : MonoBehaviour {
 		isActive = false;
 		yield return new WaitForSeconds (2f);
 		isActive = true;
+		cartEmitter.GetComponent<CartEmitterManager> ().StopAttack ();
+		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.tDamages[weaponLevel]*fireSpeedRatio);
 		effectVertigo.SetActive (false);
 	}
 	//碰撞保护

@@ -105,7 +105,7 @@ public class MainUI : MonoBehaviour {
 		"必杀技伤害提升{0}%",
 		"护盾持续时间提升{0}%",
 		"对敌伤害提升{0}%",
-		"金币收益提升{0}%",
+		"金币吸取范围提升{0}%",
 		"攻击时有{0}%几率引发雷击",
 		"定身效果提升{0}%",
 		"每场战斗可复活{0}次",
@@ -586,13 +586,10 @@ public class MainUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The quit prompt's answer: "1" quits, anything else closes it (the prompt removes itself).
+	/// The quit prompt's answer: it closes (the prompt removes itself).
 	/// </summary>
 	public void QuiteConfirm(string result){
 		quitPrompt = null;
-		if (result == "1") {
-			Application.Quit();
-		}
 	}
 	#endregion
 

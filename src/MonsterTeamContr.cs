@@ -288,22 +288,23 @@ public class MonsterTeamContr : MonoBehaviour
 	
 	void ZJ_AttacksOne()
 	{
-		// GetChild(0) throws when the group has no children, unlike the attack methods that check
-		// childCount first.
-		transform.GetChild(0).SendMessage("ZJ_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("ZJ_AttacksOne",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		StartCoroutine("CheckBoss");
 	}
 	
 	void ZJ_AttacksTwo()
 	{
-		transform.GetChild(0).SendMessage("ZJ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("ZJ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 	}
 	
 	void DZ_AttacksOne()
 	{
-		transform.GetChild(0).SendMessage("DZ_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("DZ_AttacksOne",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		
 		StartCoroutine("CheckBoss");
@@ -311,69 +312,79 @@ public class MonsterTeamContr : MonoBehaviour
 	
 	void DZ_AttacksTwo()
 	{
-		transform.GetChild(0).SendMessage("DZ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("DZ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 	}
 	
 	void DC_AttacksOne()
 	{
-		transform.GetChild(0).SendMessage("DC_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("DC_AttacksOne",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		StartCoroutine("CheckBoss");
 	}
 	
 	void DC_AttacksTwo()
 	{
-		transform.GetChild(0).SendMessage("DC_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("DC_AttacksTwo",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		
 	}
 
 	void SSX_AttacksOne()
 	{
-		transform.GetChild(0).SendMessage("SSX_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("SSX_AttacksOne",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		StartCoroutine("CheckBoss");
 	}
 	
 	void SSX_AttacksTwo()
 	{
-		transform.GetChild(0).SendMessage("SSX_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("SSX_AttacksTwo",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		
 	}
 
 	void YS_AttacksOne()
 	{
-		transform.GetChild(0).SendMessage("YS_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("YS_AttacksOne",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		StartCoroutine("CheckBoss");
 	}
 	
 	void YS_AttacksTwo()
 	{
-		transform.GetChild(0).SendMessage("YS_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("YS_AttacksTwo",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		
 	}
 
 	void CWJ_AttacksOne()
 	{
-		transform.GetChild(0).SendMessage("CWJ_AttacksOne",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("CWJ_AttacksOne",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		StartCoroutine("CheckBoss");
 	}
 	
 	void CWJ_AttacksTwo()
 	{
-		transform.GetChild(0).SendMessage("CWJ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
+		if(transform.childCount>0)
+			transform.GetChild(0).SendMessage("CWJ_AttacksTwo",SendMessageOptions.DontRequireReceiver);
 		StartCoroutine("MovePath");
 		
 	}
 	
 	void BossBehaviour()
 	{
-		transform.GetChild(0).GetComponent<MonsterController>().EmitCart();
+		if(transform.childCount>0)
+			transform.GetChild(0).GetComponent<MonsterController>().EmitCart();
 		StartCoroutine("MovePath");
 		
 		StartCoroutine("CheckBoss");

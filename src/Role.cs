@@ -1,1 +1,1 @@
-public enum Role{Player,YuRou}
+public enum Role{Player,YuRou,Zhangjiao,Dongzhuo,LvBu,YuanShao,SunShangxiang}

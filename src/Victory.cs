@@ -181,8 +181,8 @@ public class Victory : MonoBehaviour
     public void BattleNext()
     {
         Time.timeScale = 1f;
-        // The stage id is held in the range 0..6. After stage 6, "next" reloads stage 6.
-        MainUI.Instance.StageId=Mathf.Clamp(MainUI.Instance.StageId+1, 0, 6);
+        // The stage id is held in the range 0..LevelCount. After the last level, "next" reloads it.
+        MainUI.Instance.StageId=Mathf.Clamp(MainUI.Instance.StageId+1, 0, MainUI.LevelCount);
         MainUI.Instance.LoadBattle();
     }
     private IEnumerator GoToSkill()

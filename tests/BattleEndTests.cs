@@ -45,6 +45,24 @@ public class BattleEndTests : GameTest
 	}
 
 	[Fact]
+	public void NextAfterLevel7LoadsLevel8AndTheRestartButtonBootsTheGameAgain()
+	{
+		OpenHubPastGuides();
+		MainUI.Instance.SaveLevelResult(6, 1, 0);
+		Assert.True(Scenes.StartBattle(7), "the battle did not start");
+		Controller.Instance.isInvincible = true;
+		Victory victory = UIBattleManager.instance.victory.GetComponent<Victory>();
+		Assert.True(Scenes.RunBattleUntil(() => victory.buttonNext.activeSelf, 30 * 150), "no victory");
+		Scenes.Tap(victory.buttonNext);
+		Assert.True(Host.RunUntil(() => Scenes.BattleLoaded() && SceneManager.instance.iLevel == 8, 3000), "level 8 did not load");
+
+		Scenes.Tap(Controller.Instance.ButtonReStart);
+		Assert.True(Host.RunUntil(() => Scenes.ActiveScreens().Contains("landing"), 5000), "the game did not start again");
+		Assert.True(SceneManager.instance == null, "the battle scene is still up");
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void DefeatRevivesWhileTheSkillsReviveLastsThenEndsTheBattle()
 	{
 		OpenHubPastGuides();

@@ -76,6 +76,21 @@ public class BattlePlayTests : GameTest
 	}
 
 	[Fact]
+	public void AfterAHammersStunTheHeroFiresAgain()
+	{
+		OpenLevel(3);
+		Assert.True(Scenes.StartBattle(3), "the battle did not start");
+		Controller hero = Controller.Instance;
+		Assert.True(Scenes.RunBattleUntil(() => Scenes.LiveMonsters().Any(m => m.attackProperty.monsterType == MonsterType.Three), 30 * 60), "no hammer came");
+		Hammer hammer = Scenes.LiveMonsters().First(m => m.attackProperty.monsterType == MonsterType.Three).GetComponentInChildren<Hammer>();
+		hammer.transform.position = hero.transform.position;
+		Assert.True(Scenes.RunBattleUntil(() => hero.effectVertigo.activeSelf, 5), "no stun");
+		Assert.True(Scenes.RunBattleUntil(() => !hero.effectVertigo.activeSelf, 30 * 3), "the stun did not end");
+		// A bullet just above the hero was fired after the stun.
+		Assert.True(Scenes.RunBattleUntil(() => Host.FindAll<CartNormal>().Any(c => c.gameObject.activeInHierarchy && c.transform.position.y < hero.transform.position.y + 0.2f), 30 * 2), "the hero did not fire again");
+	}
+
+	[Fact]
 	public void BossHpReachingZeroMovesItToItsSecondPhase()
 	{
 		OpenLevel(6);
@@ -102,5 +117,9 @@ public class BattlePlayTests : GameTest
 		Host.Tap(HudButton("B_Shield"));
 		Assert.True(Scenes.RunBattleUntil(() => team.i > 4, 30 * 10), "phase two's path did not start");
 		Assert.True(boss.isActive);
+
+		// Killed before its next attack step, the boss's empty team goes on to the victory screen.
+		boss.BeAttacked(boss.currentHP);
+		Assert.True(Scenes.RunBattleUntil(() => UIBattleManager.instance.victory.activeSelf, 30 * 30), "no victory");
 	}
 }

@@ -28,6 +28,28 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
+	public void TheBossSpeaksInTheRightHandPanelAtItsWarning()
+	{
+		OpenHub();
+		Scenes.FinishBattleGuides();
+		MainUI.Instance.SaveLevelResult(5, 1, 0);
+		Assert.True(Scenes.StartBattle(6), "the battle did not start");
+		Controller.Instance.isInvincible = true;
+		Plot plot = SceneManager.instance.plot;
+		Dialogue other = plot.arrDialogue[2];
+		Assert.True(Scenes.RunBattleUntil(() => other.s_Click.activeSelf, 30 * 60), "the boss did not speak");
+		Assert.Equal("张角", other.name.text);
+		Assert.Equal("Zhangjiao", other.icon.spriteName);
+		Assert.Equal("苍天已死，黄天当立！", other.text.text);
+		Assert.Equal(0f, Time.timeScale);
+
+		Scenes.Tap(plot.button.gameObject);
+		Assert.True(Host.RunUntil(() => plot.arrDialogue[0].s_Click.activeSelf, 100), "the hero did not answer");
+		Assert.False(other.s_Click.activeSelf);
+		Assert.Equal("正要会会他！", plot.arrDialogue[0].text.text);
+	}
+
+	[Fact]
 	public void AGuideShowsOnce()
 	{
 		BootToHub();
@@ -36,6 +58,8 @@ public class StoryTests : GameTest
 		hero.isInvincible = true;
 		Plot plot = SceneManager.instance.plot;
 		Assert.True(Scenes.RunBattleUntil(() => !plot.gameObject.activeSelf), "the start's guides did not end");
+		// The move guide paused the game as the first weapon started; the hero fires once it is answered.
+		Assert.True(Scenes.RunBattleUntil(() => SceneManager.instance.iKillCount > 0, 30 * 20), "the hero's bullets killed nothing");
 
 		// The first hit pauses the game and points at the drum; its tap uses one and ends the guide.
 		hero.BeAttacked(10);
