@@ -267,11 +267,12 @@ public class Controller : MonoBehaviour {
 				{
 					// A zero vector marks that no drag is in progress. The first frame of a mouse
 					// press only records the start point, which avoids a jump from a stale
-					// position. The continue skips the yield, so the loop runs again in the same
-					// frame without delay.
+					// position, and waits for the next frame (a press at the screen's corner
+					// pixel records zero again, and the next frame takes it up).
 					if (lastTouchPosition == new Vector3())
 					{
 						lastTouchPosition = Input.mousePosition;
+						yield return 0;
 						continue;
 					}
 					
@@ -535,6 +536,10 @@ public class Controller : MonoBehaviour {
 	public void MinLevel()
 	{
 		ChangeCartEmitter(-3);
+		if (isMaxLevel) {
+			isMaxLevel = false;
+			StartCoroutine ("TransBack");
+		}
 	}
 	//被攻击
 	public void BeAttacked(int damage){

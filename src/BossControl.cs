@@ -83,7 +83,7 @@ public class BossControl : MonoBehaviour
     {
         if (animatorManager)
         {
-            animatorManager.SetBool("NorSatart", true);
+            animatorManager.SetBool("NorStart", true);
             // Invoke looks the method up by its string name, so renaming the target method breaks
             // the reset.
             Invoke("SetBackNorAttack", 0.2f);

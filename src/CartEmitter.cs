@@ -287,9 +287,8 @@ public class CartEmitter : MonoBehaviour {
 				    tarTrans = new Vector3 (this.transform.position.x, 1.0f, -4.4f);
 			    }
                 // Tilts by the angle from vertical, in degrees. Example: a target 1 to the right
-                // and 1 above gives Atan(1) = 45, so z is -45. Equal y values divide by zero, and
-                // Atan cannot tell whether the target is above or below.
-                float ziTheta = -Mathf.Atan((tarTrans.x - this.transform.position.x) / (tarTrans.y - this.transform.position.y)) *180.0f/ Mathf.PI;
+                // and 1 above gives 45, so z is -45; a target below turns the shot past 90.
+                float ziTheta = -Mathf.Atan2((tarTrans.x - this.transform.position.x), (tarTrans.y - this.transform.position.y)) *180.0f/ Mathf.PI;
 			    go.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, ziTheta));
 			    go.GetComponent<CartNormal> ().enemyTran = tarTrans;
 			    break;

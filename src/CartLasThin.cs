@@ -27,11 +27,6 @@ public class CartLasThin : MonoBehaviour {
             );
             transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y + speed * span
                                                * Time.deltaTime / height, transform.localScale.z);
-            // The bounds check runs only once every four frames, while movement is still scaled by
-            // one frame's deltaTime.
-            yield return 0;
-            yield return 0;
-            yield return 0;
             yield return 0;
             if (!IsActive())
                 Destroy(gameObject);

@@ -234,6 +234,7 @@ public class CartNormal : MonoBehaviour
 			case CartType.PartnerOne:
 			case CartType.PlayerCrazy:
 			case CartType.PartnerTwo:
+			case CartType.PartnerThree:
 			case CartType.PartnerFour:
 			case CartType.P_ZF_1:
 			case CartType.P_ZF_2:
@@ -251,6 +252,7 @@ public class CartNormal : MonoBehaviour
 			case CartType.P_HZ_1:
 			case CartType.P_HZ_2:
 			case CartType.P_HZ_3:
+			case CartType.P_ZY_4:
 				// A shot is spent on a hit or on leaving the ConstManager bullet rectangle.
 				if (isCollided || transform.position.y > ConstManager.outMaxY || transform.position.y < ConstManager.outMinY || transform.position.x < ConstManager.limitMin || transform.position.x > ConstManager.limitMax)
                 {

@@ -229,7 +229,7 @@ public class CartShowEmitter : MonoBehaviour
                         tarTrans = new Vector3(transform.position.x, 1f, -4.4f);
                     // Converts the offset to a Z angle in degrees, negated because shots travel
                     // along local +y. A target 1 right and 1 up gives -45°.
-                    float angle = -Mathf.Atan((tarTrans.x - transform.position.x) / (tarTrans.y - transform.position.y)) *180f/Mathf.PI;
+                    float angle = -Mathf.Atan2((tarTrans.x - transform.position.x), (tarTrans.y - transform.position.y)) *180f/Mathf.PI;
                     cart.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
                     cart.GetComponent<CartNormal>().enemyTran = tarTrans;
                     break;

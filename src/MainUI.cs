@@ -1012,17 +1012,6 @@ public class MainUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Per partner: true while it is locked (its lock sprite shows).
-	/// </summary>
-	public bool[] GetAllPartnerActive(){
-		bool[] locked = new bool[4];
-		for (int i = 0; i < 4; i++) {
-			locked[i] = !IsPartnerActive(i);
-		}
-		return locked;
-	}
-
-	/// <summary>
 	/// Per partner: true when it is activated and fights.
 	/// </summary>
 	public bool[] GetAllPartnerStatus(){

@@ -174,7 +174,7 @@ public class MonsterManager : MonoBehaviour {
 
 	
 		// Every emitter prefab listed for this type is instantiated on each fetch, including
-		// fetches from the pool. ReturMonster destroys them again for non-boss types.
+		// fetches from the pool. ReturMonster destroys them again.
 		int nnn = _monsterAttackProperties [index].emitPeropertys.Count;
 		
 		
@@ -352,8 +352,7 @@ public class MonsterManager : MonoBehaviour {
 		gameObject.transform.localPosition = ConstManager.initPos;
 
 
-		// Boss types keep their emitters and are not stopped, so a pooled boss comes back with its
-		// old emitters in addition to the new ones GetMonster adds.
+		// Boss types are not stopped; their emitters are destroyed in the branch below.
 		if(tag != MonsterType.BossLvBu 
 		   && tag != MonsterType.BossDongzhuo 
 		   && tag != MonsterType.BossDiaoChan
@@ -399,6 +398,15 @@ public class MonsterManager : MonoBehaviour {
 		}
 		else
 		{
+			// A boss fetched again from the pool fires only the emitters GetMonster adds then.
+			foreach(MonsterCartEmitter monsterCartEmitter in gameObject.GetComponent<MonsterController>().monsterCartEmitters)
+			{
+				if(monsterCartEmitter)
+				{
+					Destroy(monsterCartEmitter.transform.parent.gameObject);
+				}
+			}
+			gameObject.GetComponent<MonsterController>().monsterCartEmitters.Clear();
 		
 			gameObject.SetActive(false);
 			

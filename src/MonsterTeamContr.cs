@@ -393,11 +393,13 @@ public class MonsterTeamContr : MonoBehaviour
 	IEnumerator CheckBoss()
 	{
 		// Polls every frame until ishaveboss is set. It then drops the current tween and starts
-		// another step at once. Its caller has already started one step itself.
+		// another step at once. Its caller has already started one step itself. Checks left by
+		// earlier steps stop here, so the flag starts one step only.
 		while(!ishaveboss)
 		{
 			yield return 0;
 		}
+		StopCoroutine("CheckBoss");
 		Destroy(GetComponent<iTween>());
 		StartCoroutine("MovePath");
 	}

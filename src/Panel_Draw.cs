@@ -83,6 +83,10 @@ public class Panel_Draw : MonoBehaviour {
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonBuy, 1f);
 			MainUI.Instance.canClick = false;
 			yield return new WaitForSeconds(0.1f);
+			// A draw still turning its cards is paid for: it ends and gives its reward first.
+			while (isSelect && !b_Cont.activeSelf) {
+				yield return 0;
+			}
 			MainUI.Instance.canClick = true;
 			// Informs playerSelect before the panel hides itself.
 			UIMainManager.Instance.playerSelect.DrawPoint();

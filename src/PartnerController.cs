@@ -204,7 +204,7 @@ public class PartnerController : MonoBehaviour {
 		switch(partnerProperty.tPlayerType)
 		{
 			case Partner.One:
-				tCartEmitters.ChangeLevel(partnerProperty.CrazeLongAttack);
+				tNormalWeapon.StartAttack();
 			break;
 			case Partner.Two:
 				tCartEmitters.ChangeLevel(partnerProperty.CrazeLongAttack);

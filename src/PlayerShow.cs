@@ -90,6 +90,7 @@ public class PlayerShow : MonoBehaviour {
 			// Slows the crazy weapon animation while stage 2 finishes.
 			weaponAni.speed = 0.3f;
 			yield return new WaitForSeconds(2.5f);
+			weaponAni.speed = 1f;
 			foreach(CartShowEmitter cart in level_2)
 			{
 				cart.StopEmit();

@@ -81,10 +81,11 @@ public class Prop : MonoBehaviour
 				base.StartCoroutine("ScoreMoveToDirection");
 			}
 			break;
-		// Power-ups never set m_bPropActive here; their Moving loop runs on isAbsorb instead.
+		// Power-ups' Moving loop runs on isAbsorb; boss gold and coins fall while m_bPropActive holds.
 		default:
 			this.isAbsorb = false;
 			this.isCollided = false;
+			this.m_bPropActive = true;
 			this.angel = direction;
 			base.StartCoroutine("Moving");
 			break;

@@ -267,11 +267,11 @@ public class UIPanelPartner : MonoBehaviour {
 		t_Attack.text = partnerInfo.attack;
 		t_Speed.text = partnerInfo.speed;
 		infoFrame.SetActive(true);
-		bool[] actives = MainUI.Instance.GetAllPartnerActive();
-		// Assumes four partners; partners and the array from GetAllPartnerActive must both hold at
-		// least four entries.
+		bool[] actives = MainUI.Instance.GetAllPartnerStatus();
+		// Assumes four partners; partners and the array from GetAllPartnerStatus must both hold at
+		// least four entries. The lock shows on the partners not yet activated.
 		for(int i = 0; i < 4; i++){
-			partners[i].GetComponent<PartnerSprite>().s_Lock.SetActive(actives[i]);
+			partners[i].GetComponent<PartnerSprite>().s_Lock.SetActive(!actives[i]);
 		}
 		// Paired with StopAttack in DisableActivate, which targets the same curPartner, so
 		// curPartner must not change between the two.

@@ -188,11 +188,11 @@ public class UIPanelSkill : MonoBehaviour {
 	public void UpgradeSkill(){
 		if(MainUI.Instance.canClick){
 			MainUI.Instance.canClick = false;
-			SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess, 1);
 			// The price is read back from the label text set by DisPlaySkill, so the label must
 			// hold only an integer.
 			bool isOk = MainUI.Instance.UseGold(int.Parse(goldCount.text));
 			if(isOk){
+				SoundManager._SoundManager.PlaySound(SoundType.UpgradeSuccess, 1);
 				// Turning the effect off first makes it restart when the previous run is still
 				// active.
 				if(effect_Upgrade.activeSelf){
@@ -236,7 +236,6 @@ public class UIPanelSkill : MonoBehaviour {
 				RedPointStatus();
 			}
 			else{
-				// Failed purchases still play the success sound because it plays before UseGold.
 				UIMainManager.Instance.t_False.SetActive(true);
 			}
 			MainUI.Instance.canClick = true;

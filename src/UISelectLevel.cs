@@ -97,7 +97,7 @@ public class UISelectLevel : MonoBehaviour
 	/// difficulty's button. Easy is not checked against degreeStatus.
 	/// </summary>
 	public void GotoEasyDegree(){
-		buttons[0].GetComponent<tk2dSprite>().SetSprite("B_Easy_2");
+		buttons[0].GetComponent<tk2dSprite>().SetSprite("B_Simple_2");
 		buttons[0].GetComponent<tk2dButton>().enabled = false;
 		// When already on Easy this case runs after the lines above and puts button 0 back to its
 		// normal look.

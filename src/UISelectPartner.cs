@@ -62,6 +62,11 @@ public class UISelectPartner : MonoBehaviour
 
 	void OnMouseDrag()
 	{
+		// Drags right after a turn's start are dropped until DragOff ends its cooldown.
+		if(!dragReady)
+		{
+			return;
+		}
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			// Touch deltas are in pixels, so this threshold is larger than the mouse-axis one

@@ -170,8 +170,8 @@ public class Victory : MonoBehaviour
             MainUI.Instance.canClick = false;
             SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1f);
 
-            // WaitForSeconds uses scaled time. When called from the guide coroutines, timeScale is
-            // still 0, so this wait does not end until timeScale is raised again.
+            // WaitForSeconds uses scaled time. The guide coroutines start this once their dialogue
+            // has ended, and Plot sets timeScale back to 1 as it ends one, so the wait runs.
             yield return new WaitForSeconds(0.1f);
 
             MainUI.Instance.canClick = true;

@@ -25,10 +25,12 @@ public class ZuanContr : MonoBehaviour
 
     /// <summary>
     /// Reparents the drills if the object is disabled mid-fall, so the next enable starts with them
-    /// on the hands.
+    /// on the hands; the stopped sequences no longer count as running.
     /// </summary>
     private void OnDisable()
     {
+        this.isMoving = false;
+        this.isMoveDown = false;
         if ((Object)this.zuan_L.parent != (Object)this.hand_L)
         {
             this.zuan_L.parent = this.hand_L;

@@ -76,6 +76,27 @@ public class BattlePlayTests : GameTest
 	}
 
 	[Fact]
+	public void APressAtTheScreensCornerPixelKeepsTheFramesRunningAndADragFromThereMovesTheHero()
+	{
+		OpenLevel(1);
+		Assert.True(Scenes.StartBattle(1), "the battle did not start");
+		Transform hero = Controller.Instance.transform;
+		float x = hero.position.x;
+		Input.mousePosition = Vector3.zero;
+		Input.SetMouseButton(0, true);
+		// A frame that never ends is the fault; the frame runs on a thread of its own so that the test can tell.
+		System.Threading.Thread frame = new System.Threading.Thread(() => Host.Frame()) { IsBackground = true };
+		frame.Start();
+		Assert.True(frame.Join(5000), "the frame did not end");
+		Input.mousePosition = new Vector3(64, 0, 0);
+		Host.Frame();
+		Input.mousePosition = new Vector3(128, 0, 0);
+		Host.Frame();
+		Input.SetMouseButton(0, false);
+		Assert.Equal(x + 64 * 1.12f / Screen.width, hero.position.x, 3);
+	}
+
+	[Fact]
 	public void AfterAHammersStunTheHeroFiresAgain()
 	{
 		OpenLevel(3);

@@ -86,6 +86,15 @@ public class ChartsDrawTests : GameTest
 		Scenes.Tap("Draw/OtherDraw/B_Gold", 2f);
 		Assert.Equal((before[0] - 10000).ToString(), draw.goldCount.text);
 		AssertDrawn(draw, 4, before, 10000);
+
+		// Closed while the cards still turn, the panel lets the paid draw end and pay out first.
+		Scenes.Tap("Draw/B_Cont");
+		Scenes.Tap("Draw/Card_1");
+		before = Stock();
+		Scenes.Tap("Draw/OtherDraw/B_Gold", 0.1f);
+		Scenes.Tap("Draw/B_Close", 2f);
+		Assert.False(draw.gameObject.activeSelf);
+		AssertDrawn(draw, 1, before, 10000);
 	}
 
 	// Gold and the three props, as saved.
