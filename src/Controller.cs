@@ -70,7 +70,7 @@ public class Controller : MonoBehaviour {
 		Instance = this;
 		currentModel = modelFront;
 	}
-	private void InitMoidel()
+	private void InitModel()
 	{
 		playerModels[(int)playerProperty.tPlayerType].SetActive(true);
 		weaponAni = playerWeapons[(int)playerProperty.tPlayerType];
@@ -94,16 +94,16 @@ public class Controller : MonoBehaviour {
 		playerProperty.tInitDamageNum = Mathf.RoundToInt (SceneManager.instance.tPlayerInfo.Attack*SceneManager.instance.tPlayerInfo.AttackRate*SceneManager.instance.tFormatEffect.XiaoXiao.ratioForce);
 		tDamage = playerProperty.tInitDamageNum;
 		magnet.radius = SceneManager.instance.tPlayerInfo.GoldRate*SceneManager.instance.tPlayerInfo.fMoment;
-		playerProperty.arc = ConstManager.countA*SceneManager.instance.tPlayerInfo.AttackTime;
+		playerProperty.levelDuration = ConstManager.countA*SceneManager.instance.tPlayerInfo.AttackTime;
 		for(int i=0;i<4;i++){
-			playerProperty.tDamages[i] = SceneManager.instance.tPlayerInfo.AttackSpeed[i]*SceneManager.instance.tPlayerInfo.fSpeAttack*SceneManager.instance.tFormatEffect.XiaoXiao.ratioStrong;
+			playerProperty.tAttackSpeeds[i] = SceneManager.instance.tPlayerInfo.AttackSpeed[i]*SceneManager.instance.tPlayerInfo.fSpeAttack*SceneManager.instance.tFormatEffect.XiaoXiao.ratioStrong;
 		}
 		weaponLevel = -1;
 		fireSpeedRatio = 1f;
 		isCollideProtected = false;
 		if (!skipModelInit)
 		{
-			InitMoidel();
+			InitModel();
 		}
 		if (weaponAni != null)
 		{
@@ -335,14 +335,14 @@ public class Controller : MonoBehaviour {
 		if (cartEmitter != null) {
 			Destroy (cartEmitter);
 		}
-		cartEmitter = Instantiate (Resources.Load (playerResources.allPlayerPre [(int)playerProperty.tPlayerType].weapons [(int)playerProperty.tGameDegree].weaponPrefab [level], typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		cartEmitter = Instantiate (Resources.Load (playerResources.allPlayerPre [(int)playerProperty.tPlayerType].weapons [(int)playerProperty.tGameDegree].weaponPrefab [level], typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 		cartEmitter.transform.parent = transform;
 		cartEmitter.transform.localPosition = Vector3.zero;
 		cartEmitter.transform.localScale = Vector3.one;
-		// Indexing aqz by weaponLevel needs weaponLevel already set to 0..2. ChangeCartEmitter
+		// Indexing tAttackSpeeds by weaponLevel needs weaponLevel already set to 0..2. ChangeCartEmitter
 		// assigns it before calling this method, and BeMaxLevel calls it with 2 only after level 2
 		// is reached.
-		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.tDamages[weaponLevel]*fireSpeedRatio);
+		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.tAttackSpeeds[weaponLevel]*fireSpeedRatio);
 	}
 	//改变武器火力子弹的间隔
 	public void ChangeSpeed(){
@@ -353,7 +353,7 @@ public class Controller : MonoBehaviour {
 		// weaponLevel is -1 until BeginShow picks the first emitter, and no cartEmitter exists
 		// yet, so the speed can only be stored for later.
 		if (fireSpeedRatio!=previous&&weaponLevel>=0) {
-			cartEmitter.GetComponent<CartEmitterManager> ().ChangeLevel (playerProperty.tDamages[weaponLevel]*fireSpeedRatio);
+			cartEmitter.GetComponent<CartEmitterManager> ().ChangeLevel (playerProperty.tAttackSpeeds[weaponLevel]*fireSpeedRatio);
 		}
 		if (touchPropOther.activeSelf)
 		{
@@ -410,12 +410,12 @@ public class Controller : MonoBehaviour {
 	IEnumerator BeTheLevel(){
 		// The countdown runs in 0.2s steps from the full duration. For example, a duration of 15
 		// gives 75 ticks, and the bar ratio falls from 1 toward 0 before the level drops by one.
-		levelTimeLeft = playerProperty.arc;
+		levelTimeLeft = playerProperty.levelDuration;
 		levelBarRatio = 0f;
 		while (levelTimeLeft > 0f) {
 			yield return new WaitForSeconds (0.2f);
 			levelTimeLeft -= 0.2f;
-			levelBarRatio = levelTimeLeft/playerProperty.arc;
+			levelBarRatio = levelTimeLeft/playerProperty.levelDuration;
 			UIBattleManager.instance.UpdateWeaponBar (levelBarRatio);
 		}
 		LowerLevel ();
@@ -493,12 +493,12 @@ public class Controller : MonoBehaviour {
 	//火力提升至最大持续一段时间，停止火力提升至最大
 	IEnumerator StopMaxLevel(){
 		StopCoroutine ("BeTheLevel");
-		levelTimeLeft = playerProperty.arc;
+		levelTimeLeft = playerProperty.levelDuration;
 		levelBarRatio = 0f;
 		while (levelTimeLeft > 0f) {
 			yield return new WaitForSeconds (0.2f);
 			levelTimeLeft -= 0.2f;
-			levelBarRatio = levelTimeLeft/playerProperty.arc;
+			levelBarRatio = levelTimeLeft/playerProperty.levelDuration;
 			UIBattleManager.instance.UpdateWeaponBar (levelBarRatio);
 		}
 		// LowerLevel runs before isMaxLevel is cleared, so ChangeCartEmitter still sees max mode
@@ -616,20 +616,18 @@ public class Controller : MonoBehaviour {
 		// an emitter.
 		cartEmitter.GetComponent<CartEmitterManager> ().StopAttack ();
 		lightDeadEffect.SetActive (true);
-		GameObject task = Instantiate (Resources.Load ("Effect/DeadEffect", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
-		task.transform.parent = transform;
-		task.transform.localPosition = Vector3.zero;
-		GameObject[] tasks = partners;
-		for (int i = 0; i < tasks.Length; i++) {
-			GameObject task2 = tasks [i];
-			task2.SetActive(false);
+		GameObject deadEffect = Instantiate (Resources.Load ("Effect/DeadEffect", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+		deadEffect.transform.parent = transform;
+		deadEffect.transform.localPosition = Vector3.zero;
+		for (int i = 0; i < partners.Length; i++) {
+			partners [i].SetActive(false);
 
 		}
 		
 		yield return new WaitForSeconds (0.3f);
 		UIBattleManager.instance.IsDead ();
 		lightDeadEffect.SetActive (false);
-		task.SetActive (false);
+		deadEffect.SetActive (false);
 		DropProp ();
 		// The player is hidden and deactivated after the drops are spawned at its death position.
 		// Those drops read transform.position first.
@@ -672,39 +670,39 @@ public class Controller : MonoBehaviour {
 			//角色无敌
 			if (!isInvincible) {
 				/////击中对象
-				int task;
+				int damage;
 				switch(other.gameObject.tag)
 				{
 					case "MonsterCart":
-						task = other.gameObject.GetComponent<MonsterCartSimple> ().damage;
-						BeAttacked (task);
+						damage = other.gameObject.GetComponent<MonsterCartSimple> ().damage;
+						BeAttacked (damage);
 						break;
 					case "Monster":
 						if(!isCollideProtected){
 							/////计算被击中所受伤害
-							task = other.gameObject.GetComponent<MonsterController>().attackProperty.RangeDamage;
-							BeAttacked (task);
+							damage = other.gameObject.GetComponent<MonsterController>().attackProperty.RangeDamage;
+							BeAttacked (damage);
 						}
 						break;
 					case "Bomb":
-						task = other.gameObject.GetComponent<MonsterController>().attackProperty.RangeDamage;
-						BeAttacked (task);
+						damage = other.gameObject.GetComponent<MonsterController>().attackProperty.RangeDamage;
+						BeAttacked (damage);
 						break;
 					case "Obstacle":
 						BeAttacked (ConstManager.rateD);
 						break;
 					case "Hammer":
-						task = other.gameObject.GetComponent<Hammer> ().monsterController.attackProperty.MeleeDamage;
-						BeAttacked (task);
+						damage = other.gameObject.GetComponent<Hammer> ().monsterController.attackProperty.MeleeDamage;
+						BeAttacked (damage);
 						// Restarting the stun coroutine makes a new hammer hit extend the 2s stun
 						// rather than let an earlier timer end it early.
 						StopCoroutine ("Vertigo");
 						StartCoroutine ("Vertigo");
 						break;
 					case "Cut":
-						task = other.gameObject.GetComponent<CutAttack> ().monsterController.attackProperty.MeleeDamage;
+						damage = other.gameObject.GetComponent<CutAttack> ().monsterController.attackProperty.MeleeDamage;
 						other.gameObject.GetComponent<CutAttack> ().Cut ();
-						BeAttacked (task);
+						BeAttacked (damage);
 						effectBlood.SetActive (true);
 						break;
 				}
@@ -731,7 +729,7 @@ public class Controller : MonoBehaviour {
 		yield return new WaitForSeconds (2f);
 		isActive = true;
 		cartEmitter.GetComponent<CartEmitterManager> ().StopAttack ();
-		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.tDamages[weaponLevel]*fireSpeedRatio);
+		cartEmitter.GetComponent<CartEmitterManager> ().StartAttack (playerProperty.tAttackSpeeds[weaponLevel]*fireSpeedRatio);
 		effectVertigo.SetActive (false);
 	}
 	//碰撞保护

@@ -7,24 +7,24 @@ public class PlayerProperty
 	//总血量，当前血量，当前雷雨次数
 	public int tMaxLife, tLife, tDuration;
 	//四种攻击力
-	public float[] tDamages;
+	public float[] tAttackSpeeds;
 	//三种数值的初始值
 	public int tInitDamageNum, tInitForceNum, tInitDefenseNum;
 	//三种数值的浮动
 	public float tFloatDamageNum;
 	//游戏难度
 	public DegreeType tGameDegree;
-	public float arc;
+	public float levelDuration;
 	
 	/// <summary>
-	/// Every field starts at zero, Easy or Machao; tDamages holds four zeros and the three initial
+	/// Every field starts at zero, Easy or Machao; tAttackSpeeds holds four zeros and the three initial
 	/// values start at 10 until the caller fills them in.
 	/// </summary>
 	public PlayerProperty()
 	{
 		tPlayerType = Player.Machao;
 		tMaxLife = tLife = tDuration = 0;
-		tDamages = new float[4];
+		tAttackSpeeds = new float[4];
 		tInitDamageNum = tInitForceNum = tInitDefenseNum = 10;
 		tFloatDamageNum = 0;
 		tGameDegree = DegreeType.Easy;
