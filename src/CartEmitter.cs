@@ -18,7 +18,6 @@ public class CartEmitter : MonoBehaviour {
 	public float timeSpan = 1.0f;
 	public Vector3 tarTrans;
 	private Transform tContainer;
-    int k;
 
 
 
@@ -51,7 +50,7 @@ public class CartEmitter : MonoBehaviour {
             timeSpan /= 1.5f;
         if(tCartType == CartType.P_GY_1 || tCartType == CartType.P_GY_2)
             timeSpan /= 3f;
-		// The container is looked up on every start, so CartsManager.cm must exist before any
+		// The container is looked up on every start, so CartsManager.Instance must exist before any
 		// emitter starts.
 		tContainer = CartsManager.Instance.transform;
 		count = 0;
@@ -92,7 +91,6 @@ public class CartEmitter : MonoBehaviour {
                 shakeIndex++;
                 shakeIndex %= shakeLength;
             }
-			k = 0;
             GameObject go = CartsManager.Instance.GetCart(tCartType);
             switch (tCartType) {
                 case CartType.PlayerNormal:
@@ -269,19 +267,19 @@ public class CartEmitter : MonoBehaviour {
 			    go.transform.localRotation = this.transform.rotation;
 			    break;
 		    case CartEmitType.ToTarget:
-			    bool b = false;
+			    bool found = false;
                 // Aims at the first child of the first enemy group that has children; groups with
                 // no children are skipped.
                 foreach (MonsterTeamContr team in MonsterManager.instance.teamControls)
                 {
 				    if (team.transform.childCount > 0) {
 					    tarTrans = team.transform.GetChild (0).position;
-					    b = true;
+					    found = true;
 				    }
-				    if (b)
+				    if (found)
 					    break;
 			    }
-			    if (!b) {
+			    if (!found) {
 				    // With no enemies, the fallback target sits straight above or below the
 				    // emitter, which gives an angle of 0.
 				    tarTrans = new Vector3 (this.transform.position.x, 1.0f, -4.4f);

@@ -16,15 +16,15 @@ public class CartNormal : MonoBehaviour
 
     public float mspeed1;
 	public Vector3 enemyTran;
-	float timeCt;
+	float frameStep;
 	float lerpValue;
 	float distance;
-	Vector3 mvIJ;
-	private int ct;
+	Vector3 lerpPos;
+	private int laserChecks;
 	public float TopSlime;
 	private float scaleRate = 1f;
 	public bool isActive = true;
-	private float ctTime = 0.1f;
+	private float fadeDelay = 0.1f;
 	private float scaleTime = 1f;
 	public void Moving()
 	{
@@ -37,7 +37,7 @@ public class CartNormal : MonoBehaviour
 	}
 	IEnumerator UpdateTran()
 	{
-        ct = 0;
+        laserChecks = 0;
         while (isActive)
 		{   
 			yield return 0;
@@ -87,22 +87,22 @@ public class CartNormal : MonoBehaviour
                     {
                         enemyTran= new Vector3(transform.position.x, 1.2f, -4.4f);
                     }
-                    timeCt = Time.deltaTime;
+                    frameStep = Time.deltaTime;
                     distance = Vector2.Distance(new Vector2(enemyTran.x, enemyTran.y), 
                                                 new Vector2(transform.position.x, transform.position.y));
                     // Lerp by deltaTime over distance moves about one unit per second toward the
                     // target. Once the gap is shorter than one frame's step, the shot snaps onto
                     // the target.
-                    if (timeCt < distance)
+                    if (frameStep < distance)
                     {
-                        lerpValue = timeCt / distance;
-                        mvIJ = Vector3.Lerp(transform.position, enemyTran, lerpValue);
+                        lerpValue = frameStep / distance;
+                        lerpPos = Vector3.Lerp(transform.position, enemyTran, lerpValue);
                         // The offset is perpendicular to the step, and it grows with mspeed1 and
                         // with distance/3, so the shot curves while far away and straightens as it
                         // closes. For example, distance 3 with mspeed1 0.5 adds half the step
                         // turned sideways.
-                        transform.localPosition = new Vector3(mvIJ.x + mspeed1 * (distance / 3) * (mvIJ.y - transform.position.y),
-                                                                    mvIJ.y - mspeed1 * (distance / 3) * (mvIJ.x - transform.position.x), transform.position.z);
+                        transform.localPosition = new Vector3(lerpPos.x + mspeed1 * (distance / 3) * (lerpPos.y - transform.position.y),
+                                                                    lerpPos.y - mspeed1 * (distance / 3) * (lerpPos.x - transform.position.x), transform.position.z);
                     }
                     else
                     {
@@ -203,10 +203,10 @@ public class CartNormal : MonoBehaviour
                     if (IsActive() == false)
                     {
                         float fadeTime = 1f;
-                        // Once spent, it pauses ctTime and then narrows in x for about 0.2 seconds
+                        // Once spent, it pauses fadeDelay and then narrows in x for about 0.2 seconds
                         // before being pooled. The width is multiplied by a shrinking factor every
                         // frame, so it collapses quickly, not linearly.
-                        yield return new WaitForSeconds(ctTime);
+                        yield return new WaitForSeconds(fadeDelay);
                         while(fadeTime>0.8f)
                         {
                             fadeTime -= Time.deltaTime;
@@ -276,13 +276,13 @@ public class CartNormal : MonoBehaviour
             case CartType.PartnerLasThin:
                 // Thin lasers live a fixed number of checks. The counter is reset only when
                 // UpdateTran starts, so there are about seven frames of life.
-                if(isCollided || ct>5)
+                if(isCollided || laserChecks>5)
                 {
                     isCollided = false;
                     isActive = false;
                     return false;
                 }
-                ct++;
+                laserChecks++;
                 return true;
 			case CartType.PlayerLasWide:
 				// Position plus localPosition is what gets tested, not the world position alone.
@@ -302,7 +302,7 @@ public class CartNormal : MonoBehaviour
 
 	/// <summary>
 	/// Spawns the hit effect that matches the shot type at z -5, so it draws in front. The MC
-	/// effects carry CartDamage so the explosion itself can deal damage.
+	/// effects carry the shot's damage so the explosion itself can deal damage.
 	/// </summary>
 	void BeCollided()
 	{   
