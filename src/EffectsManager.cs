@@ -8,7 +8,6 @@ public class EffectsManager : MonoBehaviour
     /// 单例
     /// </summary>
     public static EffectsManager tThis = null;
-    private Object[] mResl = null;
 
     /// <summary>
     /// 是否加载完成
@@ -31,7 +30,6 @@ public class EffectsManager : MonoBehaviour
     IEnumerator InitEffectInst()
     {
 		isCompleted = false;
-        int supplyAudioCount = tEffectPrefab.effects.Length;
 
 		// Only types 0 to 8 are pre-warmed. Any type whose prefab path is unset makes
 		// Resources.Load return null and Instantiate fail.
@@ -52,29 +50,29 @@ public class EffectsManager : MonoBehaviour
         // pooled objects are stored inactive.
         if (tEffectsList.effects[(int)type].Count > 0)
         {
-            GameObject audio = tEffectsList.effects[(int)type][0];
+            GameObject effect = tEffectsList.effects[(int)type][0];
             tEffectsList.effects[(int)type].RemoveAt(0);
-            return audio;
+            return effect;
         }
         else
         {
             // When the pool is empty a new instance is made under this manager, so the number of
             // live effects grows with demand.
-            GameObject audio = Instantiate(Resources.Load(tEffectPrefab.effects[(int)type], typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-            audio.transform.parent = transform;
-            return audio;
+            GameObject effect = Instantiate(Resources.Load(tEffectPrefab.effects[(int)type], typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+            effect.transform.parent = transform;
+            return effect;
         }
     }
 
     /// <summary>
     /// 释放特效
     /// </summary>
-    public void ReturEffect(GameObject tAudio ,EffectType type)
+    public void ReturEffect(GameObject effect ,EffectType type)
     {
         // The object is reset and deactivated before being pooled, so GetEffect never hands out an
         // active object from the list.
-        tAudio.transform.localPosition = ConstManager.initPos;
-        tAudio.SetActive(false);
-        tEffectsList.effects[(int)type].Add(tAudio);
+        effect.transform.localPosition = ConstManager.initPos;
+        effect.SetActive(false);
+        tEffectsList.effects[(int)type].Add(effect);
     }
 }
