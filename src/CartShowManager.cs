@@ -125,7 +125,7 @@ public class CartShowManager : MonoBehaviour {
 	/// The caller must pass the type the model was taken as, or it ends up in the wrong list.
 	/// </summary>
 	public void ReturCartridge(GameObject cart,CartShowType _cartShowType){ // 归还战灵
-		// Hidden, moved to showPos and scaled to zero, so the model cannot be seen while it waits
+		// Hidden, moved to ConstManager.initPos and scaled to zero, so the model cannot be seen while it waits
 		// in the pool.
 		cart.SetActive(false);
 		cart.transform.localPosition = ConstManager.initPos;

@@ -269,7 +269,7 @@ public class CartsManager : MonoBehaviour
 		case CartType.MonsNormal4:
 		case CartType.Tower:
 			// Objects are taken from the front of the list. When the pool is empty a new instance
-			// is created and parented. It is not moved to ConstManager.akl, and its active state
+			// is created and parented. It is not moved to ConstManager.initPos2, and its active state
 			// is whatever the prefab has.
 			if (cartsList.cartPools[0].Count > 0) 
 			{

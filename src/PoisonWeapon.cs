@@ -30,7 +30,7 @@ public class PoisonWeapon : MonoBehaviour
 
     public void StartAttack()
     {
-        // Damage is read once at start, so later changes to attackValue do not affect a running
+        // Damage is read once at start, so later changes to attackProperty.attack do not affect a running
         // attack.
         this.damageValue = this.monsterController.attackProperty.attack;
         this.StartCoroutine("AttackInRange");
