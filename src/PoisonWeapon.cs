@@ -23,7 +23,7 @@ public class PoisonWeapon : MonoBehaviour
         this.beAttactedObjs = new List<GameObject>();
         this.fireBegin.SetActive(false);
         this.fireAttack.SetActive(false);
-        if (!(bool)((Object)this.effect))
+        if (!this.effect)
             return;
         this.effect.SetActive(false);
     }
@@ -42,7 +42,7 @@ public class PoisonWeapon : MonoBehaviour
             return;
         // Damage on entry is sent before the duplicate check, so re-entering the zone hits again
         // at once, on top of the periodic ticks.
-        other.gameObject.SendMessage("BeAttacked", (object)this.damageValue, SendMessageOptions.DontRequireReceiver);
+        other.gameObject.SendMessage("BeAttacked", this.damageValue, SendMessageOptions.DontRequireReceiver);
         if (this.beAttactedObjs.Contains(other.gameObject))
             return;
         this.beAttactedObjs.Add(other.gameObject);
@@ -69,8 +69,8 @@ public class PoisonWeapon : MonoBehaviour
             // removed.
             foreach (GameObject target in this.beAttactedObjs)
             {
-                if ((Object)target != (Object)null)
-                    target.SendMessage("BeAttacked", (object)this.damageValue, SendMessageOptions.DontRequireReceiver);
+                if (target != null)
+                    target.SendMessage("BeAttacked", this.damageValue, SendMessageOptions.DontRequireReceiver);
             }
             yield return new WaitForSeconds(0.3f);
             // With time = 1 the loop ticks at 1.0, 0.7, 0.4 and 0.1 remaining, four damage ticks

@@ -15,10 +15,10 @@ public class SpeAttack : MonoBehaviour
 	{
 		// 0.5625 is 9:16 portrait; other aspect ratios scale width and height by aspect / 0.5625
 		// so the sweep fits the screen.
-		if (Mathf.Abs((float)Screen.width / (float)Screen.height - 0.5625f) > 0.01f)
+		if (Mathf.Abs((float)Screen.width / Screen.height - 0.5625f) > 0.01f)
 		{
 			
-			this.transform.localScale = new Vector3(1f * ((float)Screen.width / (float)Screen.height) / 0.5625f, 1f * ((float)Screen.width / (float)Screen.height) / 0.5625f, 1f);
+			this.transform.localScale = new Vector3(1f * ((float)Screen.width / Screen.height) / 0.5625f, 1f * ((float)Screen.width / Screen.height) / 0.5625f, 1f);
 		}
 		// Speed is a base of 3 plus the duration bonus, and since Moving divides by it, a higher
 		// value makes a slower sweep that lasts longer.
