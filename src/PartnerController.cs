@@ -68,17 +68,17 @@ public class PartnerController : MonoBehaviour {
 				partnerProperty.CrazeLongAttack = ConstManager.AssistantLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[0].ratioStrong;
 				// Life and collision damage are rounded to int, e.g. 100 * 1.25 * 1.1 = 137.5
 				// rounds to 138.
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[0].ratioLife);
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantLife*SceneManager.instance.tPlayerInfo.BadGrilLife*SceneManager.instance.tFormatEffect.GOODS[0].ratioLife);
 				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[0].ratioForce);
-				constPos = SceneManager.instance.tFormatEffect.GOODS[0].pVelocity;
+				constPos = SceneManager.instance.tFormatEffect.GOODS[0].pOffset;
 				tPercent = SceneManager.instance.tFormatEffect.GOODS[0].ratioTime;
 				break;
 			case Partner.Two:
 				partnerProperty.NormalLongAttack = ConstManager.AssistantTwoLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[1].ratioStrong;//近远程的几种攻击力比例
 				partnerProperty.CrazeLongAttack = ConstManager.AssistantTwoLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[1].ratioStrong;
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantTwoLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[1].ratioLife);
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantTwoLife*SceneManager.instance.tPlayerInfo.BadGrilLife*SceneManager.instance.tFormatEffect.GOODS[1].ratioLife);
 				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantTwoLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[1].ratioForce);
-				constPos = SceneManager.instance.tFormatEffect.GOODS[1].pVelocity;
+				constPos = SceneManager.instance.tFormatEffect.GOODS[1].pOffset;
 				tPercent = SceneManager.instance.tFormatEffect.GOODS[1].ratioTime;
 				//关闭炸弹
 				tCartEmitters.HidePartnerLasThin();
@@ -86,17 +86,17 @@ public class PartnerController : MonoBehaviour {
 			case Partner.Three:
 				partnerProperty.NormalLongAttack = ConstManager.AssistantThreeLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[2].ratioStrong;//近远程的几种攻击力比例
 				partnerProperty.CrazeLongAttack = ConstManager.AssistantThreeLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[2].ratioStrong;
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantThreeLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[2].ratioLife);
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantThreeLife*SceneManager.instance.tPlayerInfo.BadGrilLife*SceneManager.instance.tFormatEffect.GOODS[2].ratioLife);
 				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantThreeLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[2].ratioForce);
-				constPos = SceneManager.instance.tFormatEffect.GOODS[2].pVelocity;
+				constPos = SceneManager.instance.tFormatEffect.GOODS[2].pOffset;
 				tPercent = SceneManager.instance.tFormatEffect.GOODS[2].ratioTime;
 				break;
 			default:
 				partnerProperty.NormalLongAttack = ConstManager.AssistantFourLongMulti*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[3].ratioStrong;//近远程的几种攻击力比例
 				partnerProperty.CrazeLongAttack = ConstManager.AssistantFourLongMultiSec*SceneManager.instance.tPlayerInfo.BadGrilAttackStrengthen*SceneManager.instance.tFormatEffect.GOODS[3].ratioStrong;
-				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantFourLife*SceneManager.instance.tPlayerInfo.BadGrilorse*SceneManager.instance.tFormatEffect.GOODS[3].ratioLife);
+				partnerProperty.MaxLife = Mathf.RoundToInt(ConstManager.AssistantFourLife*SceneManager.instance.tPlayerInfo.BadGrilLife*SceneManager.instance.tFormatEffect.GOODS[3].ratioLife);
 				partnerProperty.NormalLongDamage = Mathf.RoundToInt(ConstManager.AssistantFourLongDamageBase*SceneManager.instance.tPlayerInfo.BadGrilForce*SceneManager.instance.tFormatEffect.GOODS[3].ratioForce);
-				constPos = SceneManager.instance.tFormatEffect.GOODS[3].pVelocity;
+				constPos = SceneManager.instance.tFormatEffect.GOODS[3].pOffset;
 				tPercent = SceneManager.instance.tFormatEffect.GOODS[3].ratioTime;
 				break;
 		}

@@ -54,7 +54,7 @@ public class PlayerInfo {
 	public float fExtraChance = 0f;
 	
 	public float BadGrilAttackStrengthen = 1f;
-	public float BadGrilorse = 1f;
+	public float BadGrilLife = 1f;
 	public float BadGrilForce = 1f;
 	
 	public int iDrumCount, iShieldCount, iSpeAttackCount;

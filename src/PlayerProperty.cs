@@ -57,8 +57,7 @@ public class FormatEffect
 		AttackIndex = new int[4];
 		for(int i=0;i<4;i++)
 		{
-			FormatRatio hs = new FormatRatio();
-			GOODS[i] = hs;
+			GOODS[i] = new FormatRatio();
 		}
 	}
 }
@@ -76,7 +75,7 @@ public class FormatRatio
 	public float ratioLife = 1f;
 	public float speedAugRatio = 1f;
 	//相对位置偏移
-	public Vector3 pVelocity = Vector3.zero;
+	public Vector3 pOffset = Vector3.zero;
 }
 
 //伙伴的属性

@@ -594,7 +594,7 @@ public class SceneManager : MonoBehaviour {
 			partnerNode=seatsNode.SelectSingleNode("Levels").SelectSingleNode("Level[Id='"+formationLevel+"']");
 			valueNode = partnerNode.SelectSingleNode("Values");
 			string[] strVec = seatsNode.SelectSingleNode("Position").InnerText.Split(cDelim);
-			formatRatio.pVelocity= new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+			formatRatio.pOffset= new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 			formatRatio.ratioTime=float.Parse(seatsNode.SelectSingleNode("Percent").InnerText);
 			foreach (XmlNode item in valueNode.ChildNodes) {
 				switch (item.SelectSingleNode("Type").InnerText)
