@@ -149,11 +149,11 @@ public class Controller : MonoBehaviour {
 		{
 			Time.timeScale = 0f;
 			dialogues = new RoleDialogue[1];
-			RoleDialogue task = new RoleDialogue ();
-			task.role = Role.YuRou;
-			task.speaker = "雨柔";
-			task.content = "尽量避免敌方子弹击中武将，如果被击中的话，武将将会受到伤害。";
-			dialogues [0] = task;
+			RoleDialogue dialogue = new RoleDialogue ();
+			dialogue.role = Role.YuRou;
+			dialogue.speaker = "雨柔";
+			dialogue.content = "尽量避免敌方子弹击中武将，如果被击中的话，武将将会受到伤害。";
+			dialogues [0] = dialogue;
 			SceneManager.instance.plot.gameObject.SetActive (true);
 			SceneManager.instance.plot.GuideCollider (dialogues);
 			while (!SceneManager.instance.plot.isEnd) {
@@ -201,11 +201,11 @@ public class Controller : MonoBehaviour {
 		if (MainUI.Instance.isMoveGuide) {
 			Time.timeScale = 0f;
 			dialogues = new RoleDialogue[1];
-			RoleDialogue task = new RoleDialogue ();
-			task.role = Role.YuRou;
-			task.speaker = "雨柔";
-			task.content = "手指轻轻滑动即可控制角色移动";
-			dialogues [0] = task;
+			RoleDialogue dialogue = new RoleDialogue ();
+			dialogue.role = Role.YuRou;
+			dialogue.speaker = "雨柔";
+			dialogue.content = "手指轻轻滑动即可控制角色移动";
+			dialogues [0] = dialogue;
 			SceneManager.instance.plot.gameObject.SetActive (true);
 			SceneManager.instance.plot.GuideMove (dialogues);
 			while (!SceneManager.instance.plot.isEnd) {
@@ -443,11 +443,11 @@ public class Controller : MonoBehaviour {
 		yield return new WaitForSeconds (0.2f);
 		Time.timeScale = 0f;
 		dialogues = new RoleDialogue[1];
-		RoleDialogue task = new RoleDialogue ();
-		task.role = Role.YuRou;
-		task.speaker = "雨柔";
-		task.content = "每吸收一个能量锤，武器的火力等级+1，持续15S。";
-		dialogues [0] = task;
+		RoleDialogue dialogue = new RoleDialogue ();
+		dialogue.role = Role.YuRou;
+		dialogue.speaker = "雨柔";
+		dialogue.content = "每吸收一个能量锤，武器的火力等级+1，持续15S。";
+		dialogues [0] = dialogue;
 		SceneManager.instance.plot.gameObject.SetActive (true);
 		SceneManager.instance.plot.GuideWeaponLevel (dialogues);
 		while (!SceneManager.instance.plot.isEnd) {
@@ -592,11 +592,11 @@ public class Controller : MonoBehaviour {
 	IEnumerator FirstBeAttack(){
 		Time.timeScale = 0f;
 		dialogues = new RoleDialogue[1];
-		RoleDialogue task = new RoleDialogue ();
-		task.role = Role.YuRou;
-		task.speaker = "雨柔";
-		task.content = "呀！！将军您受伤了，快使用充能池回复血量！";
-		dialogues [0] = task;
+		RoleDialogue dialogue = new RoleDialogue ();
+		dialogue.role = Role.YuRou;
+		dialogue.speaker = "雨柔";
+		dialogue.content = "呀！！将军您受伤了，快使用充能池回复血量！";
+		dialogues [0] = dialogue;
 		SceneManager.instance.plot.gameObject.SetActive (true);
 		SceneManager.instance.plot.GuideHeal (dialogues);
 		while (!SceneManager.instance.plot.isEnd) {
@@ -637,23 +637,23 @@ public class Controller : MonoBehaviour {
 
 	//角色死亡后掉落道具
 	void DropProp(){
-		List<PropProperty> tasks = new List<PropProperty> ();
-		PropProperty task = new PropProperty ();
-		task.propType = PropType.Drumstick;
-		tasks.Add(task);
-		 task = new PropProperty ();
-		task.propType = PropType.Shield;
-		tasks.Add(task);
-		 task = new PropProperty ();
-		task.propType = PropType.UpperLevel;
-		tasks.Add(task);
-		 task = new PropProperty ();
-		task.propType = PropType.UpperSpeed;
-		tasks.Add(task);
-		 task = new PropProperty ();
-		task.propType = PropType.SpeAttack;
-		tasks.Add(task);
-		PropManager.Instance.DropProp (tasks, transform.position, DropPropType.Player);
+		List<PropProperty> props = new List<PropProperty> ();
+		PropProperty prop = new PropProperty ();
+		prop.propType = PropType.Drumstick;
+		props.Add(prop);
+		 prop = new PropProperty ();
+		prop.propType = PropType.Shield;
+		props.Add(prop);
+		 prop = new PropProperty ();
+		prop.propType = PropType.UpperLevel;
+		props.Add(prop);
+		 prop = new PropProperty ();
+		prop.propType = PropType.UpperSpeed;
+		props.Add(prop);
+		 prop = new PropProperty ();
+		prop.propType = PropType.SpeAttack;
+		props.Add(prop);
+		PropManager.Instance.DropProp (props, transform.position, DropPropType.Player);
 	}
 	//角色重生
 	public void ReBorn(){
