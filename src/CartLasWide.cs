@@ -4,7 +4,7 @@ using System.Collections;
 public class CartLasWide : MonoBehaviour {
     float speed = 5.0f;
     float span = 1.0f;
-    float height = 0.5f;
+    float shrinkDelay = 0.5f;
     public bool isActive = true;
 	void Start () {
 	}
@@ -16,7 +16,7 @@ public class CartLasWide : MonoBehaviour {
 
 
     /// <summary>
-    /// Moves and grows every frame, then once it leaves the area it waits height seconds before
+    /// Moves and grows every frame, then once it leaves the area it waits shrinkDelay seconds before
     /// shrinking its width.
     /// </summary>
     IEnumerator UpdateTran()
@@ -34,7 +34,7 @@ public class CartLasWide : MonoBehaviour {
             if (!IsActive())
             {
                 float sizeX = 1.0f;
-                yield return new WaitForSeconds(height);
+                yield return new WaitForSeconds(shrinkDelay);
                 // sizeX drops by deltaTime each frame and also multiplies the width, so the width
                 // shrinks faster as it goes. Example: at 60 fps, about 12 frames until sizeX
                 // reaches 0.8.

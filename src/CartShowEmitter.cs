@@ -35,7 +35,7 @@ public class CartShowEmitter : MonoBehaviour
     /// <summary>
     /// 节脚片间隔系数
     /// </summary>
-    private float age = 0;
+    private float spanFactor = 0;
 
     //开始发射
     public void StartEmit(float playerSpeed)
@@ -243,8 +243,8 @@ public class CartShowEmitter : MonoBehaviour
                 default:
                     // Random gap factor between 0.5 and 1.5. With a 0.5s base, gaps fall between
                     // 0.25s and 0.75s.
-                    age = Random.Range(0.5f, 1.5f);
-                    yield return new WaitForSeconds(timeSpan * age);
+                    spanFactor = Random.Range(0.5f, 1.5f);
+                    yield return new WaitForSeconds(timeSpan * spanFactor);
                     break;
             }
         }

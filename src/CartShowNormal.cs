@@ -24,7 +24,7 @@ public class CartShowNormal : MonoBehaviour
     private float lenFrame;
     private float lenDistance;
     private float ratio = 0.1f;
-    private float roundSpeed = 1;
+    private float stepFraction = 1;
     /// <summary>
     /// 移动速度
     /// </summary>
@@ -38,7 +38,7 @@ public class CartShowNormal : MonoBehaviour
     /// <summary>
     /// 是否镜像
     /// </summary>
-    private bool isContrary;
+    private bool hasArrived;
     
     /// <summary>
     /// 移动
@@ -46,7 +46,7 @@ public class CartShowNormal : MonoBehaviour
     public void Moving()
     {
         // Reset on each launch because pooled objects keep their old state.
-        isContrary = false;
+        hasArrived = false;
         if (UIMainManager.Instance.showType == ShowType.Partner)
         {
             // The end point for curved shots is straight above the start in local space: 0.35 in
@@ -118,8 +118,8 @@ public class CartShowNormal : MonoBehaviour
                     {
                         // The fraction of the remaining distance covered this frame. A step of 0.1
                         // with 0.4 left gives 0.25.
-                        roundSpeed = lenFrame / lenDistance;
-                        nearPositon = Vector3.Lerp(transform.localPosition, tarPosition, roundSpeed);
+                        stepFraction = lenFrame / lenDistance;
+                        nearPositon = Vector3.Lerp(transform.localPosition, tarPosition, stepFraction);
                         if (UIMainManager.Instance.showType == ShowType.Partner)
                         {
                             // Adds a sideways offset perpendicular to this frame's step, scaled by
@@ -140,7 +140,7 @@ public class CartShowNormal : MonoBehaviour
                         // When one step would reach or pass the target, the shot snaps onto it and
                         // marks arrival.
                         transform.localPosition = new Vector3(tarPosition.x, tarPosition.y, transform.localPosition.z);
-                        isContrary = true;
+                        hasArrived = true;
                     }
                     //出屏幕回收
                     if (!IsActive())
@@ -153,8 +153,8 @@ public class CartShowNormal : MonoBehaviour
                     lenDistance = Vector2.Distance(new Vector2(tarPosition.x, tarPosition.y), new Vector2(transform.localPosition.x, transform.localPosition.y));
                     if (lenFrame < lenDistance)
                     {
-                        roundSpeed = lenFrame/lenDistance;
-                        nearPositon = Vector3.Lerp(transform.localPosition, tarPosition, roundSpeed);
+                        stepFraction = lenFrame/lenDistance;
+                        nearPositon = Vector3.Lerp(transform.localPosition, tarPosition, stepFraction);
                         if (UIMainManager.Instance.showType == ShowType.Partner)
                         {
                             transform.localPosition = new Vector3(nearPositon.x + direction*(lenDistance*5)*(nearPositon.y - transform.localPosition.y),
@@ -169,7 +169,7 @@ public class CartShowNormal : MonoBehaviour
                     else
                     {
                         transform.localPosition = new Vector3(tarPosition.x, tarPosition.y, transform.localPosition.z);
-                        isContrary = true;
+                        hasArrived = true;
                     }
                     //出屏幕回收
                     if (!IsActive())
@@ -222,7 +222,7 @@ public class CartShowNormal : MonoBehaviour
             case CartShowType.PartnerFour :
                 // Curved PartnerFour shots end on arriving at the target, not on leaving the
                 // screen.
-                if (isContrary)
+                if (hasArrived)
                 {
                     isCanMove = false;
                     return false;

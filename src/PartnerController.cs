@@ -20,7 +20,7 @@ public class PartnerController : MonoBehaviour {
 	
 	public Transform bloodBar;
 	
-	float tBloodCounter = 0f;
+	float lifeFraction = 0f;
 	
 	[SerializeField]private CartEmitterManager tCartEmitters;
 	
@@ -229,11 +229,11 @@ public class PartnerController : MonoBehaviour {
 		tLife = Mathf.Clamp(tLife-tForce,0,partnerProperty.MaxLife);
 		// The bar fraction divides by MaxLife, so InitPartner must have run with a nonzero
 		// MaxLife.
-		tBloodCounter = (float)tLife/partnerProperty.MaxLife;
-		bloodBar.localScale = new Vector3(tBloodCounter,1f,1f);
+		lifeFraction = (float)tLife/partnerProperty.MaxLife;
+		bloodBar.localScale = new Vector3(lifeFraction,1f,1f);
 		// Shifting the bar left by half the lost fraction keeps its left edge fixed, e.g. at 0.6
 		// it moves -0.2.
-		bloodBar.localPosition = new Vector3(-((1-tBloodCounter)/2f),0,bloodBar.localPosition.z);
+		bloodBar.localPosition = new Vector3(-((1-lifeFraction)/2f),0,bloodBar.localPosition.z);
 		// Any hit that leaves life at 0 reports again, so PartnerDead can be called more than
 		// once.
 		if(tLife==0)
@@ -249,9 +249,9 @@ public class PartnerController : MonoBehaviour {
 	{
 		// Takes a fraction of max life, truncated, e.g. 0.25 of 138 is 34.5, taken as 34.
 		tLife = Mathf.Clamp(tLife-(int)(percent*partnerProperty.MaxLife),0,partnerProperty.MaxLife);
-		tBloodCounter = (float)tLife/partnerProperty.MaxLife;
-		bloodBar.localScale = new Vector3(tBloodCounter,1f,1f);
-		bloodBar.localPosition = new Vector3(-((1-tBloodCounter)/2f),0,bloodBar.localPosition.z);
+		lifeFraction = (float)tLife/partnerProperty.MaxLife;
+		bloodBar.localScale = new Vector3(lifeFraction,1f,1f);
+		bloodBar.localPosition = new Vector3(-((1-lifeFraction)/2f),0,bloodBar.localPosition.z);
 		if(tLife==0)
 		{
 			Controller.Instance.PartnerDead(partnerType);
