@@ -285,7 +285,7 @@ public class CartsManager : MonoBehaviour
 			// Sprite, scale and collider size are reset on every hand-out, because a pooled object
 			// keeps the look of its previous type.
 			monSimple.cartSprite.SetSprite(cartsList.spriteNames[(int)type]);
-			monSimple.cartSprite.ciq = cartsList.spriteScales[(int)type];
+			monSimple.cartSprite.scale = cartsList.spriteScales[(int)type];
 			monSimple.GetComponent<BoxCollider>().size = cartsList.colliderSizes[(int)type];
 			break;
 		default:

@@ -11,8 +11,8 @@ public class tk2dSprite : MonoBehaviour
 	/// <summary>Sprite tint.</summary>
 	public Color color = Color.white;
 
-	/// <summary>Sprite mesh scale (tk2d's scale, reached by the game under this name). The transform is not touched.</summary>
-	public Vector3 ciq = Vector3.one;
+	/// <summary>Sprite mesh scale. The transform is not touched.</summary>
+	public Vector3 scale = Vector3.one;
 
 	/// <summary>Switches the sprite by its name in the collection.</summary>
 	public void SetSprite(string name)
