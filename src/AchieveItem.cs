@@ -88,7 +88,7 @@ public class AchieveItem : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hands out the reward once per press; canReceive on MainUI is shared, so a second press
+	/// Hands out the reward once per press; canClick on MainUI is shared, so a second press
 	/// anywhere is ignored until this one finishes.
 	/// </summary>
 	IEnumerator ReceiveReward(){

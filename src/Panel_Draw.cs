@@ -75,7 +75,7 @@ public class Panel_Draw : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each button coroutine drops clicks while CanClick is false. The 0.1 s lock stops a double
+	/// Each button coroutine drops clicks while canClick is false. The 0.1 s lock stops a double
 	/// tap from acting twice.
 	/// </summary>
 	IEnumerator Close () {
@@ -441,7 +441,7 @@ public class Panel_Draw : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Init runs before CanClick is restored, so the panel is already reset when input returns.
+	/// Init runs before canClick is restored, so the panel is already reset when input returns.
 	/// </summary>
 	IEnumerator ContinueDraw () {
 		if (MainUI.Instance.canClick) {

@@ -610,7 +610,7 @@ public class Plot : MonoBehaviour {
 	//第一个零件
 	void ChooseDrumstick()
 	{
-		// touchable guards against a second choice. The first tap clears it, and GetFreeProp sets
+		// canClick guards against a second choice. The first tap clears it, and GetFreeProp sets
 		// it back only after the reward is given.
 		if(MainUI.Instance.canClick)
 		{

@@ -83,7 +83,7 @@ public class UICharts : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The isCanClick flag blocks repeat presses during the 0.1 s sound delay and is released
+	/// The canClick flag blocks repeat presses during the 0.1 s sound delay and is released
 	/// before this panel hides itself.
 	/// </summary>
 	IEnumerator TrunToScoreShop ()

@@ -32,7 +32,7 @@ public class UIPanelAchieve : MonoBehaviour {
     }
 
     IEnumerator ReturnBack() {
-        // canSetActive blocks a second return from starting while one is already waiting out the
+        // canClick blocks a second return from starting while one is already waiting out the
         // sound delay; it is set back to true before this panel hides itself.
         if (MainUI.Instance.canClick) {
             MainUI.Instance.canClick = false;

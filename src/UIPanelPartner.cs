@@ -103,7 +103,7 @@ public class UIPanelPartner : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Always opens on the partner tab, then resumes whichever tutorial step MainUI.ins.curState
+	/// Always opens on the partner tab, then resumes whichever tutorial step MainUI.Instance.curState
 	/// records.
 	/// </summary>
 	void OnEnable(){
@@ -280,7 +280,7 @@ public class UIPanelPartner : MonoBehaviour {
 
 	/// <summary>
 	/// canClick is restored only in ActivatePartnerFinish or ActivateFormationFinish, so the
-	/// MainUI.ins.Activate* calls are expected to send back their finish message.
+	/// MainUI.Instance.Activate* calls are expected to send back their finish message.
 	/// </summary>
 	IEnumerator BeActivate(){
 		if(MainUI.Instance.canClick){
@@ -380,7 +380,7 @@ public class UIPanelPartner : MonoBehaviour {
 	public bool isRotating = false;
 
 	/// <summary>
-	/// Guarded by MainUI.ins.canClick, which ButtonLeft clears before starting this; canClick is
+	/// Guarded by MainUI.Instance.canClick, which ButtonLeft clears before starting this; canClick is
 	/// restored at the end whether or not the rotation ran.
 	/// </summary>
 	private IEnumerator GetLeftFormat(){

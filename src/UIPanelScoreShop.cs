@@ -19,7 +19,7 @@ public class UIPanelScoreShop : MonoBehaviour {
 	}
 	
 	IEnumerator ReturnBack(){
-		// ptc is a shared input lock; it stays false during the 0.1 s wait so a second tap cannot
+		// canClick is a shared input lock; it stays false during the 0.1 s wait so a second tap cannot
 		// start another return.
 		if(MainUI.Instance.canClick){
 			MainUI.Instance.canClick = false;  //按钮变成不可用

@@ -18,7 +18,7 @@ public class UIPanelShop : MonoBehaviour {
 	}
 
 	IEnumerator ReturnBack(){
-		// Return is ignored while another action holds the ptc lock; the lock is released before
+		// Return is ignored while another action holds the canClick lock; the lock is released before
 		// this panel is disabled.
 		if(MainUI.Instance.canClick){
 			MainUI.Instance.canClick = false;  //按钮变成不可用

@@ -243,7 +243,7 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike UpgradeSkill, this does not check or set the ptc lock, and it redraws every point
+	/// Unlike UpgradeSkill, this does not check or set the canClick lock, and it redraws every point
 	/// because it may jump more than one level. E.g. Normal level 7 fills points 0-1 and clears
 	/// 2-4.
 	/// </summary>
@@ -364,7 +364,7 @@ public class UIPanelSkill : MonoBehaviour {
 		guideHand.StopGuide();
 		guideHand.gameObject.SetActive(false);
 		guideFrame.SetActive(false);
-		// ReturnBack only runs if ptc is true at that moment, so if the lock is held this tap does
+		// ReturnBack only runs if canClick is true at that moment, so if the lock is held this tap does
 		// nothing.
 		StartCoroutine("ReturnBack");
 	}

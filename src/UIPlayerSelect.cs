@@ -451,8 +451,8 @@ public class UIPlayerSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// All of the Goto methods share one pattern. They check and clear MainUI.ࠌ.ࡽ as an input lock,
-    /// wait 0.1 s for the click sound, open the target panel, record it in ࡻ and axt, release the
+    /// All of the Goto methods share one pattern. They check and clear MainUI.Instance.canClick as an input lock,
+    /// wait 0.1 s for the click sound, open the target panel, record it in curPanel and panelForBack, release the
     /// lock, and then disable this screen. The lock is released before this screen is disabled
     /// because disabling it stops its coroutines.
     /// </summary>
@@ -555,7 +555,7 @@ public class UIPlayerSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the other Goto methods, this one does not update ࡻ or axt.
+    /// Unlike the other Goto methods, this one does not update curPanel or panelForBack.
     /// </summary>
     IEnumerator ReturnBack()
     {

@@ -160,7 +160,7 @@ public class Victory : MonoBehaviour
         buttonReturn.SetActive(true);
     }
     /// <summary>
-    /// CanPlay acts as an input lock so that a second press within the 0.1 s click-sound delay is
+    /// canClick acts as an input lock so that a second press within the 0.1 s click-sound delay is
     /// ignored. It is only restored if the coroutine reaches its end.
     /// </summary>
     private IEnumerator BattleReturn()
