@@ -123,11 +123,11 @@ public class UIPanelPartner : MonoBehaviour {
 
 	private void InitPanel(){
 		if(showType == PartnerPanelType.Partner){
-			((tk2dButton)buttonPartner.GetComponent<tk2dButton>()).enabled = false;
+			buttonPartner.GetComponent<tk2dButton>().enabled = false;
 			buttonPartner.GetComponent<tk2dSprite>().SetSprite("B_Partner_2");
 			buttonPartner.transform.localPosition = pOriPos;
 			buttonFormation.transform.localPosition = fFinPos;
-			((tk2dButton)buttonFormation.GetComponent<tk2dButton>()).enabled = true;
+			buttonFormation.GetComponent<tk2dButton>().enabled = true;
 			buttonFormation.GetComponent<tk2dSprite>().SetSprite("B_Format_1");
 			selectPartner.SetActive(true);
 			selectFormation.SetActive(false);
@@ -135,11 +135,11 @@ public class UIPanelPartner : MonoBehaviour {
 		}else{
 			// Reset here, but InitFormat then replaces it with the formation saved in MainUI.
 			curFormat = 0;
-			((tk2dButton)buttonPartner.GetComponent<tk2dButton>()).enabled = true;
+			buttonPartner.GetComponent<tk2dButton>().enabled = true;
 			buttonPartner.GetComponent<tk2dSprite>().SetSprite("B_Partner_1");
 			buttonPartner.transform.localPosition = pFinPos;
 			buttonFormation.transform.localPosition = fOriPos;
-			((tk2dButton)buttonFormation.GetComponent<tk2dButton>()).enabled = false;
+			buttonFormation.GetComponent<tk2dButton>().enabled = false;
 			buttonFormation.GetComponent<tk2dSprite>().SetSprite("B_Format_2");
 			selectFormation.SetActive(true);
 			selectPartner.SetActive(false);
@@ -206,7 +206,7 @@ public class UIPanelPartner : MonoBehaviour {
 			buttonUnlock.SetActive(true);
 			buttonActive.SetActive(false);
 			buttonIsActived.SetActive(false);
-			if(fds[curFormat].tMoneyType == 0){
+			if(fds[curFormat].tMoneyType == MoneyType.Gold){
 				fMoneyType.SetSprite("Gold");
 			}else{
 				fMoneyType.SetSprite("Rmb");
@@ -257,7 +257,7 @@ public class UIPanelPartner : MonoBehaviour {
 		partnerDesc1.text = partnerInfo.talkContext[0];
 		partnerDesc2.text = partnerInfo.talkContext[1];
 		partnerDesc3.text = partnerInfo.talkContext[2];
-		if(partnerInfo.buyType == 0){
+		if(partnerInfo.buyType == MoneyType.Gold){
 			pMoneyType.SetSprite("Gold");
 		}else{
 			pMoneyType.SetSprite("Rmb");
@@ -308,17 +308,17 @@ public class UIPanelPartner : MonoBehaviour {
 	/// Reached by name through the message string passed in Activating, so renaming breaks the
 	/// callback.
 	/// </summary>
-	private void ActivatePartnerFinish(bool b){
+	private void ActivatePartnerFinish(bool success){
 		MainUI.Instance.canClick = true;
-		if(b){
+		if(success){
 			MainUI.Instance.ActivatePartnerChange(curPartner);
 			UpdatePartnerInfo();
 		}
 	}
 
-	private void ActivateFormationFinish(bool b){
+	private void ActivateFormationFinish(bool success){
 		MainUI.Instance.canClick = true;
-		if(b){
+		if(success){
 			MainUI.Instance.ActivateFormationChange(curFormat);
 			UpdateFormatDesc();
 		}
@@ -343,10 +343,10 @@ public class UIPanelPartner : MonoBehaviour {
 	public void GetCurPartner(){
 		// 滚动结束后得到中间位置
 		// 此接口是选择某位偏将后调用
-		float tfloat = 0f;
+		float maxScale = 0f;
 		for(int i = 0; i < 4; i++){
-			if(tfloat < partners[i].transform.localScale.x){
-				tfloat = partners[i].transform.localScale.x;
+			if(maxScale < partners[i].transform.localScale.x){
+				maxScale = partners[i].transform.localScale.x;
 				curPartner = i;
 			}
 		}
@@ -406,15 +406,15 @@ public class UIPanelPartner : MonoBehaviour {
 			ts[2].gameObject.SetActive(false);
 			ts[2] = ts[1];
 			ts[1] = ts[0];
-			int i2;
+			int leftIndex;
 			// New left neighbour is curFormat - 1, wrapping 0 to 4; e.g. curFormat 0 brings
 			// formatsTran[4] in at beginPos.
 			if(curFormat != 0){
-				i2 = curFormat - 1;
+				leftIndex = curFormat - 1;
 			}else{
-				i2 = 4;
+				leftIndex = 4;
 			}
-			ts[0] = formatsTran[i2];
+			ts[0] = formatsTran[leftIndex];
 			ts[0].localPosition = beginPos;
 			ts[0].gameObject.SetActive(true);
 			// Runs after curFormat has changed, so the description shows the formation now in the
@@ -447,15 +447,15 @@ public class UIPanelPartner : MonoBehaviour {
 			ts[0].gameObject.SetActive(false);
 			ts[0] = ts[1];
 			ts[1] = ts[2];
-			int j;
+			int rightIndex;
 			// New right neighbour is curFormat + 1, wrapping 4 to 0; e.g. curFormat 4 brings
 			// formatsTran[0] in at endPos.
 			if(curFormat != 4){
-				j = curFormat + 1;
+				rightIndex = curFormat + 1;
 			}else{
-				j = 0;
+				rightIndex = 0;
 			}
-			ts[2] = formatsTran[j];
+			ts[2] = formatsTran[rightIndex];
 			ts[2].localPosition = endPos;
 			ts[2].gameObject.SetActive(true);
 			UpdateFormatDesc();
