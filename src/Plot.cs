@@ -11,7 +11,7 @@ public class Plot : MonoBehaviour {
 	
 	private RoleDialogue[] roleDialogues;
 	private int roleDialogueIndex=0;
-	Vector3 targetPos=Vector3.zero;
+	Vector3 offScreenPos=Vector3.zero;
 	Vector3 popPos=Vector3.zero;
 	public bool isEnd;
 	public GameObject mash;
@@ -84,7 +84,7 @@ public class Plot : MonoBehaviour {
 			// same role just retype the text.
 			if(!arrDialogue[1].isShow)
 			{
-				targetPos=new Vector3(-rightCha,arrDialogue[1].transform.localPosition.y,arrDialogue[1].transform.localPosition.z);
+				offScreenPos=new Vector3(-rightCha,arrDialogue[1].transform.localPosition.y,arrDialogue[1].transform.localPosition.z);
 				popPos=new Vector3(-0.25f,arrDialogue[1].transform.localPosition.y,arrDialogue[1].transform.localPosition.z);
 				arrDialogue[1].gameObject.SetActive(true);
 				// Phase one, 21 frames: x lerps from -9.5 to -0.25 in steps of t=0.05 while
@@ -92,7 +92,7 @@ public class Plot : MonoBehaviour {
 				// takes 31 frames in all.
 				for(int i=0;i<21;i++)
 				{
-					arrDialogue[1].transform.localPosition=Vector3.Lerp(targetPos,popPos,i*0.05f);
+					arrDialogue[1].transform.localPosition=Vector3.Lerp(offScreenPos,popPos,i*0.05f);
 					arrDialogue[1].transform.localScale=new Vector3(1,i*0.025f,1);
 					yield return 0;
 				}
@@ -143,12 +143,12 @@ public class Plot : MonoBehaviour {
 			arrDialogue[0].text.TextLength=0;
 			if(!arrDialogue[0].isShow)
 			{
-				targetPos=new Vector3(-rightCha,arrDialogue[0].transform.localPosition.y,arrDialogue[0].transform.localPosition.z);
+				offScreenPos=new Vector3(-rightCha,arrDialogue[0].transform.localPosition.y,arrDialogue[0].transform.localPosition.z);
 				popPos=new Vector3(-0.25f,arrDialogue[0].transform.localPosition.y,arrDialogue[0].transform.localPosition.z);
 				arrDialogue[0].gameObject.SetActive(true);
 				for(int i=0;i<21;i++)
 				{
-					arrDialogue[0].transform.localPosition=Vector3.Lerp(targetPos,popPos,i*0.05f);
+					arrDialogue[0].transform.localPosition=Vector3.Lerp(offScreenPos,popPos,i*0.05f);
 					arrDialogue[0].transform.localScale=new Vector3(1,i*0.025f,1);
 					yield return 0;
 				}
@@ -185,12 +185,12 @@ public class Plot : MonoBehaviour {
 			
 			if(!arrDialogue[2].isShow)
 			{
-				targetPos=new Vector3(rightCha,arrDialogue[2].transform.localPosition.y,arrDialogue[2].transform.localPosition.z);
+				offScreenPos=new Vector3(rightCha,arrDialogue[2].transform.localPosition.y,arrDialogue[2].transform.localPosition.z);
 				popPos=new Vector3(0.25f,arrDialogue[2].transform.localPosition.y,arrDialogue[2].transform.localPosition.z);
 				arrDialogue[2].gameObject.SetActive(true);
 				for(int i=0;i<21;i++)
 				{
-					arrDialogue[2].transform.localPosition=Vector3.Lerp(targetPos,popPos,i*0.05f);
+					arrDialogue[2].transform.localPosition=Vector3.Lerp(offScreenPos,popPos,i*0.05f);
 					arrDialogue[2].transform.localScale=new Vector3(1,i*0.025f,1);
 					yield return 0;
 				}
@@ -306,12 +306,12 @@ public class Plot : MonoBehaviour {
 			arrDialogue[1].s_Click.SetActive(false);
 			if(!arrDialogue[1].isShow)
 			{
-				targetPos=new Vector3(-rightCha,arrDialogue[1].transform.localPosition.y,arrDialogue[1].transform.localPosition.z);
+				offScreenPos=new Vector3(-rightCha,arrDialogue[1].transform.localPosition.y,arrDialogue[1].transform.localPosition.z);
 				popPos=new Vector3(-0.25f,arrDialogue[1].transform.localPosition.y,arrDialogue[1].transform.localPosition.z);
 				arrDialogue[1].gameObject.SetActive(true);
 				for(int i=0;i<21;i++)
 				{
-					arrDialogue[1].transform.localPosition=Vector3.Lerp(targetPos,popPos,i*0.05f);
+					arrDialogue[1].transform.localPosition=Vector3.Lerp(offScreenPos,popPos,i*0.05f);
 					arrDialogue[1].transform.localScale=new Vector3(1,i*0.025f,1);
 					yield return 0;
 				}

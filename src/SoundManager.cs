@@ -13,7 +13,7 @@ public class SoundManager : MonoBehaviour
 {
 	public static SoundManager _SoundManager;
 
-	int _AudioPlayer;
+	int _NextSource;
 	public AudioSource[] audios;
 	public AudioClip ButtonReturn,SelectSkill,UpgradeSuccess,
 						ButtonNormal,ReceiveReward,SelectLevel,PauseGame,
@@ -42,14 +42,14 @@ public class SoundManager : MonoBehaviour
         {
             // Taking the modulo before use keeps the index in range; an empty audios array would
             // make this divide by zero.
-            _AudioPlayer = _AudioPlayer % audios.Length;
+            _NextSource = _NextSource % audios.Length;
             // The clip is found by reflection on a field whose name matches the enum value, so
             // each SoundType needs a public AudioClip field spelled the same; None has none, so
             // the lookup fails.
-            audios[_AudioPlayer].clip = this.GetType().GetField(sound.ToString()).GetValue(this) as AudioClip;
-            audios[_AudioPlayer].volume = volume;
-            audios[_AudioPlayer].Play();
-            _AudioPlayer++;
+            audios[_NextSource].clip = this.GetType().GetField(sound.ToString()).GetValue(this) as AudioClip;
+            audios[_NextSource].volume = volume;
+            audios[_NextSource].Play();
+            _NextSource++;
         }
 	}
 }

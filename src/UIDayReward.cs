@@ -3,32 +3,32 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Seven-day login bonus panel; isReceived holds the zero-based index of today's item.
+/// Seven-day login bonus panel; todayIndex holds the zero-based index of today's item.
 /// </summary>
 public class UIDayReward : MonoBehaviour
 {
 	public DayRewardItem[] items;
 	public GameObject effect;
-	int isReceived;
+	int todayIndex;
 	public UIDayRewardTip uiDayRewardTip;
 	public GameObject boxTip;
 	
 	public void DayRewards (int day)
 	{
 		// day must be 1 to 7, since it indexes the seven items; day 1 marks nothing as received.
-		isReceived = day - 1;
+		todayIndex = day - 1;
 
-		for (int i = 0; i < isReceived;i++) {
+		for (int i = 0; i < todayIndex;i++) {
 			items [i].effect.SetActive (false);
 			items [i].s_IsReceived.SetActive (true);
 		}
 
-		for (int i = isReceived; i < 7; i++) {
+		for (int i = todayIndex; i < 7; i++) {
 			items [i].effect.SetActive (true);
 			items [i].s_IsReceived.SetActive (false);
 		}
 		// Moves the highlight onto today's item and keeps its own depth.
-		effect.transform.position = new Vector3 (items [isReceived].transform.position.x, items [isReceived].transform.position.y, effect.transform.position.z);
+		effect.transform.position = new Vector3 (items [todayIndex].transform.position.x, items [todayIndex].transform.position.y, effect.transform.position.z);
 
 		if (day < 7) {
 			effect.transform.localScale = Vector3.one;
@@ -59,11 +59,11 @@ public class UIDayReward : MonoBehaviour
 	{
 
 
-		items [isReceived].effect.SetActive (false);
-		items [isReceived].s_IsReceived.SetActive (true);
+		items [todayIndex].effect.SetActive (false);
+		items [todayIndex].s_IsReceived.SetActive (true);
 
 		uiDayRewardTip.gameObject.SetActive (true);
-		uiDayRewardTip.tipNumber = isReceived;
+		uiDayRewardTip.tipNumber = todayIndex;
 		uiDayRewardTip.isFinish = false;
 		while (!uiDayRewardTip.isFinish) {
 			yield return 0;

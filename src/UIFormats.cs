@@ -8,13 +8,13 @@ public class UIFormats : MonoBehaviour
 	public UIPanelPartner uiPanelPartner;
 
 
-	float tempX = 0;
+	float dragX = 0;
 	bool isCanDrag = true;
 
 	//按下
 	void OnMouseDown ()
 	{
-		tempX = 0;
+		dragX = 0;
 	}
 
 	//拖动
@@ -24,26 +24,26 @@ public class UIFormats : MonoBehaviour
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 				// Touch deltas are in pixels, hence a larger threshold of 40 than the mouse axis
 				// threshold of 6.
-				tempX += Input.GetTouch (0).deltaPosition.x;
-				if (tempX > 40) {
+				dragX += Input.GetTouch (0).deltaPosition.x;
+				if (dragX > 40) {
 					StartCoroutine ("DragOff");
 					// Dragging right pages left; DragOff clears the sum and blocks further paging
 					// for 0.5 s so one swipe turns one page.
 					uiPanelPartner.ButtonLeft ();
 				}
-				if (tempX < -40) {
+				if (dragX < -40) {
 					StartCoroutine ("DragOff");
 					uiPanelPartner.ButtonRight ();
 				}
 			
 			} else {
 				//拖动列表
-				tempX += Input.GetAxis ("Mouse X");
-				if (tempX > 6) {
+				dragX += Input.GetAxis ("Mouse X");
+				if (dragX > 6) {
 					StartCoroutine ("DragOff");
 					uiPanelPartner.ButtonLeft ();
 				}
-				if (tempX < -6) {
+				if (dragX < -6) {
 					StartCoroutine ("DragOff");
 					uiPanelPartner.ButtonRight ();
 				}
@@ -54,7 +54,7 @@ public class UIFormats : MonoBehaviour
 	IEnumerator DragOff ()
 	{
 		isCanDrag = false;
-		tempX = 0;
+		dragX = 0;
 		yield return new WaitForSeconds (0.5f);
 		isCanDrag = true;
 	}

@@ -225,13 +225,13 @@ public class Victory : MonoBehaviour
         fire_Effect.SetActive(true);
         yield return new WaitForSeconds(0.3f);
         s_Light.SetActive(true);
-        Color firc = new Color(1f,1f,1f,1f);
-        Color firc1 = new Color(1f,1f,1f,0f);
+        Color opaque = new Color(1f,1f,1f,1f);
+        Color clear = new Color(1f,1f,1f,0f);
         for (int i = 0; i < 21; i++)
         {
             // i runs from 0 to 20, so the blend goes 0, 0.05 … 1.0. The light fades in over 21
             // frames and ends fully opaque.
-            s_Light.GetComponent<tk2dSprite>().color = Color.Lerp(firc1, firc, i * 0.05f);
+            s_Light.GetComponent<tk2dSprite>().color = Color.Lerp(clear, opaque, i * 0.05f);
             yield return 0;
         }
 
