@@ -5,7 +5,7 @@ public class GuideHand : MonoBehaviour {
 
 	public Transform s_Hand;
 	public GameObject effect;
-	private Vector3 vec;
+	private Vector3 raisedPos;
 	
 	public void Guide()
 	{
@@ -35,12 +35,12 @@ public class GuideHand : MonoBehaviour {
 	IEnumerator GuidingUp()
 	{
 		// Rises 0.5 over six steps of 0.05 s, flashes the effect for one frame, then falls back.
-		vec=new Vector3(0,0.5f,0);
+		raisedPos=new Vector3(0,0.5f,0);
 		while(true)
 		{
 			for(int i=0;i<6;i++)
 			{
-				s_Hand.transform.localPosition=Vector3.Lerp(Vector3.zero,vec,i*0.2f);
+				s_Hand.transform.localPosition=Vector3.Lerp(Vector3.zero,raisedPos,i*0.2f);
 				yield return new WaitForSeconds(0.05f);
 			}
 			effect.SetActive(false);
@@ -48,7 +48,7 @@ public class GuideHand : MonoBehaviour {
 			effect.SetActive(true);
 			for(int i=0;i<6;i++)
 			{
-				s_Hand.transform.localPosition=Vector3.Lerp(vec,Vector3.zero,i*0.2f);
+				s_Hand.transform.localPosition=Vector3.Lerp(raisedPos,Vector3.zero,i*0.2f);
 				yield return new WaitForSeconds(0.05f);
 			}
 		}
@@ -56,13 +56,13 @@ public class GuideHand : MonoBehaviour {
 	
 	IEnumerator GuidBattleUp()
 	{
-		vec=new Vector3(0,0.5f,0);
+		raisedPos=new Vector3(0,0.5f,0);
 		while(true)
 		{
 			for(int i=0;i<6;i++)
 			{
 				// Same motion as the timed guide but each step holds three frames.
-				s_Hand.transform.localPosition=Vector3.Lerp(Vector3.zero,vec,i*0.2f);
+				s_Hand.transform.localPosition=Vector3.Lerp(Vector3.zero,raisedPos,i*0.2f);
 				yield return 0;
 				yield return 0;
 				yield return 0;
@@ -73,7 +73,7 @@ public class GuideHand : MonoBehaviour {
 			effect.SetActive(true);
 			for(int i=0;i<6;i++)
 			{
-				s_Hand.transform.localPosition=Vector3.Lerp(vec,Vector3.zero,i*0.2f);
+				s_Hand.transform.localPosition=Vector3.Lerp(raisedPos,Vector3.zero,i*0.2f);
 				yield return 0;
 				yield return 0;
 				yield return 0;

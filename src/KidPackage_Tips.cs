@@ -10,17 +10,17 @@ public class KidPackage_Tips : MonoBehaviour {
     public tk2dTextMesh rmb_Count;
     public tk2dSprite t_Num;
 
-    public void Display( int a ) {
+    public void Display( int index ) {
         // Only the first three tips are touched, so the array needs at least three entries; any
         // other index hides all three.
         for ( int i = 0; i < 3; i++ ) {
-            if ( i == a ) {
+            if ( i == index ) {
                 tips[ i ].SetActive( true );
             } else {
                 tips[ i ].SetActive( false );
             }
         }
-        switch ( a ) {
+        switch ( index ) {
             case 0:
             rmb_Count.text = "0.1";
             t_Num.SetSprite( "Num_KidPackage_1" );

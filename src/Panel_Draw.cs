@@ -29,7 +29,7 @@ public class Panel_Draw : MonoBehaviour {
 	DrawType drawType;
 
 	DrawReward[] drawRewards;
-	bool isRandom = false;
+	bool isRolled = false;
 	public GameObject effect_SelectCard;
 	public GameObject effect_SelectType;
 	public Transform b_Gold;
@@ -177,7 +177,7 @@ public class Panel_Draw : MonoBehaviour {
 	/// </summary>
 	IEnumerator Drawing () {
 		isSelect = true;
-		isRandom = false;
+		isRolled = false;
 		StartCoroutine ("RandomDraw");
 		for (int i = 0; i < 10; i++) {
 			for (int t = 0; t < 6; t++) {
@@ -188,7 +188,7 @@ public class Panel_Draw : MonoBehaviour {
 		}
 		// The rewards must exist before the cards are read, because RandomDraw yields between
 		// rolls.
-		while (!isRandom) {
+		while (!isRolled) {
 			yield return 0;
 		}
 		for (int i = 0; i < 6; i++) {
@@ -369,8 +369,8 @@ public class Panel_Draw : MonoBehaviour {
 		b_Cont.SetActive (true);
 	}
 
-	void TextShow (string _s) {
-		switch (_s) {
+	void TextShow (string unlockedName) {
+		switch (unlockedName) {
 		case "赵云":
 			desc.text = string.Empty;
 			desc_1.text = "恭喜解锁武将";
@@ -455,7 +455,7 @@ public class Panel_Draw : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fills drawRewards for all six cards and sets isRandom when done, which Drawing waits on. The
+	/// Fills drawRewards for all six cards and sets isRolled when done, which Drawing waits on. The
 	/// chosen card is rolled from table 1; the other five are rolled from table 2 and are only
 	/// shown, never awarded. The yields spread the rolls over several frames.
 	/// </summary>
@@ -597,6 +597,6 @@ public class Panel_Draw : MonoBehaviour {
 			}
 		}
 		#endregion
-		isRandom = true;
+		isRolled = true;
 	}
 }

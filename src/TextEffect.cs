@@ -20,8 +20,8 @@ public class TextEffect : MonoBehaviour
 		{
 			// Alpha steps 0, 0.1 … 1.0 over 11 frames; the loop below fades 1.0 back to 0 the same
 			// way.
-			float t = Mathf.Lerp(0f, 1f, (float)i * 0.1f);
-			sprite.color = new Color(1f, 1f, 1f, t);
+			float alpha = Mathf.Lerp(0f, 1f, i * 0.1f);
+			sprite.color = new Color(1f, 1f, 1f, alpha);
 			base.transform.Translate(0f, 0.01f, 0f);
 			yield return 0;
 		}
@@ -32,8 +32,8 @@ public class TextEffect : MonoBehaviour
 		}
 		for (int k = 10; k > -1; k--)
 		{
-			float t2 = Mathf.Lerp(0f, 1f, (float)k * 0.1f);
-			sprite.color = new Color(1f, 1f, 1f, t2);
+			float alpha = Mathf.Lerp(0f, 1f, k * 0.1f);
+			sprite.color = new Color(1f, 1f, 1f, alpha);
 			base.transform.Translate(0f, 0.01f, 0f);
 			yield return 0;
 		}

@@ -120,11 +120,11 @@ public class UIPanelSkill : MonoBehaviour {
 	}
 
 	void RedPointStatus(){
-		bool[] b = MainUI.Instance.GetAllSkillGold();  //获取技能是否能升级
-		int len = b.Length;
+		bool[] canUpgrade = MainUI.Instance.GetAllSkillGold();  //获取技能是否能升级
+		int len = canUpgrade.Length;
 		// redPoints needs at least as many entries as GetAllSkillGold returns.
 		for(int i=0;i<len;i++){
-			redPoints[i].SetActive(b[i]);
+			redPoints[i].SetActive(canUpgrade[i]);
 		}
 	}
 	
@@ -373,12 +373,12 @@ public class UIPanelSkill : MonoBehaviour {
 		if(MainUI.Instance.canClick){
 			MainUI.Instance.canClick = false;
 			SoundManager._SoundManager.PlaySound(SoundType.ButtonNormal, 1);
-			GameObject o = Instantiate(Resources.Load("UI/Tips_Once", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-			o.transform.parent = this.transform;
-			o.transform.localPosition = new Vector3(0f, 0f, -5f);
-			// Resources path "UI/Tips_Once" must exist and hold a Tips_Once component, or o or the
+			GameObject tips = Instantiate(Resources.Load("UI/Tips_Once", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+			tips.transform.parent = this.transform;
+			tips.transform.localPosition = new Vector3(0f, 0f, -5f);
+			// Resources path "UI/Tips_Once" must exist and hold a Tips_Once component, or tips or the
 			// component lookup is null.
-			o.GetComponent<Tips_Once>().t_Count.text = MainUI.Instance.GetSkillPrice(currentClickSkillId);
+			tips.GetComponent<Tips_Once>().t_Count.text = MainUI.Instance.GetSkillPrice(currentClickSkillId);
 			MainUI.Instance.canClick = true;
 		}
 	}
