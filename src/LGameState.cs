@@ -1,5 +1,5 @@
 /// <summary>
-/// The mode of the running battle, the story or endless twin of MainUI.gameModel.
+/// The mode of the running battle, the story or endless twin of MainUI.gameMode.
 /// </summary>
 public static class LGameState
 {
@@ -7,7 +7,7 @@ public static class LGameState
 	{
 		get
 		{
-			return MainUI.Instance.gameModel == GameMode.Campaign ? GameState.StoryMode : GameState.EndlessMode;
+			return MainUI.Instance.gameMode == GameMode.Campaign ? GameState.StoryMode : GameState.EndlessMode;
 		}
 	}
 }

@@ -512,7 +512,7 @@ public class MainUI : MonoBehaviour {
 		Application.LoadLevel(battleScene);
 	}
 
-	public GameMode gameModel {
+	public GameMode gameMode {
 		get { return battleType == BattleType.Normal ? GameMode.Campaign : GameMode.Survival; }
 	}
 

@@ -312,7 +312,7 @@ public class MonsterController : MonoBehaviour
 		void DropOut ()
 		{
 				//搜集属性掉落
-				if (MainUI.Instance.gameModel == GameMode.Campaign) {
+				if (MainUI.Instance.gameMode == GameMode.Campaign) {
 						if (this.attackProperty.monsterType != MonsterType.BossLvBu &&
 							this.attackProperty.monsterType != MonsterType.BossDongzhuo &&
 							this.attackProperty.monsterType != MonsterType.BossDiaoChan &&
