@@ -59,7 +59,7 @@ public class UIPanelPartner : MonoBehaviour {
 	public Vector3 fFinPos;
 
 	public Transform[] formatsTran;
-	private Transform[] ts;
+	private Transform[] shownFormats;
 
 	private Vector3 beginPos = new Vector3(-9f, 0f, 0f);
 	private Vector3 middlePos = new Vector3(0f, 0f, 0f);
@@ -387,11 +387,11 @@ public class UIPanelPartner : MonoBehaviour {
 		if(isRotating){
 		}else{
 			isRotating = true;
-			// Ten frames: i/10 runs 0.1..1.0, so the left neighbour (ts[0]) ends exactly at
-			// middlePos and the centre (ts[1]) exactly at endPos.
+			// Ten frames: i/10 runs 0.1..1.0, so the left neighbour (shownFormats[0]) ends exactly at
+			// middlePos and the centre (shownFormats[1]) exactly at endPos.
 			for(int i = 1; i < 11; i++){
-				ts[0].localPosition = Vector3.Lerp(beginPos, middlePos, i/10.0f);
-				ts[1].localPosition = Vector3.Lerp(middlePos, endPos, i/10.0f);
+				shownFormats[0].localPosition = Vector3.Lerp(beginPos, middlePos, i/10.0f);
+				shownFormats[1].localPosition = Vector3.Lerp(middlePos, endPos, i/10.0f);
 				yield return 0;
 			}
 			// Index wraps over the five formations: 0 steps back to 4, otherwise it decrements.
@@ -400,12 +400,12 @@ public class UIPanelPartner : MonoBehaviour {
 			}else{
 				curFormat = curFormat + 4;
 			}
-			// The old right slot leaves the ring and is parked off-screen; ts stays ordered [left,
+			// The old right slot leaves the ring and is parked off-screen; shownFormats stays ordered [left,
 			// centre, right] after the shift.
-			ts[2].localPosition = zeroPos;
-			ts[2].gameObject.SetActive(false);
-			ts[2] = ts[1];
-			ts[1] = ts[0];
+			shownFormats[2].localPosition = zeroPos;
+			shownFormats[2].gameObject.SetActive(false);
+			shownFormats[2] = shownFormats[1];
+			shownFormats[1] = shownFormats[0];
 			int leftIndex;
 			// New left neighbour is curFormat - 1, wrapping 0 to 4; e.g. curFormat 0 brings
 			// formatsTran[4] in at beginPos.
@@ -414,9 +414,9 @@ public class UIPanelPartner : MonoBehaviour {
 			}else{
 				leftIndex = 4;
 			}
-			ts[0] = formatsTran[leftIndex];
-			ts[0].localPosition = beginPos;
-			ts[0].gameObject.SetActive(true);
+			shownFormats[0] = formatsTran[leftIndex];
+			shownFormats[0].localPosition = beginPos;
+			shownFormats[0].gameObject.SetActive(true);
 			// Runs after curFormat has changed, so the description shows the formation now in the
 			// centre.
 			UpdateFormatDesc();
@@ -433,8 +433,8 @@ public class UIPanelPartner : MonoBehaviour {
 			// Mirror of GetLeftFormat: the centre slides to beginPos and the right neighbour to
 			// middlePos over ten frames.
 			for(int i = 1; i < 11; i++){
-				ts[1].localPosition = Vector3.Lerp(middlePos, beginPos, i/10.0f);
-				ts[2].localPosition = Vector3.Lerp(endPos, middlePos, i/10.0f);
+				shownFormats[1].localPosition = Vector3.Lerp(middlePos, beginPos, i/10.0f);
+				shownFormats[2].localPosition = Vector3.Lerp(endPos, middlePos, i/10.0f);
 				yield return 0;
 			}
 			// Wraps 4 back to 0, otherwise increments.
@@ -443,10 +443,10 @@ public class UIPanelPartner : MonoBehaviour {
 			}else{
 				curFormat = curFormat - 4;
 			}
-			ts[0].localPosition = zeroPos;
-			ts[0].gameObject.SetActive(false);
-			ts[0] = ts[1];
-			ts[1] = ts[2];
+			shownFormats[0].localPosition = zeroPos;
+			shownFormats[0].gameObject.SetActive(false);
+			shownFormats[0] = shownFormats[1];
+			shownFormats[1] = shownFormats[2];
 			int rightIndex;
 			// New right neighbour is curFormat + 1, wrapping 4 to 0; e.g. curFormat 4 brings
 			// formatsTran[0] in at endPos.
@@ -455,9 +455,9 @@ public class UIPanelPartner : MonoBehaviour {
 			}else{
 				rightIndex = 0;
 			}
-			ts[2] = formatsTran[rightIndex];
-			ts[2].localPosition = endPos;
-			ts[2].gameObject.SetActive(true);
+			shownFormats[2] = formatsTran[rightIndex];
+			shownFormats[2].localPosition = endPos;
+			shownFormats[2].gameObject.SetActive(true);
 			UpdateFormatDesc();
 			isRotating = false;
 		}
@@ -466,28 +466,28 @@ public class UIPanelPartner : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds the three-slot ring around the saved formation, ts = [left, centre, right]; the
-	/// rotation coroutines rely on ts being filled here.
+	/// Builds the three-slot ring around the saved formation, shownFormats = [left, centre, right]; the
+	/// rotation coroutines rely on shownFormats being filled here.
 	/// </summary>
 	private void InitFormat(){
 		// 阵型界面开始时调用
 		curFormat = MainUI.Instance.GetCurFormat();
-		ts = new Transform[3];
+		shownFormats = new Transform[3];
 		// 重置数组
 		formatsTran[curFormat].localPosition = middlePos;
 		formatsTran[curFormat].gameObject.SetActive(true);
-		ts[1] = formatsTran[curFormat];
+		shownFormats[1] = formatsTran[curFormat];
 
 		// (curFormat + 1) % 5 is the right neighbour; e.g. curFormat 4 gives 0.
 		formatsTran[(curFormat + 1) % 5].localPosition = endPos;
 		formatsTran[(curFormat + 1) % 5].gameObject.SetActive(true);
-		ts[2] = formatsTran[(curFormat + 1) % 5];
+		shownFormats[2] = formatsTran[(curFormat + 1) % 5];
 
 		// (curFormat + 4) % 5 is the left neighbour without going negative; e.g. curFormat 0 gives
 		// 4.
 		formatsTran[(curFormat + 4) % 5].localPosition = beginPos;
 		formatsTran[(curFormat + 4) % 5].gameObject.SetActive(true);
-		ts[0] = formatsTran[(curFormat + 4) % 5];
+		shownFormats[0] = formatsTran[(curFormat + 4) % 5];
 
 		// The two formations not beside the centre are hidden at zeroPos so only three show.
 		formatsTran[(curFormat + 2) % 5].localPosition = zeroPos;
