@@ -78,7 +78,7 @@ public class Plot : MonoBehaviour {
 			arrDialogue[1].icon.SetSprite("YuRou");
 			arrDialogue[1].name.text=roleDialogues[roleDialogueIndex].speaker;
 			arrDialogue[1].text.text=roleDialogues[roleDialogueIndex].content;
-			arrDialogue[1].text.TextLength=0;
+			arrDialogue[1].text.maxChars=0;
 			
 			// A panel slides in only the first time it is used in a sequence. Later lines for the
 			// same role just retype the text.
@@ -105,7 +105,7 @@ public class Plot : MonoBehaviour {
 			}
 			for(int i=1;i<=length;i++)
 			{
-				arrDialogue[1].text.TextLength=i;
+				arrDialogue[1].text.maxChars=i;
 				yield return 0;
 			}
 
@@ -140,7 +140,7 @@ public class Plot : MonoBehaviour {
 				break;
 			}
 			arrDialogue[0].text.text=roleDialogues[roleDialogueIndex].content;
-			arrDialogue[0].text.TextLength=0;
+			arrDialogue[0].text.maxChars=0;
 			if(!arrDialogue[0].isShow)
 			{
 				offScreenPos=new Vector3(-rightCha,arrDialogue[0].transform.localPosition.y,arrDialogue[0].transform.localPosition.z);
@@ -161,7 +161,7 @@ public class Plot : MonoBehaviour {
 			}
 			for(int i=1;i<=length;i++)
 			{
-				arrDialogue[0].text.TextLength=i;
+				arrDialogue[0].text.maxChars=i;
 				yield return 0;
 			}
 			arrDialogue[0].s_Click.SetActive(true);
@@ -174,14 +174,14 @@ public class Plot : MonoBehaviour {
 			// Names longer than 5 characters use the smaller 0.5 text size so they fit the panel.
 			if(roleDialogues[roleDialogueIndex].speaker.Length>5)
 			{
-				arrDialogue[2].name.TextSize=new Vector3(0.5f,0.5f,1);
+				arrDialogue[2].name.scale=new Vector3(0.5f,0.5f,1);
 			}
 			else
 			{
-				arrDialogue[2].name.TextSize=new Vector3(0.6f,0.6f,1);
+				arrDialogue[2].name.scale=new Vector3(0.6f,0.6f,1);
 			}
 			arrDialogue[2].text.text=roleDialogues[roleDialogueIndex].content;
-			arrDialogue[2].text.TextLength=0;
+			arrDialogue[2].text.maxChars=0;
 			
 			if(!arrDialogue[2].isShow)
 			{
@@ -203,7 +203,7 @@ public class Plot : MonoBehaviour {
 			}
 			for(int i=1;i<=length;i++)
 			{
-				arrDialogue[2].text.TextLength=i;
+				arrDialogue[2].text.maxChars=i;
 				yield return 0;
 			}
 			arrDialogue[2].s_Click.SetActive(true);
@@ -301,7 +301,7 @@ public class Plot : MonoBehaviour {
 			arrDialogue[1].icon.SetSprite("YuRou");
 			arrDialogue[1].name.text=roleDialogues[roleDialogueIndex].speaker;
 			arrDialogue[1].text.text=roleDialogues[roleDialogueIndex].content;
-			arrDialogue[1].text.TextLength=0;
+			arrDialogue[1].text.maxChars=0;
 			
 			arrDialogue[1].s_Click.SetActive(false);
 			if(!arrDialogue[1].isShow)
@@ -324,7 +324,7 @@ public class Plot : MonoBehaviour {
 			}
 			for(int i=1;i<=length;i++)
 			{
-				arrDialogue[1].text.TextLength=i;
+				arrDialogue[1].text.maxChars=i;
 				yield return 0;
 			}
 			

@@ -13,7 +13,7 @@ public class StoryTests : GameTest
 		// The free prop first, then YuRou's line types out while the game waits.
 		Assert.True(Scenes.RunBattleUntil(() => yuRou.s_Click.activeSelf), "no story");
 		Assert.Equal("将军，黄巾贼来袭！", yuRou.text.text);
-		Assert.Equal(yuRou.text.text.Length, yuRou.text.TextLength);
+		Assert.Equal(yuRou.text.text.Length, yuRou.text.maxChars);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Scenes.LiveMonsters());
 		Assert.True(Scenes.RunBattleUntil(Scenes.BattleStarted), "the battle did not start");

@@ -33,11 +33,8 @@ public class tk2dTextMesh : MonoBehaviour
 	/// <summary>Number of characters the mesh can show (the game raises it one by one to type a text out).</summary>
 	public int maxChars = 16;
 
-	/// <summary>Number of characters of the text shown (the game raises it one by one to type a text out).</summary>
-	public int TextLength;
-
 	/// <summary>Scale of the text.</summary>
-	public Vector3 TextSize = Vector3.one;
+	public Vector3 scale = Vector3.one;
 }
 
 /// <summary>
