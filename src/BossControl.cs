@@ -10,7 +10,7 @@ public class BossControl : MonoBehaviour
     /// <summary>
     /// Set in Awake, so the last BossControl to wake is the one this static points to.
     /// </summary>
-    public static BossControl ads;
+    public static BossControl instance;
     public GameObject boss1, boss2, bossTrans;                          // Boss1、Boss2和变身动画预制体
 
     public Animator animatorManager;
@@ -20,7 +20,7 @@ public class BossControl : MonoBehaviour
 
     void Awake()
     {
-        ads = this;
+        instance = this;
     }
 
     void OnEnable()
@@ -49,18 +49,18 @@ public class BossControl : MonoBehaviour
     {                                   // Boss通用移动方法
         // Starts moving right. The flag only flips once a bound is passed, which keeps the boss
         // from jittering at the edge.
-        bool isOr = true;
+        bool isMovingRight = true;
         while (true)
         {
-            if (transform.localPosition.x < -0.3f && !isOr)
+            if (transform.localPosition.x < -0.3f && !isMovingRight)
             {
-                isOr = true;
+                isMovingRight = true;
             }
-            if (transform.localPosition.x > 0.3f && isOr)
+            if (transform.localPosition.x > 0.3f && isMovingRight)
             {
-                isOr = false;
+                isMovingRight = false;
             }
-            if (isOr)
+            if (isMovingRight)
             {
                 transform.localPosition += new Vector3(0.2f * Time.deltaTime, 0, 0);
             }

@@ -24,7 +24,7 @@ public class MonsterController : MonoBehaviour
 		public List<MonsterCartEmitter> monsterCartEmitters2;
 		public Animator mController;
 		public MonsterBehavi monsterBehavi;
-		private bool isLvBu1 = false;
+		private bool isFirstPhase = false;
 		private bool isTransing = false;
 		public Vector3 off;
 		public GameObject emitEffect;
@@ -61,7 +61,7 @@ public class MonsterController : MonoBehaviour
 						UIBattleManager.instance.bossBloodBar_1.transform.localScale = Vector3.one;
 						_BloodBarTransform = UIBattleManager.instance.bossBloodBar_2.transform;
 						UIBattleManager.instance.BossNameDisplay (attackProperty.monsterType);
-						isLvBu1 = true;
+						isFirstPhase = true;
 						currentHP = attackProperty.attackSpace;
 						isActive = true;
 						break;
@@ -96,7 +96,7 @@ public class MonsterController : MonoBehaviour
 				if (attackProperty.monsterType == MonsterType.BossLvBu) {
 						// Lv Bu fires from emitter list 1 in the first phase and from list 2 after
 						// the phase change.
-						if (isLvBu1) {
+						if (isFirstPhase) {
 								monsterCartEmitters = monsterCartEmitters1;
 						} else {
 								monsterCartEmitters = monsterCartEmitters2;
@@ -184,8 +184,8 @@ public class MonsterController : MonoBehaviour
 								if (isActive) {
 										// A boss in its first phase does not die at zero HP. It
 										// switches to the second phase with full HP instead.
-										if (isLvBu1) {
-												isLvBu1 = false;
+										if (isFirstPhase) {
+												isFirstPhase = false;
 												StartCoroutine ("BossTransform");
 										} else {
 												isActive = false;
@@ -206,9 +206,9 @@ public class MonsterController : MonoBehaviour
 				isTransing = true;
 				// 吕布 1 2
 				transform.parent.GetComponent<MonsterTeamContr> ().ishaveboss = true;
-				BossControl.ads.animatorManager = BossControl.ads.animator_B;
-				BossControl.ads.boss1.SetActive (false);
-				BossControl.ads.boss2.SetActive (true);
+				BossControl.instance.animatorManager = BossControl.instance.animator_B;
+				BossControl.instance.boss1.SetActive (false);
+				BossControl.instance.boss2.SetActive (true);
 				// The second phase drains bossBloodBar_1, which InitMonster reset to full scale.
 				// The first phase drained bossBloodBar_2.
 				_BloodBarTransform = UIBattleManager.instance.bossBloodBar_1.transform;
