@@ -366,9 +366,9 @@ public class MonsterController : MonoBehaviour
     #endregion - 受攻击测试 -
 
     #region -锤子敌人动作控制 <>
-    public void HammerAttack(float time_p)
+    public void HammerAttack(float interval)
     {
-		StartCoroutine ("Hammering",time_p);
+		StartCoroutine ("Hammering",interval);
     }
 	IEnumerator Hammering(float time){
 		float tem = time;
@@ -385,10 +385,10 @@ public class MonsterController : MonoBehaviour
     #endregion
 
     #region -穿墙敌人动作控制 <>
-    public void ZuanAttack(float time_p,float time_p2)
+    public void ZuanAttack(float speed,float interval)
     {
-		mController.GetComponent<ZuanContr> ().speed = time_p;
-		StartCoroutine ("Zuaning",time_p2);
+		mController.GetComponent<ZuanContr> ().speed = speed;
+		StartCoroutine ("Zuaning",interval);
     }
 	IEnumerator Zuaning(float time){
 		float tem = time;
@@ -403,10 +403,10 @@ public class MonsterController : MonoBehaviour
     #endregion
 
     #region -月牙敌人动作控制 <>
-    public void MoonAttack(float time_p,float time_p2)
+    public void MoonAttack(float speed,float interval)
     {
-		mController.GetComponent<MoonAttack> ().moonSpeed = time_p;
-		StartCoroutine ("Mooning",time_p2);
+		mController.GetComponent<MoonAttack> ().moonSpeed = speed;
+		StartCoroutine ("Mooning",interval);
     }
 	IEnumerator Mooning(float time){
 		float tem = time;
@@ -423,9 +423,9 @@ public class MonsterController : MonoBehaviour
 	#endregion
 
 	#region -弓箭兵动作控制 <>
-	public void ArrowAttack(float time_p,float time_p2){
-		GetComponentInChildren<Bullista> ().mArrowSpeed = time_p;
-		StartCoroutine ("Arrowing",time_p2);
+	public void ArrowAttack(float speed,float interval){
+		GetComponentInChildren<Bullista> ().mArrowSpeed = speed;
+		StartCoroutine ("Arrowing",interval);
 	}
 	IEnumerator Arrowing(float time){
 		Bullista b;
@@ -440,9 +440,9 @@ public class MonsterController : MonoBehaviour
 	#endregion
 
 	#region -抛石动作控制 <>
-	public void StoneAttack(float time_p,float time_p2){
-		GetComponentInChildren<Catapult> ().mStoneSpeed = time_p;
-		StartCoroutine ("Stoneing", time_p2);
+	public void StoneAttack(float speed,float interval){
+		GetComponentInChildren<Catapult> ().mStoneSpeed = speed;
+		StartCoroutine ("Stoneing", interval);
 	}
 	IEnumerator Stoneing(float time){
 		Catapult c;
@@ -455,12 +455,12 @@ public class MonsterController : MonoBehaviour
 	#endregion
 
 	#region -石油毒水动作控制 <>
-	public void PoisonAttack(float time_p,float time_p2){
+	public void PoisonAttack(float duration,float interval){
 		// The code expects exactly two poison weapons. Both are shown again on every cycle in case
 		// they have hidden themselves.
-		poisonWeapons [0].time = time_p;
-		poisonWeapons [1].time = time_p;
-		StartCoroutine ("Poisoning", time_p2);
+		poisonWeapons [0].time = duration;
+		poisonWeapons [1].time = duration;
+		StartCoroutine ("Poisoning", interval);
 	}
 	IEnumerator Poisoning(float time){
 		while(true){

@@ -153,23 +153,23 @@ public class MonsterTeamContr : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Expects "radius,angle", for example "3.5,90". Fewer than two parts throws
+	/// Expects "speed,interval", for example "0.8,2". Fewer than two parts throws
 	/// IndexOutOfRangeException, and non-numbers throw FormatException. float.Parse follows the
 	/// current culture's decimal separator.
 	/// </summary>
 	void HammerAttack(string arguments)
 	{
-		float angle , radius;
+		float interval , speed;
 		char[] b = {','};
-		string[] ay = arguments.Split(b);
-		radius = float.Parse(ay[0]);
-		angle = float.Parse(ay[1]);
+		string[] parts = arguments.Split(b);
+		speed = float.Parse(parts[0]);
+		interval = float.Parse(parts[1]);
 		
 		// Only the first MonsterController found among the children attacks. The path continues
 		// even if the group is empty.
 		if(this.transform.childCount > 0)
 		{
-			this.transform.GetComponentInChildren<MonsterController>().HammerAttack(angle);
+			this.transform.GetComponentInChildren<MonsterController>().HammerAttack(interval);
 		}
 		
 		StartCoroutine("MovePath");
@@ -177,15 +177,15 @@ public class MonsterTeamContr : MonoBehaviour
 	
 	void ZuanAttack(string s)
 	{
-		float angle , radius;
+		float interval , speed;
 		char[] b = {','};
-		string[] ay = s.Split(b);
-		radius = float.Parse(ay[0]);
-		angle = float.Parse(ay[1]);
+		string[] parts = s.Split(b);
+		speed = float.Parse(parts[0]);
+		interval = float.Parse(parts[1]);
 		
 		if(transform.childCount>0)
 		{
-			transform.GetComponentInChildren<MonsterController>().ZuanAttack(radius,angle);
+			transform.GetComponentInChildren<MonsterController>().ZuanAttack(speed,interval);
 
 		}
 		StartCoroutine("MovePath");
@@ -194,15 +194,15 @@ public class MonsterTeamContr : MonoBehaviour
 	
 	void MoonAttack(string s)
 	{
-		float angle , radius;
+		float interval , speed;
 		char[] b = {','};
-		string[] ay = s.Split(b);
-		radius = float.Parse(ay[0]);
-		angle = float.Parse(ay[1]);
+		string[] parts = s.Split(b);
+		speed = float.Parse(parts[0]);
+		interval = float.Parse(parts[1]);
 		
 		if(this.transform.childCount > 0)
 		{
-			this.transform.GetComponentInChildren<MonsterController>().MoonAttack(radius,angle);
+			this.transform.GetComponentInChildren<MonsterController>().MoonAttack(speed,interval);
 		}
 	
 		StartCoroutine("MovePath");
@@ -212,14 +212,14 @@ public class MonsterTeamContr : MonoBehaviour
 	//箭雨
 	void ArrowAttack(string str)
 	{
-		float radius,angle;
+		float speed,interval;
 		char[] a = {','};
-		string[] arrs = str.Split(a);
-		radius = float.Parse(arrs[0]);
-		angle = float.Parse(arrs[1]);
+		string[] parts = str.Split(a);
+		speed = float.Parse(parts[0]);
+		interval = float.Parse(parts[1]);
 		if(transform.childCount>0)
 		{
-			transform.GetComponentInChildren<MonsterController>().ArrowAttack(radius,angle);
+			transform.GetComponentInChildren<MonsterController>().ArrowAttack(speed,interval);
 		}
 		StartCoroutine("MovePath");
 
@@ -229,31 +229,31 @@ public class MonsterTeamContr : MonoBehaviour
 	//炮弹s
 	void StoneAttack(string str)
 	{
-		float radius,angle;
+		float speed,interval;
 		char[] a = {','};
-		string[] arrs = str.Split(a);
-		radius = float.Parse(arrs[0]);
-		angle = float.Parse(arrs[1]);
+		string[] parts = str.Split(a);
+		speed = float.Parse(parts[0]);
+		interval = float.Parse(parts[1]);
 		if(transform.childCount>0)
 		{
-			transform.GetComponentInChildren<MonsterController>().StoneAttack(radius,angle);
+			transform.GetComponentInChildren<MonsterController>().StoneAttack(speed,interval);
 		}
 		StartCoroutine("MovePath");
 	}
 	
 	void PoisonAttack(string str)
 	{
-		float radius,angle;
+		float duration,interval;
 		
 		char[] a = {','};
-		string[] arrs = str.Split(a);
-		radius = float.Parse(arrs[0]);
-		angle = float.Parse(arrs[1]);
+		string[] parts = str.Split(a);
+		duration = float.Parse(parts[0]);
+		interval = float.Parse(parts[1]);
 		
 		
 		if(this.transform.childCount > 0)
 		{
-			this.transform.GetComponentInChildren<MonsterController>().PoisonAttack(radius,angle);
+			this.transform.GetComponentInChildren<MonsterController>().PoisonAttack(duration,interval);
 		}
 	
 		StartCoroutine("MovePath");
