@@ -104,20 +104,20 @@ public class MonsterManager : MonoBehaviour {
 		MonsterCartEmitterPrefab monsterCartEmitterPrefab = new MonsterCartEmitterPrefab();
 
 
-		// One prefab is loaded per path in egfArr. emitPrefabIndex in the attack data indexes into
+		// One prefab is loaded per path in emitterPaths. The type of each emitPeropertys entry indexes into
 		// this array.
-		int egfIndex = monsterCartEmitterPrefab.emitterPaths.Length;
+		int pathCount = monsterCartEmitterPrefab.emitterPaths.Length;
 
 
 
-		_monCartEmitters = new UnityEngine.Object[egfIndex];
+		_monCartEmitters = new UnityEngine.Object[pathCount];
 
 
 
-		for (int i = 0; i < egfIndex; i++) 
+		for (int i = 0; i < pathCount; i++) 
 		{
 
-			_monCartEmitters[i] = (UnityEngine.Object)Resources.Load(monsterCartEmitterPrefab.emitterPaths[i],typeof(GameObject));
+			_monCartEmitters[i] = Resources.Load(monsterCartEmitterPrefab.emitterPaths[i],typeof(GameObject));
 
 
 		}
@@ -175,7 +175,7 @@ public class MonsterManager : MonoBehaviour {
 	
 		// Every emitter prefab listed for this type is instantiated on each fetch, including
 		// fetches from the pool. ReturMonster destroys them again.
-		int nnn = _monsterAttackProperties [index].emitPeropertys.Count;
+		int emitterCount = _monsterAttackProperties [index].emitPeropertys.Count;
 		
 		
 		GameObject temp;
@@ -183,7 +183,7 @@ public class MonsterManager : MonoBehaviour {
 		
 		
 
-		for (int i = 0; i < nnn; i++) 
+		for (int i = 0; i < emitterCount; i++) 
 		{
 			
 			temp = Instantiate(_monCartEmitters[_monsterAttackProperties[index].emitPeropertys[i].type] as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
@@ -228,7 +228,7 @@ public class MonsterManager : MonoBehaviour {
 
 				monsterController.monsterCartEmitters.Add(mce);
 
-				// Only emitters of type TemplateEmitter get a back-reference to their monster.
+				// Only emitters whose tParentType is Monster get a back-reference to their monster.
 				// Every emitter still receives the timing and bullet settings of the i-th entry.
 				if(mce.tParentType == CartEmitParentType.Monster)
 				{
@@ -448,7 +448,7 @@ public class MonsterManager : MonoBehaviour {
 	//----------------XML DATA-----------------------------
 
 
-	public void ReturMonsterInst(MonsterAttackProperty monsterAttackProperty)
+	public void SetAttackProperty(MonsterAttackProperty monsterAttackProperty)
 	{
 		
 		
@@ -532,7 +532,7 @@ public class MonsterManager : MonoBehaviour {
 			GetteamCont();
 			
 
-			_monsterTeamContr.PlayerCartEmitterOfTeam();
+			_monsterTeamContr.ResetTeam();
 			
 
 			foreach(MonsterProperty mp in mt._monsterPropertys)
@@ -558,23 +558,23 @@ public class MonsterManager : MonoBehaviour {
 
 
 
-				MonsterController mcfc = go.GetComponent<MonsterController>();
+				MonsterController monsterController = go.GetComponent<MonsterController>();
 				
 				
-				mcfc.currentHP = mp._healthPoint;
+				monsterController.currentHP = mp._healthPoint;
 				
-				mcfc.InitMonster();
+				monsterController.InitMonster();
 
 
 
 
-				_monsterTeamContr.monsterControllers.Add(mcfc);
+				_monsterTeamContr.monsterControllers.Add(monsterController);
 
 
 
 				// This assumes GetMonster attached at least one emitter. A type with no
 				// emitPeropertys would throw here.
-				mcfc.monsterCartEmitters[0].ShowCarts();
+				monsterController.monsterCartEmitters[0].ShowCarts();
 				
 
 				
@@ -587,10 +587,10 @@ public class MonsterManager : MonoBehaviour {
 			
 			
 			
-			int nnn = monsterMovingPropertys.Length;
+			int stepCount = monsterMovingPropertys.Length;
 			
 			
-			for(int i = 0 ;i < nnn ;i++)
+			for(int i = 0 ;i < stepCount ;i++)
 			{
 				
 				_monsterTeamContr.monsterMovingPropertys.Add(monsterMovingPropertys[i]);
@@ -601,7 +601,7 @@ public class MonsterManager : MonoBehaviour {
 			
 			
 			
-			_monsterTeamContr.PlayerShow();
+			_monsterTeamContr.StartPath();
 
 
 			// _moveSpeed.x is used as the delay in seconds before the next team of the same wave
@@ -681,8 +681,8 @@ public class MonsterManager : MonoBehaviour {
 							
 
 							// Type Five is never picked as a target. A candidate must lie strictly
-							// below targetM_y, above targetM_top_y, and strictly between
-							// targetM_left_x and targetM_right_x.
+							// below unitMaxY, above unitMinY, and strictly between
+							// rangeMin and rangeMax.
 							if(monsterController.attackProperty.monsterType != MonsterType.Five)
 							{
 
@@ -768,7 +768,7 @@ public class MonsterManager : MonoBehaviour {
 			else
 			{
 				
-				if((int)LGameState.State == (int)GameState.StoryMode)
+				if(LGameState.State == GameState.StoryMode)
 				{
 
 
@@ -893,7 +893,7 @@ public class MontersList
 
 	
 			
-		for(int i = 0 ; i < 26; i++)
+		for(int i = 0 ; i < _monsters.Length; i++)
 		{
 				
 			List<GameObject> temp = new List<GameObject>();

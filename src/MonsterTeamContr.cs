@@ -11,7 +11,7 @@ public class MonsterTeamContr : MonoBehaviour
 	public List<MonsterController> monsterControllers = new List<MonsterController>();
 	public List<MonsterMovingProperty> monsterMovingPropertys = new List<MonsterMovingProperty>();
 
-	public void PlayerCartEmitterOfTeam()
+	public void ResetTeam()
 	{
 		StopMove();
 		i = 0;
@@ -22,7 +22,7 @@ public class MonsterTeamContr : MonoBehaviour
 		monsterTeam.teamMovePath = monsterMovingPropertys;
 	}
 
-	public void PlayerShow()
+	public void StartPath()
 	{
 		Moving();
 	}

@@ -471,7 +471,7 @@ public class SceneManager : MonoBehaviour {
 				mCEP.cartTimeSpan=float.Parse(emitter.SelectSingleNode("CartTimeSpan").InnerText);
 				mAP.emitPeropertys.Add(mCEP);
 			}
-			MonsterManager.instance.ReturMonsterInst(mAP);
+			MonsterManager.instance.SetAttackProperty(mAP);
 		}
 		yield return 0;
 		switch (MainUI.Instance.battleType) {
