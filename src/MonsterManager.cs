@@ -1087,7 +1087,7 @@ public class MonsterProperty
 
 
 
-	public Vector3 _itTweenSpeed;
+	public Vector3 _startRotation;
 
 
 
@@ -1124,7 +1124,7 @@ public class MonsterProperty
 				_speed = 1;
 				_healthPoint = 10;
 				_startPosition = Vector3.zero;
-				_itTweenSpeed = Vector3.zero;
+				_startRotation = Vector3.zero;
 				break;
 
 			
@@ -1255,7 +1255,7 @@ public class MonsterMovingProperty
 
 
 
-	private float _movingRotationValue;
+	private float _movingSpeed;
 
 
 
@@ -1272,7 +1272,7 @@ public class MonsterMovingProperty
 
 		_movingType = string.Empty;
 
-		_movingRotationValue = 0.0f;
+		_movingSpeed = 0.0f;
 
 		data = new Dictionary<string, string> ();
 		
@@ -1326,13 +1326,13 @@ public class MonsterMovingProperty
 		
 	}
 
-	public float movingRotationValue
+	public float movingSpeed
 	{
 		
 		get 
 		{
 			
-			return _movingRotationValue;
+			return _movingSpeed;
 			
 			
 		}
@@ -1341,7 +1341,7 @@ public class MonsterMovingProperty
 		{
 			
 			
-			_movingRotationValue = value;
+			_movingSpeed = value;
 			
 			
 			

@@ -59,7 +59,7 @@ public class MonsterTeamContr : MonoBehaviour
 					Vector3[] paths = monsterTeam.teamMovePath[i]._movingPath;
 					ht.Add("path",paths);
 					ht.Add("easeType",iTween.EaseType.linear);		
-					ht.Add("speed",monsterTeam.teamMovePath[i].movingRotationValue);
+					ht.Add("speed",monsterTeam.teamMovePath[i].movingSpeed);
 					ht.Add("delay",monsterTeam.teamMovePath[i].movingPathStopValue);
 					ht.Add("loopType", monsterTeam.teamMovePath[i].movingType);
 					if(monsterTeam.teamMovePath[i].data.Count > 0 && monsterTeam.teamMovePath[i].data.ContainsKey("oncomplete"))
@@ -74,11 +74,11 @@ public class MonsterTeamContr : MonoBehaviour
 					iTween.MoveTo(this.gameObject,ht);
 					break;
 				case ITweenType.Rotate:
-					// A rotate step uses only the first entry of playerPos as the target rotation.
+					// A rotate step uses only the first entry of _movingPath as the target rotation.
 					Vector3[] rotations = monsterTeam.teamMovePath[i]._movingPath;
 					ht.Add("rotation",rotations[0]);
 					ht.Add("easeType",iTween.EaseType.linear);		
-					ht.Add("speed",monsterTeam.teamMovePath[i].movingRotationValue);
+					ht.Add("speed",monsterTeam.teamMovePath[i].movingSpeed);
 					ht.Add("delay",monsterTeam.teamMovePath[i].movingPathStopValue);
 					ht.Add("loopType", monsterTeam.teamMovePath[i].movingType);
 					if(monsterTeam.teamMovePath[i].data.Count > 0 && monsterTeam.teamMovePath[i].data.ContainsKey("oncomplete"))

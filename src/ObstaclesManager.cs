@@ -159,7 +159,7 @@ public class ObstaclesManager : MonoBehaviour
         {
             GameObject g = GetObstacle((ObstacleType)mon._monsterType);
             g.transform.position = mon._startPosition;
-            g.transform.rotation = Quaternion.Euler(mon._itTweenSpeed);
+            g.transform.rotation = Quaternion.Euler(mon._startRotation);
             g.SetActive(true);
             Obstacle o = g.GetComponent<Obstacle>();
             o.isActive = true;

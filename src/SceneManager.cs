@@ -339,7 +339,7 @@ public class SceneManager : MonoBehaviour {
 				strVec = monster.SelectSingleNode("Position").InnerText.Split(cDelim);
 				mP._startPosition=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 				strVec = monster.SelectSingleNode("Rotation").InnerText.Split(cDelim);
-				mP._itTweenSpeed=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
+				mP._startRotation=new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 				mT._monsterPropertys.Add(mP);
 			}
 			foreach (XmlNode motions in group.SelectSingleNode("MovingPropertys")){
@@ -350,7 +350,7 @@ public class SceneManager : MonoBehaviour {
 					strVec = positions.ChildNodes[i].InnerText.Split(cDelim);
 					mMP._movingPath[i] = new Vector3(float.Parse(strVec[0]),float.Parse(strVec[1]),float.Parse(strVec[2]));
 				}
-				mMP.movingRotationValue=float.Parse(motions.SelectSingleNode("Speed").InnerText);
+				mMP.movingSpeed=float.Parse(motions.SelectSingleNode("Speed").InnerText);
 				mMP.movingType=motions.SelectSingleNode("LoopType").InnerText;
 				mMP.movingPathStopValue=float.Parse(motions.SelectSingleNode("Delay").InnerText);
 				XmlNode tmpEvent = motions.SelectSingleNode("Event");
