@@ -315,9 +315,9 @@ public class MonsterCartEmitter : MonoBehaviour
 						if (tarTrans.y < obj.transform.localPosition.y) {
 							// When dy is zero the division gives an infinity, and atan of that is
 							// ±90 degrees.
-							angle = 180 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / 3.1415927f;
+							angle = 180 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / Mathf.PI;
 						} else {
-							angle = 360 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / 3.1415927f;
+							angle = 360 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / Mathf.PI;
 						}
 						obj.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, angle));
 					
@@ -500,9 +500,9 @@ public class MonsterCartEmitter : MonoBehaviour
 				float angle;
 				
 				if (tarTrans.y < obj.transform.localPosition.y) {
-					angle = 180 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / 3.1415927f;
+					angle = 180 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / Mathf.PI;
 				} else {
-					angle = 360 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / 3.1415927f;
+					angle = 360 - Mathf.Atan ((tarTrans.x - obj.transform.localPosition.x) / (tarTrans.y - obj.transform.localPosition.y)) * 180 / Mathf.PI;
 				}
 				obj.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, angle));
 				

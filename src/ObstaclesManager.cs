@@ -106,7 +106,7 @@ public class ObstaclesManager : MonoBehaviour
         // pool is empty.
         if (list.queues[(int)num].Count > 0)
         {
-            g = list.queues[(int)num][0] as GameObject;
+            g = list.queues[(int)num][0];
             list.queues[(int)num].RemoveAt(0);
         }
         else
@@ -125,7 +125,7 @@ public class ObstaclesManager : MonoBehaviour
     /// <param name="num">序号</param>
     public void ReturObstacle(GameObject g, ObstacleType num)
     {
-        // Deactivated and parked at INIT_POS so a pooled object is neither visible nor hit.
+        // Deactivated and parked at ConstManager.hidePos so a pooled object is neither visible nor hit.
         g.SetActive(false);
         //将障碍物移到屏幕外
         g.transform.position = ConstManager.hidePos;

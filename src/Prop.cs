@@ -114,12 +114,12 @@ public class Prop : MonoBehaviour
 	private IEnumerator MoveToDirection()
 	{
 		float step = 0.025f;
-		Vector3 vector = base.transform.position;
+		Vector3 startPos = base.transform.position;
 		for (int i = 1; i < 41; i++)
 		{
 			// Reaches m_vecInitPos in 40 frames (0.025*40 = 1), then waits half a second before
 			// being pulled in.
-			base.transform.position = Vector3.Lerp(vector, this.m_vecInitPos, step * (float)i);
+			base.transform.position = Vector3.Lerp(startPos, this.m_vecInitPos, step * i);
 			yield return 0;
 		}
 		yield return new WaitForSeconds(0.5f);
@@ -130,10 +130,10 @@ public class Prop : MonoBehaviour
 	private IEnumerator ScoreMoveToDirection()
 	{
 		float step = 0.025f;
-		Vector3 vector = base.transform.position;
+		Vector3 startPos = base.transform.position;
 		for (int i = 1; i < 41; i++)
 		{
-			base.transform.position = Vector3.Lerp(vector, this.m_vecInitPos, step * (float)i);
+			base.transform.position = Vector3.Lerp(startPos, this.m_vecInitPos, step * i);
 			yield return 0;
 		}
 		base.StartCoroutine("Moving");
@@ -173,7 +173,7 @@ public class Prop : MonoBehaviour
 		case PropType.BossGold:
 		case PropType.BossCoin:
 			// Moving stays alive only while m_bPropActive; IsActive clears it once the prop falls
-			// below PropExit, which ends the loop.
+			// below ConstManager.recycleY, which ends the loop.
 			while (this.m_bPropActive)
 			{
 				if (this.isAbsorb)
@@ -268,13 +268,13 @@ public class Prop : MonoBehaviour
 					// -1.9; horizontal walls reflect the angle as pi minus angel.
 					float x = 2f * ConstManager.innerMinX - pos.x;
 					pos = new Vector3(x, pos.y, base.transform.position.z);
-					this.angel = 3.14159274f - this.angel;
+					this.angel = Mathf.PI - this.angel;
 				}
 				if (pos.x > ConstManager.innerMaxX)
 				{
 					float x2 = 2f * ConstManager.innerMaxX - pos.x;
 					pos = new Vector3(x2, pos.y, base.transform.position.z);
-					this.angel = 3.14159274f - this.angel;
+					this.angel = Mathf.PI - this.angel;
 				}
 				if (pos.y > ConstManager.innerMaxY)
 				{

@@ -57,7 +57,7 @@ public class PropManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Parks the object inactive at ConstManager.PorpInitPosition so GetPorp can hand it out again;
+    /// Parks the object inactive at ConstManager.initPos3 so GetPorp can hand it out again;
     /// the caller must pass the same type it was taken as.
     /// </summary>
     public void ReturPorp(GameObject porp, PropType type)
@@ -102,7 +102,7 @@ public class PropManager : MonoBehaviour
                     Prop score = obj.GetComponent<Prop>();
                     score.m_vecInitPos = objectPos;
                     score.dropPropType = DropPropType.Boss;
-                    score.InitPorp((float)0);
+                    score.InitPorp(0);
                 }
             }
         }
@@ -118,7 +118,7 @@ public class PropManager : MonoBehaviour
     public void DropProp(List<PropProperty> propItem, Vector3 pos, DropPropType type)
     {
         GameObject obj;
-        float      radius;
+        float      direction;
         switch (type)
         {
             
@@ -148,8 +148,8 @@ public class PropManager : MonoBehaviour
                     obj.SetActive(true);
                     // Each obstacle drop gets its own random launch value in [0, 6.28), about a
                     // full turn.
-                    radius = Random.Range(0f, 6.28f);
-                    obj.GetComponent<Prop>().InitPorp(radius);
+                    direction = Random.Range(0f, 6.28f);
+                    obj.GetComponent<Prop>().InitPorp(direction);
                 }
                 break;
             case DropPropType.Player:

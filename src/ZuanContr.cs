@@ -31,7 +31,7 @@ public class ZuanContr : MonoBehaviour
     {
         this.isMoving = false;
         this.isMoveDown = false;
-        if ((Object)this.zuan_L.parent != (Object)this.hand_L)
+        if (this.zuan_L.parent != this.hand_L)
         {
             this.zuan_L.parent = this.hand_L;
             this.zuan_L.localRotation = Quaternion.identity;
@@ -53,8 +53,8 @@ public class ZuanContr : MonoBehaviour
         // Eleven steps at 0.1 reach exactly endPos (t = 1.0), taking about 0.55 s.
         for (int step = 0; step < 11; step++)
         {
-            this.zuan_L.localPosition = Vector3.Lerp(this.beginPos, this.endPos, (float)step * 0.1f);
-            this.zuan_R.localPosition = Vector3.Lerp(this.beginPos, this.endPos, (float)step * 0.1f);
+            this.zuan_L.localPosition = Vector3.Lerp(this.beginPos, this.endPos, step * 0.1f);
+            this.zuan_R.localPosition = Vector3.Lerp(this.beginPos, this.endPos, step * 0.1f);
             yield return new WaitForSeconds(0.05f);
         }
     }
