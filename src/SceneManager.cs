@@ -259,8 +259,7 @@ public class SceneManager : MonoBehaviour {
 		objMap.transform.localPosition = Vector3.zero;
 		objMap.transform.localScale = Vector3.one;
 		
-		AudioClip playMuc = tMusic[(int)mapType];
-		audio.clip = playMuc;
+		audio.clip = tMusic[(int)mapType];
 		// The map is authored for a height:width ratio of 1.5. Other screens stretch it on x: at
 		// 1920x1080 the ratio is about 1.778, so x scale = 1.5/1.778 ≈ 0.84.
 		if (Mathf.Abs((float)Screen.height/(float)Screen.width - 1.5f)>0.001f) {
@@ -323,8 +322,8 @@ public class SceneManager : MonoBehaviour {
 		MonsterGroup mGroup = new MonsterGroup();
 		// groupID is placed directly inside the XPath predicate. It must match an Id under the
 		// current monsterGroups, or SelectSingleNode returns null here.
-		XmlNode multipltyGroups = monsterGroups.SelectSingleNode("Group[Id='"+groupID+"']").SelectSingleNode("Teams");
-		foreach (XmlNode group in multipltyGroups.ChildNodes){
+		XmlNode teams = monsterGroups.SelectSingleNode("Group[Id='"+groupID+"']").SelectSingleNode("Teams");
+		foreach (XmlNode group in teams.ChildNodes){
 			MonsterTeam mT=new MonsterTeam();
 			mT._teamType=(TeamType)(int.Parse(group.SelectSingleNode("Type").InnerText));
 			mT._iTweenType=(ITweenType)System.Enum.Parse(typeof(ITweenType),group.SelectSingleNode("ITweenType").InnerText);
@@ -687,13 +686,13 @@ public class SceneManager : MonoBehaviour {
 		
 		// Section 1 is the guide shown before battle. Sections 2 and 3 are stored with their flags
 		// set for use elsewhere.
-		XmlNode isGuide = plotLevel.SelectSingleNode("Sections").SelectSingleNode("Section[Id='1']");
-		if (isGuide!=null) {
+		XmlNode guideSection = plotLevel.SelectSingleNode("Sections").SelectSingleNode("Section[Id='1']");
+		if (guideSection!=null) {
 			bIsGuide=true;
-			int iTotal=isGuide.SelectSingleNode("Texts").ChildNodes.Count;
+			int iTotal=guideSection.SelectSingleNode("Texts").ChildNodes.Count;
 			rdGDialogue = new RoleDialogue[iTotal];
 			int temD=0;
-			foreach (XmlNode item in isGuide.SelectSingleNode("Texts").ChildNodes) {
+			foreach (XmlNode item in guideSection.SelectSingleNode("Texts").ChildNodes) {
 				RoleDialogue gDialogue = new RoleDialogue();
 				gDialogue.role=(Role)System.Enum.Parse(typeof(Role),item.SelectSingleNode("Role").InnerText);
 				gDialogue.speaker=item.SelectSingleNode("Name").InnerText;
