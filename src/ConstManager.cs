@@ -80,12 +80,12 @@ public class ConstManager {
 	public static float intervalC = 0.5f;
 	public static float intervalD = 0.3f;
 	public static float intervalE = 1.5f;
-	public static int countA = 15;
-	public static int countB = 10;
+	public static int weaponLevelSeconds = 15;
+	public static int attackUpSeconds = 10;
 	public static float rateA = 20;
 	public static float rateB = 3;
 	public static float rateC = 1;
-	public static float rateD = 0.3f;
+	public static float obstacleDamageRate = 0.3f;
 	public static float rangeMin = -0.5f;
 	public static float rangeMax = 0.5f;
 	public static float limitMax = 0.9f;

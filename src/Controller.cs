@@ -94,7 +94,7 @@ public class Controller : MonoBehaviour {
 		playerProperty.tInitDamageNum = Mathf.RoundToInt (SceneManager.instance.tPlayerInfo.Attack*SceneManager.instance.tPlayerInfo.AttackRate*SceneManager.instance.tFormatEffect.XiaoXiao.ratioForce);
 		tDamage = playerProperty.tInitDamageNum;
 		magnet.radius = SceneManager.instance.tPlayerInfo.GoldRate*SceneManager.instance.tPlayerInfo.fMoment;
-		playerProperty.levelDuration = ConstManager.countA*SceneManager.instance.tPlayerInfo.AttackTime;
+		playerProperty.levelDuration = ConstManager.weaponLevelSeconds*SceneManager.instance.tPlayerInfo.AttackTime;
 		for(int i=0;i<4;i++){
 			playerProperty.tAttackSpeeds[i] = SceneManager.instance.tPlayerInfo.AttackSpeed[i]*SceneManager.instance.tPlayerInfo.fSpeAttack*SceneManager.instance.tFormatEffect.XiaoXiao.ratioStrong;
 		}
@@ -689,7 +689,7 @@ public class Controller : MonoBehaviour {
 						BeAttacked (damage);
 						break;
 					case "Obstacle":
-						BeAttacked (ConstManager.rateD);
+						BeAttacked (ConstManager.obstacleDamageRate);
 						break;
 					case "Hammer":
 						damage = other.gameObject.GetComponent<Hammer> ().monsterController.attackProperty.MeleeDamage;
@@ -764,7 +764,7 @@ public class Controller : MonoBehaviour {
 		isRatioBoosted = true;
 		boostedDamage = Mathf.RoundToInt (playerProperty.tInitDamageNum * ConstManager.PartnerAttackUp);
 		tDamage = boostedDamage;
-		for (int seconds = ConstManager.countB; seconds>0; seconds--){
+		for (int seconds = ConstManager.attackUpSeconds; seconds>0; seconds--){
 			yield return new WaitForSeconds (1f);
 		}
 		tDamage = playerProperty.tInitDamageNum;
