@@ -115,22 +115,22 @@ public class MonsterController : MonoBehaviour
 		/// <summary>
 		/// Raises the trigger enter event.
 		/// </summary>
-		void OnTriggerEnter (Collider monster)
+		void OnTriggerEnter (Collider other)
 		{
 				// Only these three tags deal damage, and each tag reads its damage value from a
 				// different component.
-				if (monster.gameObject.tag == "PlayerCart" || monster.gameObject.tag == "SpeAttack" || monster.gameObject.tag == "MCBomb") {
+				if (other.gameObject.tag == "PlayerCart" || other.gameObject.tag == "SpeAttack" || other.gameObject.tag == "MCBomb") {
 						if (attackProperty.monsterType != MonsterType.Five) {
 								int damageTemp = 0;
-								if (monster.gameObject.tag == "PlayerCart") {
+								if (other.gameObject.tag == "PlayerCart") {
 										// The player's shot is told it hit something before its
 										// damage is read.
-										monster.gameObject.SendMessage ("BeCollided");
-										damageTemp = monster.gameObject.GetComponent<CartNormal> ().damage;
-								} else if (monster.gameObject.tag == "MCBomb") {
-										damageTemp = monster.gameObject.GetComponent<Effect> ().damage;
+										other.gameObject.SendMessage ("BeCollided");
+										damageTemp = other.gameObject.GetComponent<CartNormal> ().damage;
+								} else if (other.gameObject.tag == "MCBomb") {
+										damageTemp = other.gameObject.GetComponent<Effect> ().damage;
 								} else {
-										damageTemp = (monster.gameObject.GetComponent<SpeAttackLine> ()).tSpeardRange;
+										damageTemp = (other.gameObject.GetComponent<SpeAttackLine> ()).tSpeardRange;
 										//打怪物在怪物身上出现碰撞特效
 										GameObject obj = EffectsManager.tThis.GetEffect (EffectType.BeSpeAttack);
 										// A z of -5 draws the effect in front of the monster. It
@@ -371,7 +371,6 @@ public class MonsterController : MonoBehaviour
 		StartCoroutine ("Hammering",interval);
     }
 	IEnumerator Hammering(float time){
-		float tem = time;
 		while(true){
 			mController.SetBool("attack",true);
 			yield return 0;
@@ -379,7 +378,6 @@ public class MonsterController : MonoBehaviour
 			// Animator "attack" stays true for one frame. The wait subtracts that frame so the
 			// full cycle matches the interval. The same pattern is used in Zuaning and Mooning.
 			yield return new WaitForSeconds(time - Time.deltaTime);
-			time = tem;
 		}
 	}
     #endregion
@@ -391,13 +389,11 @@ public class MonsterController : MonoBehaviour
 		StartCoroutine ("Zuaning",interval);
     }
 	IEnumerator Zuaning(float time){
-		float tem = time;
 		while(true){
 			mController.SetBool("attack",true);
 			yield return 0;
 			mController.SetBool("attack",false);
 			yield return new WaitForSeconds(time - Time.deltaTime);
-			time = tem;
 		}
 	}
     #endregion
@@ -409,7 +405,6 @@ public class MonsterController : MonoBehaviour
 		StartCoroutine ("Mooning",interval);
     }
 	IEnumerator Mooning(float time){
-		float tem = time;
 		while(true){
 			mController.SetBool("attack",true);
 
@@ -417,7 +412,6 @@ public class MonsterController : MonoBehaviour
 			mController.SetBool("attack",false);
 			yield return new WaitForSeconds(time - Time.deltaTime);
 			
-			time = tem;
 		}
 	}
 	#endregion
