@@ -178,7 +178,7 @@ public class MonsterManager : MonoBehaviour {
 		int emitterCount = _monsterAttackProperties [index].emitPeropertys.Count;
 		
 		
-		GameObject temp;
+		GameObject emitterRoot;
 		
 		
 		
@@ -186,7 +186,7 @@ public class MonsterManager : MonoBehaviour {
 		for (int i = 0; i < emitterCount; i++) 
 		{
 			
-			temp = Instantiate(_monCartEmitters[_monsterAttackProperties[index].emitPeropertys[i].type] as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
+			emitterRoot = Instantiate(_monCartEmitters[_monsterAttackProperties[index].emitPeropertys[i].type] as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
 
 
 
@@ -197,7 +197,7 @@ public class MonsterManager : MonoBehaviour {
 
 
 
-				temp.transform.parent = monster.transform;
+				emitterRoot.transform.parent = monster.transform;
 
 
 			}
@@ -206,19 +206,19 @@ public class MonsterManager : MonoBehaviour {
 
 
 
-				temp.transform.parent = monsterController.planeEmit;
+				emitterRoot.transform.parent = monsterController.planeEmit;
 
 
 			}
 
 			
-			temp.transform.localPosition = Vector3.zero;
-			temp.transform.localScale = Vector3.one;
+			emitterRoot.transform.localPosition = Vector3.zero;
+			emitterRoot.transform.localScale = Vector3.one;
 
 
 
 			
-			MonsterCartEmitter[] cartEmitters = temp.GetComponentsInChildren<MonsterCartEmitter>();
+			MonsterCartEmitter[] cartEmitters = emitterRoot.GetComponentsInChildren<MonsterCartEmitter>();
 
 
 			
@@ -281,7 +281,7 @@ public class MonsterManager : MonoBehaviour {
 		
 
 
-		GameObject temp = null;
+		GameObject monster = null;
 		
 		
 		
@@ -294,17 +294,17 @@ public class MonsterManager : MonoBehaviour {
 			
 
 			
-			temp = _monstersList._monsters[(int)MonsterType][0];
+			monster = _monstersList._monsters[(int)MonsterType][0];
 			
 			_monstersList._monsters[(int)MonsterType].RemoveAt(0);
 			
 			
 			
 			
-			if(!temp.activeSelf)
+			if(!monster.activeSelf)
 			{
 				
-				temp.SetActive(true);
+				monster.SetActive(true);
 				
 				
 			}
@@ -320,7 +320,7 @@ public class MonsterManager : MonoBehaviour {
 			MonsterPrefab monsterPrefab = new MonsterPrefab();
 
 			
-			temp = Instantiate(Resources.Load(monsterPrefab._monstersPath[(int)MonsterType],typeof(GameObject)) as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
+			monster = Instantiate(Resources.Load(monsterPrefab._monstersPath[(int)MonsterType],typeof(GameObject)) as GameObject,Vector3.zero,Quaternion.identity) as GameObject;
 			
 
 
@@ -332,7 +332,7 @@ public class MonsterManager : MonoBehaviour {
 		
 		
 		
-		return temp;
+		return monster;
 		
 		
 	}
