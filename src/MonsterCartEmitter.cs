@@ -92,14 +92,14 @@ public class MonsterCartEmitter : MonoBehaviour
 		// scale.
 		if (cartsTrans == null) {
 			cartsTrans = new List<CartTrans[]> ();
-			CartTrans[] carTrans = new CartTrans[1];
+			CartTrans[] pattern = new CartTrans[1];
 			CartTrans cartTrans = new CartTrans ();
 			cartTrans.position = transPos;
 			cartTrans.rotation = transRot;
 			cartTrans.scale = new Vector3 (1, 1, 1);
-			carTrans [0] = cartTrans;
+			pattern [0] = cartTrans;
 
-			cartsTrans.Add (carTrans);
+			cartsTrans.Add (pattern);
 		}
 
 		switch (tParentType) {
